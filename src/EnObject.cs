@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class EnObject
+{
+
+    public string _1stPerson;
+    public string _3rdPersonSingler;
+    public string wordMultiple;
+
+}

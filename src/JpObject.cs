@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class JpObject
+{
+    public string Hyouzyun;
+    public string Keigo;
+}
