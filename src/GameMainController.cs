@@ -10,8 +10,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using SentenceCreatorUtils;
-using CategoriesUtils;
-using ModelCommons;
+using static ModelCommons;
 using SentenceCreatorModels;
 
 using TextSpeech;
@@ -77,7 +76,7 @@ public class GameMainController : MonoBehaviour
 
     bool isSpeaking;
     bool isChangeV;
-    SubjectPersonTypes personType_befor;
+    ModelCommons.SubjectPersonTypes personType_befor;
 
     private string[] Sobj = new string[] { "Subjects" };
     private string[] Oobj = new string[] { "Objects" };
@@ -349,11 +348,11 @@ public class GameMainController : MonoBehaviour
             svoPacController.ObjectPartsController.SetObjects(0, objectModels);
             
             // 動詞原形文字列
-            List<MyButtonDatas.ButtonData> verbTexts1 = new List<MyButtonDatas.ButtonData>();
+            List<V> verbTexts1 = new List<V>();
             foreach (VerbModel m in verbModels)
             {
                 VerbModelVariation v = m.variations[0];
-                MyButtonDatas.ButtonData buttonData = new MyButtonDatas.ButtonData();
+                V buttonData = new V();
                 string variationText = "?";
                 string word1stPerson = v.word1stPerson;
                 string word3rdPersonSingler = v.word3rdPersonSingler;
@@ -377,7 +376,7 @@ public class GameMainController : MonoBehaviour
                 verbTexts1.Add(buttonData);
 
             }
-            MyButtonDatas.ButtonData[] ss = verbTexts1.ToArray();
+            V[] ss = verbTexts1.ToArray();
             svoPacController.VerbPartsController.SetTexts(0, null, ss, true);
             svoPacController.VerbPartsController.SetObjects(0, verbModels);
             svoPacController.VerbPartsController.SetActive(0, true);
@@ -481,12 +480,12 @@ public class GameMainController : MonoBehaviour
             VerbModelVariation[] tmps = verbModels[verbIndex].variations.Where(v => v.category == Commons.currentCategory).ToArray();
 
             SubjectModel currentSubject = svoPacController.SubjectPartsController.GetCurrentObject(0) as SubjectModel;
-            SubjectPersonTypes personType = currentSubject.personType;
-            List<MyButtonDatas.ButtonData> verbTexts1 = new List<MyButtonDatas.ButtonData>();
+            ModelCommons.SubjectPersonTypes personType = currentSubject.personType;
+            List<V> verbTexts1 = new List<V>();
 
             foreach (VerbModelVariation v in tmps)
             {
-                MyButtonDatas.ButtonData buttonData = new MyButtonDatas.ButtonData();
+                V buttonData = new V();
                 string variationText = "?";
                 string word1stPerson = v.word1stPerson;
                 string word3rdPersonSingler = v.word3rdPersonSingler;
@@ -513,7 +512,7 @@ public class GameMainController : MonoBehaviour
             
                 verbTexts1.Add(buttonData);            
             }
-            MyButtonDatas.ButtonData[] s = verbTexts1.ToArray();
+            V[] s = verbTexts1.ToArray();
             svoPacController.VerbPartsController.SetTexts(VERB_VARIATION_INDEX, null, s, true);
             svoPacController.VerbPartsController.SetObjects(VERB_VARIATION_INDEX, tmps);
 
@@ -612,7 +611,7 @@ public class GameMainController : MonoBehaviour
     {
         char c = ' ';
         int SIndex = svoPacController.SubjectPartsController.GetCurrentWordIndex(0);
-        SubjectPersonTypes personType = subjectModels[SIndex].personType;
+        ModelCommons.SubjectPersonTypes personType = subjectModels[SIndex].personType;
         string sText = subjectModels[SIndex].textEn;
         bool isSingle = subjectModels[SIndex].isSingleType;
 
@@ -621,11 +620,11 @@ public class GameMainController : MonoBehaviour
         VerbModelVariation verbVariations = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
         // If the person type matches none of the three forms, "?(be)" remains in the sentence.
         string verbWord = "?(be)";
-        if (personType == SubjectPersonTypes._1stPerson)
+        if (personType == ModelCommons.SubjectPersonTypes._1stPerson)
             verbWord = verbVariations.word1stPerson;
-        if (personType == SubjectPersonTypes._3rdPersonSingler)
+        if (personType == ModelCommons.SubjectPersonTypes._3rdPersonSingler)
             verbWord = verbVariations.word3rdPersonSingler;
-        if (personType == SubjectPersonTypes.wordMultiple)
+        if (personType == ModelCommons.SubjectPersonTypes.wordMultiple)
             verbWord = verbVariations.wordMultiple;
 
         string verbComplement = verbVariations.complementTextEn;
@@ -719,7 +718,7 @@ public class GameMainController : MonoBehaviour
             svoPacController.ObjectPartsController.SetTexts(0, oTexts1);
             svoPacController.ObjectPartsController.SetObjects(0, objectModels);
 
-            SubjectPersonTypes personType = (svoPacController.SubjectPartsController.GetCurrentObject(0) as SubjectModel).personType;
+            ModelCommons.SubjectPersonTypes personType = (svoPacController.SubjectPartsController.GetCurrentObject(0) as SubjectModel).personType;
             List<string> vTexts = new List<string>();
             foreach (VerbModel m in verbModels)
             {
@@ -727,11 +726,11 @@ public class GameMainController : MonoBehaviour
 
                 string verbWord = "?";
                 string verbWord1 = "?(be)";
-                if (personType == SubjectPersonTypes._1stPerson)
+                if (personType == ModelCommons.SubjectPersonTypes._1stPerson)
                     verbWord1 = v.word1stPerson;
-                if (personType == SubjectPersonTypes._3rdPersonSingler)
+                if (personType == ModelCommons.SubjectPersonTypes._3rdPersonSingler)
                     verbWord1 = v.word3rdPersonSingler;
-                if (personType == SubjectPersonTypes.wordMultiple)
+                if (personType == ModelCommons.SubjectPersonTypes.wordMultiple)
                     verbWord1 = v.wordMultiple;
 
                 string verbComplement = v.complementTextEn;
@@ -1080,7 +1079,7 @@ public class GameMainController : MonoBehaviour
         currentSentencePattern = currentSentencePattern.Next();
 
         // SentencePatternsのZEROを飛ばす
-        if (currentSentencePattern == SentencePatterns.ZERO)
+        if (currentSentencePattern == SentencePatterns.None)
         {
             currentSentencePattern = currentSentencePattern.Next();
         }
@@ -1117,7 +1116,7 @@ public class GameMainController : MonoBehaviour
         {
             // 再生速度取得
             speakSpeed = (int)(menuParamsDic[UiOverlayMenuController.MenuParamIds.SettingSpeakSpeed]);
-        });
+        }, null);
     }
 
     public void OnPdfButtonClickFunc()

@@ -1,4 +1,3 @@
-using Common;
 
 /// <summary>
 /// One quiz item; ImagePath is only filled by the picture quiz, as a full path.

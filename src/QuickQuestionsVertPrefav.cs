@@ -536,7 +536,7 @@ public class QuickQuestionsVertPrefav : MonoBehaviour
 
                 // In JP mode, index 0 shows only the furigana form of the word, without any
                 // pattern ending. Polite mode always shows the built kv text.
-                if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.texttype_ == Common.TEXTTYPE.JP)
+                if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.texttype_ == QuickQuestionsCommon.TEXTTYPE.HYOUZYUN)
                 {
                     if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.NowIndex == 0)
                     {
@@ -793,7 +793,7 @@ public class QuickQuestionsVertPrefav : MonoBehaviour
 
 
                 }
-                if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.texttype_ == Common.TEXTTYPE.JP)
+                if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.texttype_ == QuickQuestionsCommon.TEXTTYPE.HYOUZYUN)
                 {
                     text.text = Common.ExtractText(jp, SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.texttype);
                 }

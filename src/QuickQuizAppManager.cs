@@ -1,4 +1,4 @@
-using Common;
+using static Common;
 using System.Collections.Generic;
 using System.Diagnostics.Tracing;
 using UnityEngine;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using SentenceCreatorUtils;
-using static SentenceCreatorModels.ModelCommons;
+using static ModelCommons;
 
 namespace SentenceCreatorModels
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using static SentenceCreatorModels.ModelCommons;
+using static ModelCommons;
 using SentenceCreatorUtils;
 
 namespace SentenceCreatorModels
@@ -17,10 +17,10 @@ namespace SentenceCreatorModels
         /// <summary>
         /// この値で動詞の活用を切り替える
         /// </summary>
-        public SubjectPersonTypes personType = SubjectPersonTypes._1stPerson;
+        public ModelCommons.SubjectPersonTypes personType = ModelCommons.SubjectPersonTypes._1stPerson;
 
         //***
-        private SubjectModel(int subjectId, string enText, string jpText, SubjectPersonTypes type, bool isSingle) {
+        private SubjectModel(int subjectId, string enText, string jpText, ModelCommons.SubjectPersonTypes type, bool isSingle) {
             id = subjectId;
             textEn = enText;
             textJp = jpText;
@@ -36,15 +36,15 @@ namespace SentenceCreatorModels
                 return null;
             }
 
-            SubjectPersonTypes personType = SubjectPersonTypes.None;
+            ModelCommons.SubjectPersonTypes personType = ModelCommons.SubjectPersonTypes.None;
             // Person type codes: "1" is first person, "2" is third person singular and "3" is
             // plural. Any other value rejects the row.
             if (typeText == "1") {
-                personType = SubjectPersonTypes._1stPerson;
+                personType = ModelCommons.SubjectPersonTypes._1stPerson;
             } else if (typeText == "2") {
-                personType = SubjectPersonTypes._3rdPersonSingler;
+                personType = ModelCommons.SubjectPersonTypes._3rdPersonSingler;
             } else if (typeText == "3") {
-                personType = SubjectPersonTypes.wordMultiple;
+                personType = ModelCommons.SubjectPersonTypes.wordMultiple;
             }
 
             bool isSingle = true;
@@ -55,7 +55,7 @@ namespace SentenceCreatorModels
                 isSingle = false;
             }
 
-            if (personType == SubjectPersonTypes.None) {
+            if (personType == ModelCommons.SubjectPersonTypes.None) {
                 ModelUtils.DebugLog("SubjectModel.Create(" + subjectId + ", " + enText + ", " + jpText + ", " + typeText + ", " + subjectTypeText + ") : 不明の人称タイプなので生成失敗.");
                 return null;
             }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
-using static SentenceCreatorModels.ModelCommons;
+using static ModelCommons;
 using SentenceCreatorUtils;
 
 

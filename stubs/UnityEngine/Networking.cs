@@ -1,0 +1,115 @@
+// Stand-in for UnityEngine.Networking: UnityWebRequest over a real HTTP client (file:// addresses
+// and plain paths are read from disk). The request completes when sent; a coroutine that yields it
+// goes on in the next frame.
+using System;
+using System.IO;
+using System.Net.Http;
+using System.Text;
+
+namespace UnityEngine.Networking
+{
+    public class UploadHandler
+    {
+        internal byte[] data;
+    }
+
+    public class UploadHandlerRaw : UploadHandler
+    {
+        public UploadHandlerRaw(byte[] data) { this.data = data; }
+    }
+
+    public class DownloadHandler
+    {
+        public byte[] data { get; internal set; } = new byte[0];
+        public string text => Encoding.UTF8.GetString(data);
+    }
+
+    public class DownloadHandlerBuffer : DownloadHandler { }
+
+    public class UnityWebRequestAsyncOperation : AsyncOperation
+    {
+        public UnityWebRequest webRequest { get; internal set; }
+    }
+
+    public class UnityWebRequest : IDisposable
+    {
+        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
+
+        private static readonly HttpClient client = new HttpClient();
+        private readonly HttpRequestMessage message;
+
+        public string url { get; }
+        public string method { get; }
+        public UploadHandler uploadHandler { get; set; }
+        public DownloadHandler downloadHandler { get; set; }
+        public int timeout { get; set; }
+        public Result result { get; private set; } = Result.InProgress;
+        public long responseCode { get; private set; }
+        public string error { get; private set; }
+        public bool isDone => result != Result.InProgress;
+
+        public UnityWebRequest(string url, string method)
+        {
+            this.url = url;
+            this.method = method;
+            message = new HttpRequestMessage(new HttpMethod(method), url);
+        }
+
+        public static UnityWebRequest Get(string uri) => new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerBuffer() };
+
+        public static string EscapeURL(string s) => Uri.EscapeDataString(s).Replace("%20", "+");
+
+        public void SetRequestHeader(string name, string value)
+        {
+            if (!message.Headers.TryAddWithoutValidation(name, value)) contentHeaders.Add((name, value));
+        }
+
+        private readonly System.Collections.Generic.List<(string, string)> contentHeaders = new System.Collections.Generic.List<(string, string)>();
+
+        public UnityWebRequestAsyncOperation SendWebRequest()
+        {
+            try
+            {
+                if (!url.Contains("://") || url.StartsWith("file://")) ReadFile();
+                else Send();
+            }
+            catch (Exception e)
+            {
+                error = e.Message;
+                result = Result.ConnectionError;
+            }
+            return new UnityWebRequestAsyncOperation { isDone = true, webRequest = this };
+        }
+
+        private void ReadFile()
+        {
+            string path = url.StartsWith("file://") ? new Uri(url).LocalPath : url;
+            byte[] bytes = File.ReadAllBytes(path);
+            if (downloadHandler != null) downloadHandler.data = bytes;
+            responseCode = 200;
+            result = Result.Success;
+        }
+
+        private void Send()
+        {
+            if (uploadHandler != null)
+            {
+                message.Content = new ByteArrayContent(uploadHandler.data);
+                foreach (var (name, value) in contentHeaders) message.Content.Headers.TryAddWithoutValidation(name, value);
+            }
+            using var cts = new System.Threading.CancellationTokenSource(timeout > 0 ? TimeSpan.FromSeconds(timeout) : System.Threading.Timeout.InfiniteTimeSpan);
+            using var response = client.Send(message, cts.Token);
+            responseCode = (long)response.StatusCode;
+            byte[] body = response.Content.ReadAsByteArrayAsync().Result;
+            if (downloadHandler != null) downloadHandler.data = body;
+            if (response.IsSuccessStatusCode) result = Result.Success;
+            else
+            {
+                result = Result.ProtocolError;
+                error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
+            }
+        }
+
+        public void Dispose() => message.Dispose();
+    }
+}

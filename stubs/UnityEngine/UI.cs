@@ -1,0 +1,140 @@
+// Stand-in for UnityEngine.UI: the uGUI components, holding their values and firing their events
+// as Unity does when a value changes.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine.Events;
+
+namespace UnityEngine.UI
+{
+    public class Graphic : Behaviour
+    {
+        [SerializeField] private Color m_Color = Color.white;
+        public Color color { get => m_Color; set => m_Color = value; }
+    }
+
+    public class Text : Graphic
+    {
+        [SerializeField] private string m_Text = "";
+        public FontStyle fontStyle;
+        public int fontSize = 14;
+        public string text { get => m_Text; set => m_Text = value ?? ""; }
+    }
+
+    public class Image : Graphic
+    {
+        public Sprite sprite;
+    }
+
+    public class Selectable : Behaviour
+    {
+        public bool interactable = true;
+        public void Select() { }
+    }
+
+    public class Button : Selectable
+    {
+        [Serializable] public class ButtonClickedEvent : UnityEvent { }
+        public ButtonClickedEvent onClick = new ButtonClickedEvent();
+    }
+
+    public class Toggle : Selectable
+    {
+        [Serializable] public class ToggleEvent : UnityEvent<bool> { }
+        [SerializeField] private bool m_IsOn;
+        public ToggleEvent onValueChanged = new ToggleEvent();
+
+        public bool isOn
+        {
+            get => m_IsOn;
+            set
+            {
+                if (m_IsOn == value) return;
+                m_IsOn = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+    }
+
+    public class Slider : Selectable
+    {
+        [Serializable] public class SliderEvent : UnityEvent<float> { }
+        [SerializeField] private float m_Value;
+        public float minValue = 0f;
+        public float maxValue = 1f;
+        public SliderEvent onValueChanged = new SliderEvent();
+
+        public float value
+        {
+            get => m_Value;
+            set
+            {
+                float v = Math.Clamp(value, minValue, maxValue);
+                if (m_Value == v) return;
+                m_Value = v;
+                onValueChanged.Invoke(v);
+            }
+        }
+    }
+
+    public class InputField : Selectable
+    {
+        [Serializable] public class OnChangeEvent : UnityEvent<string> { }
+        [Serializable] public class SubmitEvent : UnityEvent<string> { }
+        [SerializeField] private string m_Text = "";
+        public Graphic placeholder;
+        public int selectionAnchorPosition { get; set; }
+        public int selectionFocusPosition { get; set; }
+        public OnChangeEvent onValueChanged = new OnChangeEvent();
+        public SubmitEvent onEndEdit = new SubmitEvent();
+
+        public string text
+        {
+            get => m_Text;
+            set
+            {
+                value ??= "";
+                if (m_Text == value) return;
+                m_Text = value;
+                onValueChanged.Invoke(value);
+            }
+        }
+    }
+
+    public class Dropdown : Selectable
+    {
+        public class OptionData
+        {
+            public string text;
+            public OptionData() { }
+            public OptionData(string text) { this.text = text; }
+        }
+
+        [Serializable] public class DropdownEvent : UnityEvent<int> { }
+        [SerializeField] private int m_Value;
+        public List<OptionData> options = new List<OptionData>();
+        public DropdownEvent onValueChanged = new DropdownEvent();
+
+        /// <summary>Clamped to the options; without options nothing changes.</summary>
+        public int value
+        {
+            get => m_Value;
+            set
+            {
+                if (value == m_Value || options.Count == 0) return;
+                m_Value = Math.Clamp(value, 0, options.Count - 1);
+                onValueChanged.Invoke(m_Value);
+            }
+        }
+
+        public void ClearOptions()
+        {
+            options.Clear();
+            m_Value = 0;
+        }
+
+        public void AddOptions(List<string> texts) => options.AddRange(texts.Select(t => new OptionData(t)));
+        public void AddOptions(List<OptionData> data) => options.AddRange(data);
+        public void RefreshShownValue() { }
+    }
+}

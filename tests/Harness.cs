@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using ExmentStandIn;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace QuickApps.Tests
+{
+    /// <summary>
+    /// Starts the Player's scenes as its start does, with the sign-in stand-in in this process on a
+    /// free port and a fresh data folder; commands are typed as a user types them.
+    /// </summary>
+    public class Harness : IDisposable
+    {
+        private static ExmentServer server;
+        private readonly StringWriter console = new StringWriter();
+        private readonly TextWriter stdout = Console.Out;
+        public readonly string DataDir = Path.Combine(Path.GetTempPath(), "quickapps-test-" + Guid.NewGuid().ToString("N"));
+
+        public static string ServerUrl
+        {
+            get
+            {
+                if (server == null)
+                {
+                    var probe = new TcpListener(IPAddress.Loopback, 0);
+                    probe.Start();
+                    int port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                    probe.Stop();
+                    server = new ExmentServer(port);
+                    server.Start();
+                }
+                return server.Url;
+            }
+        }
+
+        public Harness(string scene = "TOP", RuntimePlatform platform = RuntimePlatform.LinuxPlayer, string url = null)
+        {
+            Console.SetOut(console);
+            Player.Program.Boot(platform, DataDir, url ?? ServerUrl, scene);
+        }
+
+        /// <summary>Runs a command; returns what it printed, and what the scripts printed meanwhile.</summary>
+        public string Do(string command)
+        {
+            string result = Player.Commands.Run(command);
+            return Printed() + result;
+        }
+
+        public string Show() => Player.Commands.Show();
+
+        /// <summary>What was printed (speech, addresses, Player notes) since the last call.</summary>
+        public string Printed()
+        {
+            string s = console.ToString();
+            console.GetStringBuilder().Clear();
+            return s;
+        }
+
+        public void Dispose()
+        {
+            Engine.Reset();
+            Console.SetOut(stdout);
+            try { Directory.Delete(DataDir, true); } catch (IOException) { }
+        }
+    }
+}
