@@ -29,7 +29,8 @@ namespace Player
             string line;
             while (!Engine.QuitRequested && (line = Console.ReadLine()) != null && line.Trim() != "quit")
             {
-                Console.Write(Commands.Run(line));
+                string printed = Commands.Run(line);
+                Console.Write(printed.Length == 0 || printed.EndsWith("\n") ? printed : printed + "\n");
             }
             if (Engine.QuitRequested) Console.WriteLine("[Player] application quit");
             return 0;

@@ -38,11 +38,19 @@ namespace QuickApps.Tests
             }
         }
 
+        private readonly RuntimePlatform platform;
+        private readonly string url;
+
         public Harness(string scene = "TOP", RuntimePlatform platform = RuntimePlatform.LinuxPlayer, string url = null)
         {
             Console.SetOut(console);
-            Player.Program.Boot(platform, DataDir, url ?? ServerUrl, scene);
+            this.platform = platform;
+            this.url = url ?? ServerUrl;
+            Restart(scene);
         }
+
+        /// <summary>Starts the Player again on the same data folder, as a user starting the app again.</summary>
+        public void Restart(string scene = "TOP") => Player.Program.Boot(platform, DataDir, url, scene);
 
         /// <summary>Runs a command; returns what it printed, and what the scripts printed meanwhile.</summary>
         public string Do(string command)
