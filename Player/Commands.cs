@@ -1,6 +1,7 @@
 // The Player's typed commands: each acts on an active object of the loaded scenes, as a user's
 // click, choice or typing would, and then frames run.
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Text;
@@ -15,7 +16,7 @@ namespace Player
         /// <summary>Frames that run after each action, as the time a user takes between two actions.</summary>
         public const float SecondsAfterAction = 0.5f;
 
-        public const string Help = "commands: click NAME | select NAME N | type NAME TEXT | toggle NAME | slide NAME VALUE | drag NAME DY | mouse L R | wait SECONDS | show | quit";
+        public const string Help = "commands (NAME#N: the N-th object named NAME): click NAME | select NAME N | type NAME TEXT | toggle NAME | slide NAME VALUE | drag NAME DY | mouse L R | wait SECONDS | show | quit";
 
         /// <summary>Runs one command line and returns what it prints.</summary>
         public static string Run(string line)
@@ -81,12 +82,21 @@ namespace Player
         private static float Number(string[] parts, int i) =>
             float.TryParse(Arg(parts, i), NumberStyles.Float, CultureInfo.InvariantCulture, out float f) ? f : throw new ArgumentException("not a number: " + parts[i]);
 
+        /// <summary>Active objects named NAME; NAME#N starts at the N-th of them (entries cloned from one prefab share a name).</summary>
+        private static IEnumerable<GameObject> Named(string name)
+        {
+            int hash = name.LastIndexOf('#');
+            if (hash > 0 && int.TryParse(name.Substring(hash + 1), out int n)) name = name.Substring(0, hash);
+            else n = 1;
+            return Engine.AllSceneObjects().Where(g => g.name == name && g.activeInHierarchy).Skip(n - 1);
+        }
+
         private static GameObject FindObject(string name) =>
-            Engine.AllSceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy)
+            Named(name).FirstOrDefault()
             ?? throw new ArgumentException("no active object named " + name);
 
         private static T Find<T>(string name) where T : Component =>
-            Engine.AllSceneObjects().Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null)
+            Named(name).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null)
             ?? throw new ArgumentException("no active " + typeof(T).Name + " named " + name);
 
         /// <summary>Presses at (0, 0), moves by dy and lets go, as a finger on a wheel.</summary>
