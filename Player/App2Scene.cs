@@ -1,6 +1,8 @@
 // Scene APP2 (Quick Questions): the app manager, the desktop speech share and QuickQuestionsMain
 // with its four wheels (English/Japanese subject and sentence), level dropdowns, verb/adjective
 // panel, phrase menus, speech bubble and settings; each button calls the handler it is named after.
+// The wheels are the area clones (drag En_SubjeskWheel(Clone) 80 moves a wheel one word); the
+// panel's entries share one name (click VerdPanelPrefav(Clone)#2 picks the second).
 using UnityEngine;
 using UnityEngine.UI;
 using static Player.SceneKit;
