@@ -60,16 +60,20 @@ namespace UnityEngine.UI
     {
         [Serializable] public class SliderEvent : UnityEvent<float> { }
         [SerializeField] private float m_Value;
-        public float minValue = 0f;
-        public float maxValue = 1f;
+        [SerializeField] private float m_MinValue = 0f;
+        [SerializeField] private float m_MaxValue = 1f;
         public SliderEvent onValueChanged = new SliderEvent();
+
+        /// <summary>A new bound clamps the value again, as in Unity.</summary>
+        public float minValue { get => m_MinValue; set { m_MinValue = value; this.value = m_Value; } }
+        public float maxValue { get => m_MaxValue; set { m_MaxValue = value; this.value = m_Value; } }
 
         public float value
         {
             get => m_Value;
             set
             {
-                float v = Math.Clamp(value, minValue, maxValue);
+                float v = value < minValue ? minValue : value > maxValue ? maxValue : value;
                 if (m_Value == v) return;
                 m_Value = v;
                 onValueChanged.Invoke(v);
