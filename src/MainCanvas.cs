@@ -29,7 +29,6 @@ public class MainCanvas : MonoBehaviour
 	private          bool isCountDown;
 
 	[SerializeField, Header("話す言語")] public Text SpeakLunText;
-	private                                  int    speakSpeed;
 	/// <summary>
 	/// The label text is the state: whatever the label currently shows decides which language comes
 	/// next, so the label and isSpeakEnglish must be changed together.
@@ -100,8 +99,6 @@ public class MainCanvas : MonoBehaviour
 			{
 				var language = "en-US";
 				var volume   = 1.0f;
-				// The rate comes from the manager's speakSpeed, not this class's speakSpeed field
-				// set by the slider.
 				var rate     = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.speakSpeed;
 				textToSpeech.Setting(language, volume, rate);
 				textToSpeech.StartSpeak(speechText);
@@ -405,8 +402,7 @@ public class MainCanvas : MonoBehaviour
 
 	public void OnSpeakSpeedSliderValueChanged()
 	{
-		// Only stored here; speaking reads the manager's speakSpeed instead.
-		speakSpeed = (int)settingSpeakSpeedSlider.value;
+		SingletonMonoBehaviour<QuickQuizAppManager>.Instance.speakSpeed = (int)settingSpeakSpeedSlider.value;
 	}
     public void onSettings()
     {

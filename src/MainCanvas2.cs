@@ -44,7 +44,6 @@ public class MainCanvas2 : MonoBehaviour
 		}
 	}
 	private bool isSpeakEnglish = true;
-	private int speakSpeed = 1;
 
 
 	// 前回 2 秒以内にしゃべりの操作があったらしゃべらない.
@@ -405,7 +404,7 @@ public class MainCanvas2 : MonoBehaviour
 
 	public void OnSpeakSpeedSliderValueChanged()
 	{
-		speakSpeed = (int)settingSpeakSpeedSlider.value;
+		SingletonMonoBehaviour<QuickQuizAppManager>.Instance.speakSpeed = (int)settingSpeakSpeedSlider.value;
 	}
 
 	public void onSettings()
