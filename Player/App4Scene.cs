@@ -51,8 +51,11 @@ namespace Player
 
             var root = Obj("TopCanvas");
             var top = root.AddComponent<TopCanvas>();
-            foreach (var name in new[] { "sec30", "sec45", "sec60" }) Obj<Toggle>(name, root);
-            Obj<Toggle>("nolimit", root).isOn = true;
+            var times = root.AddComponent<ToggleGroup>();
+            foreach (var name in new[] { "sec30", "sec45", "sec60" }) Obj<Toggle>(name, root).group = times;
+            var nolimit = Obj<Toggle>("nolimit", root);
+            nolimit.isOn = true;
+            nolimit.group = times;
             Btn(root, top, nameof(TopCanvas.OnClickSwich));
             var levels = Obj("Object", root);
             for (int n = 1; n <= 6; n++) Btn(Obj("L" + n, levels), top, "OnClickLevel" + n);

@@ -207,9 +207,9 @@ namespace QuickApps.Tests
             using var h = new Harness();
             h.Do("click OnClickNotLogin");
             h.Do("click OnClickApp4_Open");
-            string printed = h.Do("click OnClickApp4_Start");
+            h.Do("click OnClickApp4_Start");
             Assert.DoesNotContain("OnClickApp4_Open", h.Show());
-            Assert.Contains("APP4", printed);
+            Assert.Contains("OnClickLevel1 [button]", h.Show());
         }
     }
 }

@@ -42,18 +42,31 @@ namespace UnityEngine.UI
     {
         [Serializable] public class ToggleEvent : UnityEvent<bool> { }
         [SerializeField] private bool m_IsOn;
+        public ToggleGroup group;
         public ToggleEvent onValueChanged = new ToggleEvent();
 
+        /// <summary>In a group, turning one on turns the others off, and the last one on stays on.</summary>
         public bool isOn
         {
             get => m_IsOn;
             set
             {
-                if (m_IsOn == value) return;
+                if (m_IsOn == value || (!value && group != null && !group.allowSwitchOff)) return;
                 m_IsOn = value;
+                if (value && group != null)
+                    foreach (var other in Engine.AllSceneObjects().SelectMany(g => g.GetComponents<Toggle>()).Where(t => t != this && t.group == group && t.m_IsOn).ToList())
+                    {
+                        other.m_IsOn = false;
+                        other.onValueChanged.Invoke(false);
+                    }
                 onValueChanged.Invoke(value);
             }
         }
+    }
+
+    public class ToggleGroup : Behaviour
+    {
+        public bool allowSwitchOff;
     }
 
     public class Slider : Selectable
