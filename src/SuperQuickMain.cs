@@ -214,7 +214,7 @@ public class SuperQuickMain : MonoBehaviour
 
         if (isFarst)
         {
-            InterrogativeDropdown.value = interrogativeValue;
+            InterrogativeDropdown.value = interrogativeValue + 1;
             // Adding 1 skips the "-----" placeholder at index 0.
             SubjectDropdown.value = subjectValue + 1;
             VerbDropdown.value = verbValue + 1;
@@ -255,7 +255,7 @@ public class SuperQuickMain : MonoBehaviour
         SuperQuickFileUtils.ReadVerbCsvFile(StreamingPath + "/SuperQuick/" + ProdStg + "/Verb.csv");
         SuperQuickFileUtils.ReadInterrogativeCsvFile(StreamingPath + "/SuperQuick/" + ProdStg + "/Interrogative.csv");
         SuperQuickFileUtils.ReadAuxiliaryVerbCsvFile(StreamingPath + "/SuperQuick/" + ProdStg + "/AuxiliaryVerb.csv", true);
-        SuperQuickFileUtils.ReadAuxiliaryVerbCsvFile(StreamingPath + "/SuperQuick/" + ProdStg + "/AuxiliaryVerb2.csv");
+        SuperQuickFileUtils.ReadAuxiliaryVerbCsvFile(StreamingPath + "/SuperQuick/" + ProdStg + "/AuxiliaryVerb2.csv", false);
         foreach (var name in CsvQuestionName)
         {
             // Every name in CsvQuestionName must exist as a .csv file in the Question folder.
@@ -352,7 +352,7 @@ public class SuperQuickMain : MonoBehaviour
         var AuxiliaryVerbModels2 = GetAuxiliaryVerbList2(subjectModelList[0].PersonalType);
         var verbModels = GetVerbList(subjectModelList[0].PersonalType);
         // Once a helper is chosen, the verb list switches to the base forms used after a helper.
-        if (AuxiliaryVerbModel != null)
+        if (AuxiliaryVerbDropdown.value != 0)
         {
             verbModels = GetVerbList(subjectModelList[0].PersonalType , true);
         }
