@@ -15,7 +15,7 @@ namespace Player
         /// <summary>Frames that run after each action, as the time a user takes between two actions.</summary>
         public const float SecondsAfterAction = 0.5f;
 
-        public const string Help = "commands: click NAME | select NAME N | type NAME TEXT | toggle NAME | slide NAME VALUE | drag NAME DY | mouse L R | wait SECONDS | show | quit";
+        public const string Help = "commands: click NAME | select NAME N | type NAME TEXT | copy TEXT | toggle NAME | slide NAME VALUE | drag NAME DY | mouse L R | wait SECONDS | show | quit";
 
         /// <summary>Runs one command line and returns what it prints.</summary>
         public static string Run(string line)
@@ -37,7 +37,7 @@ namespace Player
                         break;
                     case "click":
                         var button = Find<Button>(Arg(parts, 1));
-                        if (!button.interactable) return Arg(parts, 1) + " is not interactable";
+                        if (!button.interactable || !button.enabled) return Arg(parts, 1) + " is not interactable";
                         button.onClick.Invoke();
                         break;
                     case "select":
@@ -48,6 +48,9 @@ namespace Player
                         field.text = parts.Length > 2 ? parts[2] : "";
                         field.onEndEdit.Invoke(field.text);
                         break;
+                    case "copy":
+                        GUIUtility.systemCopyBuffer = line.Trim().Substring(4).Trim();
+                        return "";
                     case "toggle":
                         var toggle = Find<Toggle>(Arg(parts, 1));
                         toggle.isOn = !toggle.isOn;
@@ -129,7 +132,7 @@ namespace Player
                             sb.AppendLine(go.name + " [slider " + s.minValue + ".." + s.maxValue + "]: " + s.value.ToString(CultureInfo.InvariantCulture));
                             break;
                         case Button b:
-                            sb.AppendLine(go.name + " [button" + (b.interactable ? "" : ", disabled") + "]");
+                            sb.AppendLine(go.name + " [button" + (b.interactable && b.enabled ? "" : ", disabled") + "]");
                             break;
                     }
                 }

@@ -276,6 +276,7 @@ public class GameMainController : MonoBehaviour
         textToSpeech = TextToSpeech.Instance;
 
         ReflectModelToView();
+        SetVerbVariationUiTexts(currentVerbIndex, true);
 
         // The models must already be in the view here. currentVerbIndex is set inside
         // ReflectModelToView from the currently selected object.

@@ -141,15 +141,15 @@ public class UiOverlayMenuController : MonoBehaviour
     /// <param name="menuIdNum"></param>
     public void OnOkClickFunc(int menuIdNum)
     {
-        // Undefined ids from UI buttons are rejected. Only SimpleInputMenu acts here; OK on
-        // another menu leaves it open.
+        // Undefined ids from UI buttons are rejected. Only SimpleInputMenu and SettingsMenu act
+        // here; OK on another menu leaves it open.
         if (!Enum.IsDefined(typeof(MenuIds), menuIdNum))
         {
             Debug.LogError($"OnOkClickFunc({menuIdNum}) : 不当なメニューID");
             return;
         }
 
-        if (menuIdNum == (int)MenuIds.SimpleInputMenu)
+        if (menuIdNum == (int)MenuIds.SimpleInputMenu || menuIdNum == (int)MenuIds.SettingsMenu)
         {
             if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE")
             {

@@ -162,6 +162,7 @@ public class UiSentenceAreaController : MonoBehaviour
     /// </summary>
     public void OnPencilClickFunc()
     {
+        PencilClickAction?.Invoke();
     }
 
     /// <summary>
