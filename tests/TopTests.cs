@@ -202,14 +202,20 @@ namespace QuickApps.Tests
         }
 
         [Fact]
-        public void StartButtonLoadsTheAppScene()
+        public void StartButtonsLoadEachAppSceneAndBackTopReturns()
         {
             using var h = new Harness();
             h.Do("click OnClickNotLogin");
-            h.Do("click OnClickApp4_Open");
-            h.Do("click OnClickApp4_Start");
-            Assert.DoesNotContain("OnClickApp4_Open", h.Show());
-            Assert.Contains("OnClickLevel1 [button]", h.Show());
+            string[] scenes = { "Resident", "APP2", "APP3", "APP4" };
+            for (int n = 1; n <= 4; n++)
+            {
+                h.Do("click OnClickApp" + n + "_Open");
+                h.Do("click OnClickApp" + n + "_Start");
+                Assert.Equal(scenes[n - 1], UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+                Assert.DoesNotContain("OnClickApp1_Open", h.Show());
+                h.Do("click BackTOP");
+                Assert.Contains("OnClickApp1_Open [button]", h.Show());
+            }
         }
     }
 }
