@@ -12,7 +12,6 @@ namespace UnityEngine.ResourceManagement.AsyncOperations
     {
         public AsyncOperationStatus Status { get; internal set; }
         public TObject Result { get; internal set; }
-        public bool IsDone => true;
         object IEnumerator.Current => null;
         bool IEnumerator.MoveNext() => false;
         void IEnumerator.Reset() { }

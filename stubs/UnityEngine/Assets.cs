@@ -7,7 +7,6 @@ namespace UnityEngine
     public class TextAsset : Object
     {
         public string text { get; }
-        public TextAsset(string text) { this.text = text; }
     }
 
     public class Texture2D : Object
@@ -35,16 +34,14 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
 
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, rect = rect, name = texture.name };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture, name = texture.name };
     }
 
     public class AudioClip : Object { }
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
     }
 

@@ -19,7 +19,6 @@ namespace UnityEngine.Events
         private List<Delegate> calls = new List<Delegate>();
 
         protected void AddCall(Delegate d) => calls.Add(d);
-        protected void RemoveCall(Delegate d) => calls.Remove(d);
 
         public void RemoveAllListeners() => calls.Clear();
 
@@ -28,8 +27,6 @@ namespace UnityEngine.Events
         /// arguments, or the fixed arguments given here, or none.
         /// </summary>
         public void AddPersistentListener(Object target, string method, params object[] args) => persistent.Add((target, method, args));
-
-        public int GetPersistentEventCount() => persistent.Count;
 
         internal UnityEventBase CloneFor(Func<Object, Object> remap)
         {
@@ -74,7 +71,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) => AddCall(call);
-        public void RemoveListener(UnityAction call) => RemoveCall(call);
         public void Invoke() => InvokeAll();
     }
 
@@ -82,7 +78,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) => AddCall(call);
-        public void RemoveListener(UnityAction<T0> call) => RemoveCall(call);
         public void Invoke(T0 arg0) => InvokeAll(arg0);
     }
 
@@ -90,7 +85,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0, T1> : UnityEventBase
     {
         public void AddListener(UnityAction<T0, T1> call) => AddCall(call);
-        public void RemoveListener(UnityAction<T0, T1> call) => RemoveCall(call);
         public void Invoke(T0 arg0, T1 arg1) => InvokeAll(arg0, arg1);
     }
 
@@ -98,7 +92,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0, T1, T2> : UnityEventBase
     {
         public void AddListener(UnityAction<T0, T1, T2> call) => AddCall(call);
-        public void RemoveListener(UnityAction<T0, T1, T2> call) => RemoveCall(call);
         public void Invoke(T0 arg0, T1 arg1, T2 arg2) => InvokeAll(arg0, arg1, arg2);
     }
 }

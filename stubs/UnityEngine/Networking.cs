@@ -28,7 +28,6 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation : AsyncOperation
     {
-        public UnityWebRequest webRequest { get; internal set; }
     }
 
     public class UnityWebRequest : IDisposable
@@ -38,20 +37,17 @@ namespace UnityEngine.Networking
         private static readonly HttpClient client = new HttpClient();
         private readonly HttpRequestMessage message;
 
-        public string url { get; }
-        public string method { get; }
+        private readonly string url;
         public UploadHandler uploadHandler { get; set; }
         public DownloadHandler downloadHandler { get; set; }
         public int timeout { get; set; }
         public Result result { get; private set; } = Result.InProgress;
         public long responseCode { get; private set; }
-        public string error { get; private set; }
         public bool isDone => result != Result.InProgress;
 
         public UnityWebRequest(string url, string method)
         {
             this.url = url;
-            this.method = method;
             message = new HttpRequestMessage(new HttpMethod(method), url);
         }
 
@@ -73,12 +69,11 @@ namespace UnityEngine.Networking
                 if (!url.Contains("://") || url.StartsWith("file://")) ReadFile();
                 else Send();
             }
-            catch (Exception e)
+            catch (Exception)
             {
-                error = e.Message;
                 result = Result.ConnectionError;
             }
-            return new UnityWebRequestAsyncOperation { isDone = true, webRequest = this };
+            return new UnityWebRequestAsyncOperation { isDone = true };
         }
 
         private void ReadFile()
@@ -103,11 +98,7 @@ namespace UnityEngine.Networking
             byte[] body = response.Content.ReadAsByteArrayAsync().Result;
             if (downloadHandler != null) downloadHandler.data = body;
             if (response.IsSuccessStatusCode) result = Result.Success;
-            else
-            {
-                result = Result.ProtocolError;
-                error = "HTTP/1.1 " + responseCode + " " + response.ReasonPhrase;
-            }
+            else result = Result.ProtocolError;
         }
 
         public void Dispose() => message.Dispose();

@@ -97,7 +97,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeSelf => activeSelfFlag;
         public bool activeInHierarchy => activeSelfFlag && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public Scene scene => new Scene(transform.root.gameObject.sceneData);
 
         /// <summary>Runs OnEnable/OnDisable (and a first Awake) through the hierarchy, as in Unity.</summary>
         public void SetActive(bool value)
@@ -113,19 +112,6 @@ namespace UnityEngine
         public Component GetComponent(Type type) => components.FirstOrDefault(c => !c.destroyed && type.IsInstanceOfType(c));
 
         public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
-
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            if (!includeInactive && !activeInHierarchy) return default;
-            var own = GetComponent(typeof(T));
-            if (own != null) return (T)(object)own;
-            foreach (Transform child in transform)
-            {
-                var c = child.gameObject.GetComponentInChildren<T>(includeInactive);
-                if (c != null) return c;
-            }
-            return default;
-        }
 
         public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 
@@ -149,8 +135,6 @@ namespace UnityEngine
         public override string name { get => go?.name; set { if (go != null) go.name = value; } }
         public T GetComponent<T>() => go.GetComponent<T>();
         public Component GetComponent(Type type) => go.GetComponent(type);
-        public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
-        public T[] GetComponents<T>() => go.GetComponents<T>();
     }
 
     public class Behaviour : Component
@@ -168,8 +152,6 @@ namespace UnityEngine
                 if (go != null && Engine.IsLive(go) && go.activeInHierarchy) Engine.SetEnabled(this, value);
             }
         }
-
-        public bool isActiveAndEnabled => m_Enabled && go != null && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -181,18 +163,6 @@ namespace UnityEngine
             Engine.Step(co);
             return co;
         }
-
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) routine.done = true;
-        }
-
-        public void StopAllCoroutines()
-        {
-            foreach (var co in Engine.coroutines.Where(c => c.owner == this)) co.done = true;
-        }
-
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class Transform : Component, IEnumerable
@@ -201,7 +171,6 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         [SerializeField] internal Vector3 m_LocalPosition;
         [SerializeField] internal Quaternion m_LocalRotation = Quaternion.identity;
-        [SerializeField] internal Vector3 m_LocalScale = Vector3.one;
 
         public Transform parent
         {
@@ -215,8 +184,6 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         public Vector3 localPosition { get => m_LocalPosition; set => m_LocalPosition = value; }
-        public Quaternion localRotation { get => m_LocalRotation; set => m_LocalRotation = value; }
-        public Vector3 localScale { get => m_LocalScale; set => m_LocalScale = value; }
 
         /// <summary>World position: the parents' positions added up (rotation and scale are not applied).</summary>
         public Vector3 position
@@ -246,8 +213,6 @@ namespace UnityEngine
             if (worldPositionStays) position = world;
             if (Engine.IsLive(go) && (!wasLive || wasActive != go.activeInHierarchy)) Engine.PropagateActive(go, go.activeInHierarchy);
         }
-
-        public Transform Find(string n) => children.FirstOrDefault(c => c.name == n);
     }
 
     public class RectTransform : Transform
@@ -255,8 +220,6 @@ namespace UnityEngine
         [SerializeField] internal Vector2 m_SizeDelta = new Vector2(100, 100);
 
         public Vector2 sizeDelta { get => m_SizeDelta; set => m_SizeDelta = value; }
-        public Vector2 anchoredPosition { get => m_LocalPosition; set => m_LocalPosition = new Vector3(value.x, value.y, m_LocalPosition.z); }
-        public Rect rect => new Rect(-m_SizeDelta.x / 2, -m_SizeDelta.y / 2, m_SizeDelta.x, m_SizeDelta.y);
     }
 
     public class YieldInstruction { }
@@ -285,6 +248,5 @@ namespace UnityEngine
     public class AsyncOperation : YieldInstruction
     {
         public bool isDone { get; internal set; }
-        public float progress => isDone ? 1f : 0f;
     }
 }

@@ -11,11 +11,10 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8,
-        Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17,
+        WindowsPlayer = 2, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13,
     }
 
-    public enum FontStyle { Normal = 0, Bold = 1, Italic = 2, BoldAndItalic = 3 }
+    public enum FontStyle { Normal = 0, Bold = 1 }
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
@@ -46,7 +45,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime => Engine.FrameTime;
-        public static float time => Engine.time;
     }
 
     public static class Input
@@ -54,23 +52,16 @@ namespace UnityEngine
         public static bool GetMouseButton(int button) => Engine.MouseButtons[button];
     }
 
+    /// <summary>No window here: a resolution has nothing to change.</summary>
     public static class Screen
     {
-        public static int width { get; private set; } = 1280;
-        public static int height { get; private set; } = 720;
-
-        public static void SetResolution(int w, int h, bool fullscreen)
-        {
-            width = w;
-            height = h;
-        }
+        public static void SetResolution(int w, int h, bool fullscreen) { }
     }
 
     public static class Random
     {
         private static readonly System.Random random = new System.Random();
         public static int Range(int minInclusive, int maxExclusive) => maxExclusive <= minInclusive ? minInclusive : random.Next(minInclusive, maxExclusive);
-        public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
     }
 
     public static class Debug
@@ -119,13 +110,8 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) =>
             Prefs[key] is JsonValue v && v.TryGetValue(out int i) ? i : defaultValue;
 
-        public static float GetFloat(string key, float defaultValue = 0f) =>
-            Prefs[key] is JsonValue v && v.TryGetValue(out float f) ? f : defaultValue;
-
         public static void SetString(string key, string value) { Prefs[key] = value; Save(); }
         public static void SetInt(string key, int value) { Prefs[key] = value; Save(); }
-        public static void SetFloat(string key, float value) { Prefs[key] = value; Save(); }
-        public static bool HasKey(string key) => Prefs.ContainsKey(key);
         public static void DeleteAll() { Prefs.Clear(); Save(); }
     }
 

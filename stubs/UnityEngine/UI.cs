@@ -9,7 +9,7 @@ namespace UnityEngine.UI
 {
     public class Graphic : Behaviour
     {
-        [SerializeField] private Color m_Color = Color.white;
+        [SerializeField] private Color m_Color = new Color(1, 1, 1, 1);
         public Color color { get => m_Color; set => m_Color = value; }
     }
 
@@ -123,7 +123,6 @@ namespace UnityEngine.UI
         public class OptionData
         {
             public string text;
-            public OptionData() { }
             public OptionData(string text) { this.text = text; }
         }
 
@@ -152,6 +151,5 @@ namespace UnityEngine.UI
 
         public void AddOptions(List<string> texts) => options.AddRange(texts.Select(t => new OptionData(t)));
         public void AddOptions(List<OptionData> data) => options.AddRange(data);
-        public void RefreshShownValue() { }
     }
 }
