@@ -39,12 +39,7 @@ namespace UnityEngine
 
         internal static GameObject CloneHierarchy(GameObject src, Dictionary<Object, Object> map)
         {
-            var building = Engine.buildingScene;
-            Engine.buildingScene = null;
-            var clone = new GameObject(src.name);
-            Engine.buildingScene = building;
-            clone.sceneData?.roots.Remove(clone);
-            clone.sceneData = null;
+            var clone = Engine.AsPrefab(new GameObject(src.name));
             clone.activeSelfFlag = src.activeSelfFlag;
             map[src] = clone;
             map[src.transform] = clone.transform;
