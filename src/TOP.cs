@@ -136,7 +136,7 @@ public class TOP_TOP : MonoBehaviour
             PopUpObject.SetActive(true);
             yield break;
         }
-        else
+        else if (loginData.Email != null && loginData.Email != "")
         {
             ButtonsObject_.SetActive(true);
             ButtonsObject.SetActive(false);

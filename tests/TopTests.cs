@@ -56,7 +56,10 @@ namespace QuickApps.Tests
             h.Do("click OnClickNotLogin");
             Assert.DoesNotContain("PopUpText", h.Show());
             h.Restart();
-            Assert.DoesNotContain("PopUpText", h.Show());
+            string screen = h.Show();
+            Assert.DoesNotContain("PopUpText", screen);
+            Assert.Contains("OnClickLogin [button]", screen);
+            Assert.DoesNotContain("OnClickLogout", screen);
         }
 
         [Fact]
