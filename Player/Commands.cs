@@ -39,6 +39,7 @@ namespace Player
                     case "click":
                         var button = Find<Button>(Arg(parts, 1));
                         if (!button.interactable || !button.enabled) return Arg(parts, 1) + " is not interactable";
+                        button.Select();
                         button.onClick.Invoke();
                         break;
                     case "select":
@@ -47,6 +48,7 @@ namespace Player
                     case "type":
                         var field = Find<InputField>(Arg(parts, 1));
                         field.text = parts.Length > 2 ? parts[2] : "";
+                        field.selectionAnchorPosition = field.selectionFocusPosition = field.text.Length;
                         field.onEndEdit.Invoke(field.text);
                         break;
                     case "copy":

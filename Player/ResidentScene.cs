@@ -62,6 +62,8 @@ namespace Player
             var input = Obj("simpleInputMenuGameObject", menuRoot, false);
             Wire(Obj<InputField>("simpleInputField", input).onEndEdit, menu, nameof(UiOverlayMenuController.OnEndEditFunc));
             MenuButtons(input, menu, UiOverlayMenuController.MenuIds.SimpleInputMenu, true);
+            Btn(input, menu, nameof(UiOverlayMenuController.OnResetTextButtonClickFunc));
+            Btn(input, menu, nameof(UiOverlayMenuController.OnClipClickFunc));
             var settings = Obj("SettingsMenuGameObject", menuRoot, false);
             var slider = Obj<Slider>("settingSpeakSpeedSlider", settings);
             slider.minValue = 1;

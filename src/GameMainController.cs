@@ -993,8 +993,9 @@ public class GameMainController : MonoBehaviour
             kanjiModeButtonText.text = "漢字";
         }
         // This refreshes the text only. Unlike UpdateSentenceArea, it takes the English-mode
-        // Japanese builder in both languages and keeps InputText.
+        // Japanese builder in both languages.
         uiSentenceAreaController?.SetSentenceText(DecideSpeakTextEn(), DecideSpeakTextJp_2());
+        InputText = "";
     }
 
 

@@ -63,6 +63,10 @@ public class Resident : SingletonMonoBehaviour<Resident>
                 Application.Quit();
             }
         }
+        else
+        {
+            mouseButtonHoldTime = 0f;
+        }
     }
 
     /// <summary>

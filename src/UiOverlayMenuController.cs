@@ -283,10 +283,8 @@ public class UiOverlayMenuController : MonoBehaviour
 
     public void OnClickSoundToggleChanged()
     {
-        // Flips the flag instead of reading toggle.isOn, so flag and toggle match only while every
-        // change comes through here. The click plays after the flip: audible when turning on,
-        // silent when turning off.
-        Commons.isEnableClickSound = !Commons.isEnableClickSound;
+        // The click plays after the change: audible when turning on, silent when turning off.
+        Commons.isEnableClickSound = settingClickSoundToggle.isOn;
 
         SimpleSoundManager.Instance.ButtonClickSePlay();
     }

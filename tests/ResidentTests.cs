@@ -64,7 +64,7 @@ namespace QuickApps.Tests
         [Fact]
         public void KanjiModeAndLanguageChangeBringUpTheOtherScene()
         {
-            using var h = new Harness("Resident");
+            using var h = new Harness("Resident", RuntimePlatform.IPhonePlayer);
             h.Do("click OnClickSelectKanjiMode");
             string screen = h.Show();
             Assert.Contains("kanjiModeButtonText: ひらがな", screen);
@@ -75,26 +75,40 @@ namespace QuickApps.Tests
             screen = h.Show();
             Assert.Contains("wordText: eat", screen);
             Assert.Contains(Field + "私はりんごを食べます。", screen);
+            Assert.Contains("[TextToSpeech en-US pitch 1 rate 1] I eat an apple.", h.Do("click OnFukidasiClickFunc"));
             h.Do("click OnClickSelectKanjiMode");
             Assert.Contains(Field + "わたしはりんごをたべます。", h.Show());
+            // 切り替えた文は入力扱いにならない
+            h.Do("wait 2");
+            Assert.Contains("] I eat an apple.", h.Do("click OnFukidasiClickFunc"));
         }
 
         [Fact]
-        public void PencilOkPutsTheEditAndCancelLeavesIt()
+        public void PencilMenuPastesResetsAndOkPutsTheEditCancelLeavesIt()
         {
             using var h = new Harness("Resident");
             h.Do("click OnPencilClickFunc");
             Assert.Contains("simpleInputField [input]: I eat an apple.", h.Show());
-            h.Do("type simpleInputField I eat two apples.");
+            h.Do("type simpleInputField I eat.");
+            h.Do("copy two apples");
+            h.Do("click OnClipClickFunc#2");
+            Assert.Contains("simpleInputField [input]: I eat two apples.", h.Show());
             h.Do("click OnOkClickFunc");
             Assert.DoesNotContain("simpleInputField", h.Show());
             Assert.Contains(Field + "I eat two apples.", h.Show());
 
             h.Do("click OnPencilClickFunc");
             h.Do("type simpleInputField No.");
+            h.Do("click OnResetTextButtonClickFunc");
+            Assert.Contains("simpleInputField [input]: I eat an apple.", h.Show());
+            h.Do("click OnOkClickFunc");
+            Assert.Contains(Field + "I eat an apple.", h.Show());
+
+            h.Do("click OnPencilClickFunc");
+            h.Do("type simpleInputField No.");
             h.Do("click OnCancelClickFunc");
             Assert.DoesNotContain("simpleInputField", h.Show());
-            Assert.Contains(Field + "I eat two apples.", h.Show());
+            Assert.Contains(Field + "I eat an apple.", h.Show());
         }
 
         [Fact]
@@ -110,7 +124,12 @@ namespace QuickApps.Tests
             Assert.DoesNotContain("settingSpeakSpeedSlider", h.Show());
             Assert.Contains("[TextToSpeech en-US pitch 1 rate 2] I eat an apple.", h.Do("click OnFukidasiClickFunc"));
 
-            // 開き直すとトグルはフラグ (オフ) を映す
+            // 開き直すとトグルはフラグ (オフ) を映す。シーンを読み直しても同じ
+            h.Do("click OnSettingsButtonClickFunc");
+            Assert.Contains("settingClickSoundToggle [toggle]: off", h.Show());
+            h.Do("click OnOkClickFunc");
+            h.Do("click OnLanguageChangeClickFunc");
+            h.Do("wait 1");
             h.Do("click OnSettingsButtonClickFunc");
             Assert.Contains("settingClickSoundToggle [toggle]: off", h.Show());
             Assert.False(Commons.isEnableClickSound);
@@ -150,7 +169,22 @@ namespace QuickApps.Tests
         }
 
         [Fact]
-        public void MemoSiteQuitAndBackToTop()
+        public void OnlyAnUnbrokenHoldOfBothMouseButtonsQuits()
+        {
+            using var h = new Harness("Resident");
+            for (int i = 0; i < 3; i++)
+            {
+                h.Do("mouse 1 1");
+                h.Do("mouse 0 0");
+            }
+            Assert.False(Engine.QuitRequested);
+            h.Do("mouse 1 1");
+            h.Do("wait 1");
+            Assert.True(Engine.QuitRequested);
+        }
+
+        [Fact]
+        public void MemoSiteAndBackToTop()
         {
             string root = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "QuickApps.sln"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
@@ -161,14 +195,13 @@ namespace QuickApps.Tests
             using (var player = Process.Start(start))
             {
                 player.BeginErrorReadLine();
-                player.StandardInput.Write("click OnMemoButtonClickFunc\nclick OnUrlButtonClickFunc\nmouse 1 1\nwait 1\n");
+                player.StandardInput.Write("click OnMemoButtonClickFunc\nclick OnUrlButtonClickFunc\n");
                 player.StandardInput.Close();
                 string output = player.StandardOutput.ReadToEnd();
                 player.WaitForExit();
                 Directory.Delete(data, true);
                 Assert.Contains("[notepad.exe] " + Path.Combine(root, "StreamingAssets", "SentenceCreatorMemo.txt"), output);
                 Assert.Contains("[OpenURL] https://", output);
-                Assert.Contains("[Player] application quit", output);
             }
 
             using var h = new Harness("Resident");

@@ -28,8 +28,15 @@ namespace UnityEngine.UI
 
     public class Selectable : Behaviour
     {
+        private static Selectable selected;
         public bool interactable = true;
-        public void Select() { }
+
+        /// <summary>Selecting another object ends the edit of the selected InputField, as Unity's EventSystem does.</summary>
+        public void Select()
+        {
+            if (selected != null && selected != this && selected is InputField field && field.gameObject.activeInHierarchy) field.onEndEdit.Invoke(field.text);
+            selected = this;
+        }
     }
 
     public class Button : Selectable
