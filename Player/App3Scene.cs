@@ -22,8 +22,9 @@ namespace Player
             // 疑問詞・主語・助動詞・助動詞2・動詞: 選んだ後に文を引き直さないハンドラには ChangeValue を続ける
             Drop("InterrogativeDropdown", root, main, nameof(SuperQuickMain.ChangeInterrogative), true);
             Drop("SubjectDropdown", root, main, nameof(SuperQuickMain.ChangeSubject));
-            Drop("AuxiliaryVerbDropdown", Obj("AuxiliaryVerbArea", root), main, nameof(SuperQuickMain.ChangeAuxiliaryVerb));
-            Drop("AuxiliaryVerbDropdown2", root, main, nameof(SuperQuickMain.ChangeAuxiliaryVerb2)).gameObject.SetActive(false);
+            var auxiliaryVerbArea = Obj("AuxiliaryVerbArea", root);
+            Drop("AuxiliaryVerbDropdown", auxiliaryVerbArea, main, nameof(SuperQuickMain.ChangeAuxiliaryVerb));
+            Drop("AuxiliaryVerbDropdown2", auxiliaryVerbArea, main, nameof(SuperQuickMain.ChangeAuxiliaryVerb2)).gameObject.SetActive(false);
             Drop("VerbDropdown", root, main, nameof(SuperQuickMain.ChangeVerb), true);
             var doing = Obj<Toggle>("DoingToggle", root, false);
             Wire(doing.onValueChanged, main, nameof(SuperQuickMain.ChangeValue));

@@ -118,6 +118,7 @@ namespace QuickApps.Tests
         public void ShowHideButtonsSettingsSiteAndBack()
         {
             using var h = new Harness("APP3", RuntimePlatform.IPhonePlayer);
+            h.Do("select AuxiliaryVerbDropdown 4");
             foreach (var b in new[] { "OnClickMainInputActiv", "OnClickSubnputActiv", "DropdownOnOff", "DropdownOnOff2", "DropdownOnOff3", "DropdownOnOff4", "onSettings" }) h.Do("click " + b);
             string screen = h.Show();
             Assert.DoesNotContain("[input]", screen);
@@ -131,6 +132,7 @@ namespace QuickApps.Tests
             screen = h.Show();
             Assert.Contains("MainInput [input]", screen);
             Assert.Contains("AuxiliaryVerbDropdown [dropdown", screen);
+            Assert.Contains("AuxiliaryVerbDropdown2 [dropdown", screen);
             Assert.DoesNotContain("[slider", screen);
             Assert.Contains("[OpenURL] https://www.learning-site.example/", h.Do("click OnUrlButtonClickFunc"));
             h.Do("click BackTOP");
