@@ -169,6 +169,7 @@ public class MainCanvas : MonoBehaviour
 	/// </summary>
 	void OnEnable()
 	{
+		isSpeaking = false;
         SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowSeikaiCount = 0;
 		Clera.SetActive(false);
 		Fild.SetActive(false);
@@ -308,6 +309,9 @@ public class MainCanvas : MonoBehaviour
 
 		// 和訳のリストから10個抽出する
 		SingletonMonoBehaviour<QuickQuizAppManager>.Instance.QuestionList = new List<Question>();
+		// 前に選んだカードを残さない
+		QuickQuizAppManager.Instance.NowJp = QuickQuizAppManager.Instance.NowEn = QuickQuizAppManager.Instance.NowText = QuickQuizAppManager.Instance.NowImage = "";
+		QuickQuizAppManager.Instance.nowquestion = null;
 		// A list with fewer than ten items yields fewer questions, and the later twenty-pick is
 		// capped to match, leaving extra cards uninitialised.
 		foreach (var index in GenerateUniqueRandomNumbers(0,

@@ -157,6 +157,7 @@ public class MainCanvas2 : MonoBehaviour
 	}
 	void OnEnable()
 	{
+		isSpeaking = false;
         SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowSeikaiCount = 0;
         Clera.SetActive(false);
 		Fild.SetActive(false);
@@ -292,6 +293,9 @@ public class MainCanvas2 : MonoBehaviour
 
 		//20個ランダムにリスト作成
 		SingletonMonoBehaviour<QuickQuizAppManager>.Instance.QuestionList = new List<Question>();
+		// 前に選んだカードを残さない
+		QuickQuizAppManager.Instance.NowJp = QuickQuizAppManager.Instance.NowEn = QuickQuizAppManager.Instance.NowText = QuickQuizAppManager.Instance.NowImage = "";
+		QuickQuizAppManager.Instance.nowquestion = null;
 		// Text side is Japanese or English for all cards, decided by the manager's isJapanese.
 		foreach (var index in GenerateUniqueRandomNumbers(0,
 			         SingletonMonoBehaviour<QuickQuizAppManager>.Instance.JpTextList.Count - 1, 10)){

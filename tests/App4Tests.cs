@@ -174,6 +174,22 @@ namespace QuickApps.Tests
         }
 
         [Fact]
+        public void NewDealForgetsTheChoiceAndAShownRoundSpeaksAgain()
+        {
+            using var h = Start(RuntimePlatform.IPhonePlayer);
+            h.Do("click OnClickLevel1");
+            h.Do("click " + Pairs()[0][0]);
+            h.Do("click onClickReset");
+            Assert.DoesNotContain("[TextToSpeech", h.Do("click OnFukidasiClickFunc"));
+            h.Do("click " + Pairs()[0][0]);
+            Assert.Contains("[TextToSpeech", h.Do("click OnFukidasiClickFunc"));
+            h.Do("click OnClickTop");
+            h.Do("click OnClickLevel1");
+            h.Do("click " + Pairs()[0][0]);
+            Assert.Contains("[TextToSpeech", h.Do("click OnFukidasiClickFunc"));
+        }
+
+        [Fact]
         public void SettingsWebSitesAndBackToTop()
         {
             using var h = Start(RuntimePlatform.IPhonePlayer);
