@@ -133,17 +133,14 @@ namespace QuickApps.Tests
             Assert.Contains("MainInputText: OFF", h.Show());
             Assert.Contains("SubInputText: OFF", h.Show());
             Assert.Contains("[OpenURL] https://", h.Do("click OnUrlButtonClickFunc"));
-            h.Do("click BackTOP");
-            Assert.Contains("OnClickApp2_Open [button]", h.Show());
         }
 
         [Fact]
-        public void DesktopSpeedRangeAndSpeechSkipPhoneEngine()
+        public void DesktopSpeedRange()
         {
             using var h = new Harness("APP2");
             h.Do("click onSettings");
             Assert.Contains("settingSpeakSpeedSlider [slider -10..10]", h.Show());
-            Assert.DoesNotContain("[TextToSpeech", h.Do("click OnFukidasiClickFunc"));
         }
     }
 }

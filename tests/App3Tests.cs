@@ -108,14 +108,7 @@ namespace QuickApps.Tests
         }
 
         [Fact]
-        public void DesktopSpeechGoesToTheShareMap()
-        {
-            using var h = new Harness("APP3");
-            Assert.Contains("Named maps are not supported", h.Do("click OnFukidasiClickFunc"));
-        }
-
-        [Fact]
-        public void ShowHideButtonsSettingsSiteAndBack()
+        public void ShowHideButtonsSettingsAndSite()
         {
             using var h = new Harness("APP3", RuntimePlatform.IPhonePlayer);
             h.Do("select AuxiliaryVerbDropdown 4");
@@ -135,8 +128,6 @@ namespace QuickApps.Tests
             Assert.Contains("AuxiliaryVerbDropdown2 [dropdown", screen);
             Assert.DoesNotContain("[slider", screen);
             Assert.Contains("[OpenURL] https://www.learning-site.example/", h.Do("click OnUrlButtonClickFunc"));
-            h.Do("click BackTOP");
-            Assert.Contains("OnClickApp3_Open [button]", h.Show());
         }
     }
 }

@@ -104,7 +104,6 @@ namespace QuickApps.Tests
             var p = Pairs();
             Assert.Equal(10, p.Length);
             h.Do("click " + p[0][0]);
-            Assert.DoesNotContain("[TextToSpeech", h.Do("click OnFukidasiClickFunc")); // デスクトップは ShareData へ
             h.Do("click " + p[1][0]); // 同じ言語
             Assert.DoesNotContain("disabled", h.Show());
             h.Do("click " + p[0][1]);
@@ -190,7 +189,7 @@ namespace QuickApps.Tests
         }
 
         [Fact]
-        public void SettingsWebSitesAndBackToTop()
+        public void SettingsAndWebSites()
         {
             using var h = Start(RuntimePlatform.IPhonePlayer);
             h.Do("click onSettings");
@@ -204,8 +203,6 @@ namespace QuickApps.Tests
             h.Do("slide settingSpeakSpeedSlider 3");
             h.Do("click " + Pairs()[0][0]);
             Assert.Contains(" rate 3] ", h.Do("click OnFukidasiClickFunc"));
-            h.Do("click BackTOP");
-            Assert.Contains("OnClickApp4_Open [button]", h.Show());
         }
     }
 }

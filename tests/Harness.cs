@@ -52,10 +52,14 @@ namespace QuickApps.Tests
         /// <summary>Starts the Player again on the same data folder, as a user starting the app again.</summary>
         public void Restart(string scene = "TOP") => Player.Program.Boot(platform, DataDir, url, scene);
 
-        /// <summary>Runs a command; returns what it printed, and what the scripts printed meanwhile.</summary>
-        public string Do(string command)
+        /// <summary>
+        /// Runs a command; returns what the scripts printed meanwhile. The Player's refusal ("no active …",
+        /// "… is not interactable", "error: …") fails the test unless the test means it (refused).
+        /// </summary>
+        public string Do(string command, bool refused = false)
         {
             string result = Player.Commands.Run(command);
+            Assert.True(refused == (result != ""), command + ": " + (result == "" ? "not refused" : result));
             return Printed() + result;
         }
 

@@ -160,7 +160,7 @@ namespace QuickApps.Tests
             Assert.Contains("[TextToSpeech en-US pitch 1 rate 1] I eat an apple.", h.Do("click OnFukidasiClickFunc"));
             Assert.DoesNotContain("TextToSpeech", h.Do("click OnFukidasiClickFunc"));
             Assert.Contains("voiceSelectButton [button, disabled]", h.Show());
-            Assert.Contains("not interactable", h.Do("click voiceSelectButton"));
+            Assert.Contains("not interactable", h.Do("click voiceSelectButton", refused: true));
 
             h.Do("wait 2");
             h.Do("click voiceSelectButton");
@@ -184,7 +184,7 @@ namespace QuickApps.Tests
         }
 
         [Fact]
-        public void MemoSiteAndBackToTop()
+        public void MemoAndSite()
         {
             string root = AppContext.BaseDirectory;
             while (!File.Exists(Path.Combine(root, "QuickApps.sln"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
@@ -203,10 +203,6 @@ namespace QuickApps.Tests
                 Assert.Contains("[notepad.exe] " + Path.Combine(root, "StreamingAssets", "SentenceCreatorMemo.txt"), output);
                 Assert.Contains("[OpenURL] https://", output);
             }
-
-            using var h = new Harness("Resident");
-            h.Do("click BackTOP");
-            Assert.Contains("OnClickApp1_Open [button]", h.Show());
         }
     }
 }

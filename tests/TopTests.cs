@@ -194,10 +194,11 @@ namespace QuickApps.Tests
         public void SmallButtonsOpenUrlClearPrefsAndQuit()
         {
             using var h = new Harness();
+            h.Do("toggle PopUpToggle");
             h.Do("click OnClickRegister");
             Assert.Contains("[OpenURL] https://", h.Do("click onClickPrivicyPoricy"));
             h.Do("click OnClickRegisterClose");
-            h.Do("toggle PopUpToggle");
+            Assert.Contains("\"isFirst\":1", PlayerPrefs.GetString("LOGINDATA"));
             h.Do("click Test");
             Assert.Equal("{}", PlayerPrefs.GetString("LOGINDATA", "{}"));
             h.Do("click OnClickEndApp");
