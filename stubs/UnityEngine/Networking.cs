@@ -1,8 +1,6 @@
-// Stand-in for UnityEngine.Networking: UnityWebRequest over a real HTTP client (file:// addresses
-// and plain paths are read from disk). The request completes when sent; a coroutine that yields it
-// goes on in the next frame.
+// Stand-in for UnityEngine.Networking: UnityWebRequest over a real HTTP client. The request
+// completes when sent; a coroutine that yields it goes on in the next frame.
 using System;
-using System.IO;
 using System.Net.Http;
 using System.Text;
 
@@ -32,22 +30,19 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequest : IDisposable
     {
-        public enum Result { InProgress, Success, ConnectionError, ProtocolError, DataProcessingError }
+        public enum Result { InProgress, Success, ConnectionError, ProtocolError }
 
         private static readonly HttpClient client = new HttpClient();
         private readonly HttpRequestMessage message;
 
-        private readonly string url;
         public UploadHandler uploadHandler { get; set; }
         public DownloadHandler downloadHandler { get; set; }
         public int timeout { get; set; }
         public Result result { get; private set; } = Result.InProgress;
         public long responseCode { get; private set; }
-        public bool isDone => result != Result.InProgress;
 
         public UnityWebRequest(string url, string method)
         {
-            this.url = url;
             message = new HttpRequestMessage(new HttpMethod(method), url);
         }
 
@@ -66,23 +61,13 @@ namespace UnityEngine.Networking
         {
             try
             {
-                if (!url.Contains("://") || url.StartsWith("file://")) ReadFile();
-                else Send();
+                Send();
             }
             catch (Exception)
             {
                 result = Result.ConnectionError;
             }
             return new UnityWebRequestAsyncOperation { isDone = true };
-        }
-
-        private void ReadFile()
-        {
-            string path = url.StartsWith("file://") ? new Uri(url).LocalPath : url;
-            byte[] bytes = File.ReadAllBytes(path);
-            if (downloadHandler != null) downloadHandler.data = bytes;
-            responseCode = 200;
-            result = Result.Success;
         }
 
         private void Send()

@@ -7,7 +7,7 @@ using UnityEngine.UI;
 
 namespace UnityEngine.Purchasing
 {
-    public enum PurchaseFailureReason { PurchasingUnavailable, PaymentDeclined, Unknown }
+    public enum PurchaseFailureReason { PaymentDeclined }
 
     public class ProductDefinition
     {

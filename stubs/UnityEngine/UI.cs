@@ -58,7 +58,7 @@ namespace UnityEngine.UI
             get => m_IsOn;
             set
             {
-                if (m_IsOn == value || (!value && group != null && !group.allowSwitchOff)) return;
+                if (m_IsOn == value || (!value && group != null)) return;
                 m_IsOn = value;
                 if (value && group != null)
                     foreach (var other in Engine.AllSceneObjects().SelectMany(g => g.GetComponents<Toggle>()).Where(t => t != this && t.group == group && t.m_IsOn).ToList())
@@ -71,10 +71,7 @@ namespace UnityEngine.UI
         }
     }
 
-    public class ToggleGroup : Behaviour
-    {
-        public bool allowSwitchOff;
-    }
+    public class ToggleGroup : Behaviour { }
 
     public class Slider : Selectable
     {
@@ -157,6 +154,5 @@ namespace UnityEngine.UI
         }
 
         public void AddOptions(List<string> texts) => options.AddRange(texts.Select(t => new OptionData(t)));
-        public void AddOptions(List<OptionData> data) => options.AddRange(data);
     }
 }
