@@ -21,7 +21,7 @@ public class ExmentAPI : MonoBehaviour
     {
         Debug.Log("Get Token");
         string contents = JsonConvert.SerializeObject(Common.tokenreqest, Newtonsoft.Json.Formatting.Indented);
-        UnityWebRequest request = new UnityWebRequest(Common.URL_BASE + "/admin/oauth/token", "POST");
+        using UnityWebRequest request = new UnityWebRequest(Common.URL_BASE + "/admin/oauth/token", "POST");
         byte[] data = System.Text.Encoding.UTF8.GetBytes(contents);
 
         request.uploadHandler = new UploadHandlerRaw(data);
@@ -52,7 +52,7 @@ public class ExmentAPI : MonoBehaviour
     {
         string AcseccToken = PlayerPrefs.GetString("TOKEN", "NULL");
 
-        UnityWebRequest request = UnityWebRequest.Get(Common.URL_BASE + "/admin/api/plugins/get/register" + "?id=" + UnityWebRequest.EscapeURL(id ?? "") + "&password=" + UnityWebRequest.EscapeURL(pass ?? ""));
+        using UnityWebRequest request = UnityWebRequest.Get(Common.URL_BASE + "/admin/api/plugins/get/register" + "?id=" + UnityWebRequest.EscapeURL(id ?? "") + "&password=" + UnityWebRequest.EscapeURL(pass ?? ""));
         request.timeout = Common.CONNECT_TIMEOUT;
         request.SetRequestHeader("Content-Type", "application/json");
         request.SetRequestHeader("Authorization", "Bearer " + AcseccToken);
@@ -75,7 +75,7 @@ public class ExmentAPI : MonoBehaviour
         string AcseccToken = PlayerPrefs.GetString("TOKEN", "NULL");
 
 
-        UnityWebRequest request = UnityWebRequest.Get(Common.URL_BASE + "/admin/api/plugins/get/login" + "?id=" + UnityWebRequest.EscapeURL(id ?? "") + "&password=" + UnityWebRequest.EscapeURL(pass ?? ""));
+        using UnityWebRequest request = UnityWebRequest.Get(Common.URL_BASE + "/admin/api/plugins/get/login" + "?id=" + UnityWebRequest.EscapeURL(id ?? "") + "&password=" + UnityWebRequest.EscapeURL(pass ?? ""));
         request.timeout = Common.CONNECT_TIMEOUT;
         request.SetRequestHeader("Content-Type", "application/json");
         request.SetRequestHeader("Authorization", "Bearer " + AcseccToken);
@@ -98,7 +98,7 @@ public class ExmentAPI : MonoBehaviour
     {
         string AcseccToken = PlayerPrefs.GetString("TOKEN", "NULL");
 
-        UnityWebRequest request = UnityWebRequest.Get(Common.URL_BASE + "/admin/api/plugins/get/delete" + "?id=" + UnityWebRequest.EscapeURL(email ?? ""));
+        using UnityWebRequest request = UnityWebRequest.Get(Common.URL_BASE + "/admin/api/plugins/get/delete" + "?id=" + UnityWebRequest.EscapeURL(email ?? ""));
         request.timeout = Common.CONNECT_TIMEOUT;
         request.SetRequestHeader("Content-Type", "application/json");
         request.SetRequestHeader("Authorization", "Bearer " + AcseccToken);
@@ -121,7 +121,7 @@ public class ExmentAPI : MonoBehaviour
     {
         string AcseccToken = PlayerPrefs.GetString("TOKEN", "NULL");
 
-        UnityWebRequest request = UnityWebRequest.Get(Common.URL_BASE + "/admin/api/plugins/get/buy" + "?id=" + UnityWebRequest.EscapeURL(email ?? "") + "&no=" + UnityWebRequest.EscapeURL(no ?? ""));
+        using UnityWebRequest request = UnityWebRequest.Get(Common.URL_BASE + "/admin/api/plugins/get/buy" + "?id=" + UnityWebRequest.EscapeURL(email ?? "") + "&no=" + UnityWebRequest.EscapeURL(no ?? ""));
         request.timeout = Common.CONNECT_TIMEOUT;
         request.SetRequestHeader("Content-Type", "application/json");
         request.SetRequestHeader("Authorization", "Bearer " + AcseccToken);

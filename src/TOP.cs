@@ -521,6 +521,9 @@ public class TOP_TOP : MonoBehaviour
         yield return StartCoroutine(delete);
         if (delete.Current.ToString() == "ERROR" || delete.Current.ToString().Contains("NG"))
         {
+            Message_Title.text = "削除失敗";
+            Message_body.text = "アカウントの削除に失敗しました。";
+            Message.SetActive(true);
             yield break;
         }
         Delete_PopUpObject.SetActive(false);
