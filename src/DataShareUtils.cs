@@ -63,10 +63,10 @@ public class DataShareUtils : SingletonMonoBehaviour<DataShareUtils>
     public void SaveShareData(ShareData data)
     {
         XmlSerializer xs = new XmlSerializer(typeof(ShareData));
-        // Each save disposes the old map and creates a new one, so a reader must open it again to
-        // see new data; CreateNew fails if the name already exists.
+        // Each save disposes the old map and creates a new one; while a reader still holds the
+        // old map open, the name still exists and that map is opened and written again.
         mmfile?.Dispose();
-        mmfile = MemoryMappedFile.CreateNew(mapName, ALLOC_SIZE);
+        mmfile = MemoryMappedFile.CreateOrOpen(mapName, ALLOC_SIZE);
 
         using (MemoryMappedViewStream stream = mmfile.CreateViewStream())
         {

@@ -89,6 +89,7 @@ public class GameMainController : MonoBehaviour
     private TextToSpeech textToSpeech;
 
     private List<string> mPermissionsList = new List<string>();
+    private List<Coroutine> copyCoroutines = new List<Coroutine>();
     static readonly string[] PERMISSIONS = new string[] { "android.permission.READ_EXTERNAL_STORAGE", "android.permission.WRITE_EXTERNAL_STORAGE" };
 
     private void Start()
@@ -159,7 +160,7 @@ public class GameMainController : MonoBehaviour
         {
             string filePath = fullpathName + "/" + st + ".csv";
 
-            StartCoroutine(AssetLoader(filePath, type));
+            copyCoroutines.Add(StartCoroutine(AssetLoader(filePath, type)));
         }
     }
 
@@ -180,7 +181,7 @@ public class GameMainController : MonoBehaviour
         if (isUrl)
         {
             // 通常の Web 通信の場合
-            var request = UnityWebRequest.Get(findFile);
+            using var request = UnityWebRequest.Get(findFile);
             yield return request.SendWebRequest();
 
             if (request.result == UnityWebRequest.Result.Success)
@@ -204,10 +205,11 @@ public class GameMainController : MonoBehaviour
                 GetBytes = File.ReadAllBytes(findFile);
                 File.WriteAllBytes(toPath, GetBytes);
             }
-            catch (Exception)
+            catch (Exception e)
             {
-                // A failed copy is dropped without notice. That file is then simply missing for
-                // the SentencePatternManager that reads the internal copy.
+                // A failed copy is logged. That file is then missing for the SentencePatternManager
+                // that reads the internal copy.
+                Debug.LogError(e.Message);
                 yield break;
             }
         }
@@ -224,9 +226,10 @@ public class GameMainController : MonoBehaviour
 
     IEnumerator GameMainCoroutine()
     {
-        // Waiting one frame gives the copy coroutines started in Start a chance to run first. They
-        // are not awaited, though, so the files may still be incomplete when loading begins.
+        // Waiting one frame gives the copy coroutines started in Start a chance to run first; each
+        // is then awaited, so the files are complete when loading begins.
         yield return null;
+        foreach (var copy in copyCoroutines) yield return copy;
 
         if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
         {

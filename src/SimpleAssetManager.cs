@@ -120,6 +120,7 @@ public class SimpleAssetManager : SingletonMonoBehaviour<SimpleAssetManager>
                 {
                     Debug.LogWarning($">>> LoadCoroutine({name}) : state={handle.Status}");
                 }
+                Addressables.Release(handle);
 
                 // At most one request is processed per frame.
                 yield return null;

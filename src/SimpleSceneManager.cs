@@ -25,11 +25,10 @@ public class SimpleSceneManager : MonoBehaviour
             if (PlayerPrefs.GetString("LANGAGE", "NULL") == "ENGLISH")
             {
                 Scene sceneSecond = SceneManager.GetSceneByName(main2);
+                currentSceneName = main2;
                 // A scene that is already loaded is not loaded a second time.
                 if (!sceneSecond.IsValid())
                 {
-                    currentSceneName = main2;
-
                     SceneManager.LoadScene(main2, LoadSceneMode.Additive);
                 }
 
@@ -39,10 +38,9 @@ public class SimpleSceneManager : MonoBehaviour
                 PlayerPrefs.SetString("LANGAGE", "JAPANESE");
                 // Residentシーンからの起動
                 Scene sceneFirst = SceneManager.GetSceneByName(main1);
+                currentSceneName = main1;
                 if (!sceneFirst.IsValid())
                 {
-                    currentSceneName = main1;
-
                     SceneManager.LoadScene(main1, LoadSceneMode.Additive);
                 }
             }

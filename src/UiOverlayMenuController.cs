@@ -157,7 +157,7 @@ public class UiOverlayMenuController : MonoBehaviour
                 // OnEndEditFunc stored against the default text.
                 paramsDic[MenuParamIds.SimpleInputModified] = initialSentenceTextEn != simpleInputField.text;
             }
-            if (PlayerPrefs.GetString("LANGAGE", "NULL") == "ENGLISH")
+            else
             {
                 paramsDic[MenuParamIds.SimpleInputModified] = initialSentenceTextJa != simpleInputField.text;
             }
@@ -253,8 +253,8 @@ public class UiOverlayMenuController : MonoBehaviour
         yield return null;
 
         string t = simpleInputField.text;
-        string t0 = t.Substring(0, anchorPos).Trim();
-        string t1 = t.Substring(focusPos).Trim();
+        string t0 = t.Substring(0, Math.Min(anchorPos, focusPos)).Trim();
+        string t1 = t.Substring(Math.Max(anchorPos, focusPos)).Trim();
         if (t1.Length == 0 && t0.Length > 0 && t0[t0.Length - 1] == '.')
         {
             // Strips every trailing dot: "Wait..." becomes "Wait", and a single "." is put back as

@@ -108,7 +108,7 @@ public class UiSentenceAreaController : MonoBehaviour
 
     /// <summary>
     /// Set by OnEndEditFunc. Before any edit both are 0, so a paste goes in front of the existing
-    /// text.
+    /// text; a selection longer than the current text is cut to its end.
     /// </summary>
     int anchorPos = 0, focusPos = 0;
 
@@ -132,8 +132,8 @@ public class UiSentenceAreaController : MonoBehaviour
         yield return null;
 
         string t = sentenceInpufField.text;
-        string t0 = t.Substring(0, anchorPos).Trim();
-        string t1 = t.Substring(focusPos).Trim();
+        string t0 = t.Substring(0, Math.Min(Math.Min(anchorPos, focusPos), t.Length)).Trim();
+        string t1 = t.Substring(Math.Min(Math.Max(anchorPos, focusPos), t.Length)).Trim();
         // In the "JAPANESE" direction the field holds English, so the sentence end mark is '.';
         // otherwise it is '。'.
         char c = PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE" ? '.' : '。';

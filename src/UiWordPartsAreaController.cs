@@ -77,12 +77,12 @@ public class UiWordPartsAreaController : MonoBehaviour, IDragHandler, IBeginDrag
 
             // 単語数範囲内におさめる
 
-            while (cwIndex < 0)
+            while (cwIndex < 0 && words.Length > 0)
             {
                 cwIndex += words.Length;
             }
 
-            while (cwIndex >= words.Length)
+            while (cwIndex >= words.Length && words.Length > 0)
             {
                 cwIndex -= words.Length;
             }
@@ -424,9 +424,10 @@ public class UiWordPartsAreaController : MonoBehaviour, IDragHandler, IBeginDrag
         float dummyf = centerPointY + (centerPointY >= 0 ? 0.5f : -0.5f);
         int dummyi = (int)(dummyf);
         centerZureY = centerPointY - dummyi;
-        // The setter wraps the rounded value, so centerPointY itself can drift outside the index
-        // range while the index stays valid.
+        // The setter wraps the rounded value, and centerPointY is put back beside the wrapped
+        // index, so texts of another length set later keep the same centre word.
         centerWordIndex = (int)(dummyf);
+        centerPointY = centerWordIndex + centerZureY;
     }
 
     public void SetPosyAndHeight(float y, float h)
@@ -435,6 +436,7 @@ public class UiWordPartsAreaController : MonoBehaviour, IDragHandler, IBeginDrag
 
         rectTransform.localPosition = new Vector3(0, y, 0);
         rectTransform.sizeDelta = new Vector2(rectTransform.sizeDelta.x, h);
+        this.areaHeight = h;
     }
 
     public void SetActiveNextArrow(bool flag)

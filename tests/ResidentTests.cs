@@ -1,7 +1,9 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 namespace QuickApps.Tests
@@ -29,6 +31,9 @@ namespace QuickApps.Tests
             Assert.Contains("wordText: わたしは", screen);
             Assert.Contains("wordText: をたべます", screen);
             Assert.Contains(Field + "I eat an apple.", screen);
+            // ホイールは親が決めた高さ (580) を語で埋める: 中央と下 4 語・上 4 語
+            var rows = screen.Split('\n').SkipWhile(l => l != "titleText: Subjects").Skip(1).TakeWhile(l => l.StartsWith("wordText: "));
+            Assert.Equal(9, rows.Count());
         }
 
         [Fact]
@@ -81,6 +86,13 @@ namespace QuickApps.Tests
             // 切り替えた文は入力扱いにならない
             h.Do("wait 2");
             Assert.Contains("] I eat an apple.", h.Do("click OnFukidasiClickFunc"));
+
+            // 読みの無い漢字 (近くの) はその後の読み付きの漢字に飲まれない
+            h.Do("click OnTitleTextClick");
+            h.Do("click OnTitleTextClick");
+            h.Do("click OnCategoryButtonClickFunc");
+            h.Do("click OnCategoryButtonClickFunc");
+            Assert.Contains(Field + "わたしは近くのがっこうにいきます。", h.Show());
         }
 
         [Fact]
@@ -96,6 +108,16 @@ namespace QuickApps.Tests
             h.Do("click OnOkClickFunc");
             Assert.DoesNotContain("simpleInputField", h.Show());
             Assert.Contains(Field + "I eat two apples.", h.Show());
+
+            // 右から左へ選んだ "two apples" も貼り付けで置き換わる
+            h.Do("click OnPencilClickFunc");
+            var input = Engine.AllSceneObjects().First(g => g.name == "simpleInputField").GetComponent<InputField>();
+            input.selectionAnchorPosition = 16;
+            input.selectionFocusPosition = 6;
+            h.Do("copy an apple");
+            h.Do("click OnClipClickFunc#2");
+            Assert.Contains("simpleInputField [input]: I eat an apple.", h.Show());
+            h.Do("click OnCancelClickFunc");
 
             h.Do("click OnPencilClickFunc");
             h.Do("type simpleInputField No.");
@@ -151,6 +173,12 @@ namespace QuickApps.Tests
             h.Do("click OnCkickTextView");
             h.Do("type sentenceInpufField Good morning.");
             Assert.Contains("] Good morning.", h.Do("click OnFukidasiClickFunc"));
+
+            // 長い入力のあとに文が短く組み直されても、貼り付けは文の終わりに入る
+            h.Do("type sentenceInpufField Good morning to all of you here.");
+            h.Do("drag SubjectWheel(Clone) 80");
+            h.Do("click OnClickPaste");
+            Assert.Contains(Field + "He eats an apple Hello.", h.Show());
         }
 
         [Fact]

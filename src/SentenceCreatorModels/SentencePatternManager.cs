@@ -98,9 +98,9 @@ namespace SentenceCreatorModels
             // 先にIDのリストを作っておいて、動詞リストの中のサブジェクトIDのリストにInclude判定入れておきましょう.
             var validSubjectIds = new Dictionary<int, bool>();
             foreach (var vm in validVerbModels) {
-                // limitedSubjectIds becomes null for a verb whose subject-limit column holds no
-                // valid ID, and a foreach over it would throw.
-                foreach (var subjectId in vm.limitedSubjectIds) {
+                // limitedSubjectIds is null for a verb with no subject limit, which takes every
+                // subject.
+                foreach (var subjectId in vm.limitedSubjectIds ?? subjectModelGroup.subjectModels.Select(m => m.id).ToList()) {
                     if (!validSubjectIds.ContainsKey(subjectId)) {
                         validSubjectIds[subjectId] = true;
                     }

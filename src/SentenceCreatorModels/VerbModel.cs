@@ -64,6 +64,7 @@ namespace SentenceCreatorModels
         }
 
         public void SetLimitedSubjects(string text) {
+            limitedSubjectIds = null;
             if (text.Length > 0) {
                 var splitted = text.Substring(1).Split('/');
                 var ids = new List<int>();
@@ -72,7 +73,6 @@ namespace SentenceCreatorModels
                         ids.Add(r);
                     }
                 }
-                limitedSubjectIds = null;
                 if (ids.Count > 0) {
                     limitedSubjectIds = ids;
                 }
@@ -80,8 +80,7 @@ namespace SentenceCreatorModels
         }
 
         public bool IsValidSubject(SubjectModel subjectModel) {
-            // Null means no limit. An empty list, kept when the column was empty, allows no
-            // subject at all.
+            // Null, set when the column is empty or holds no valid ID, means no limit.
             if (limitedSubjectIds == null) {
                 return true; // 登録が無ければ全部true.
             }

@@ -43,15 +43,15 @@ namespace SentenceCreatorModels
             List<string> missingElements = new List<string>();
             // Only the third person singular and plural columns are required; the first person
             // form may stay empty.
-            if (string.IsNullOrEmpty(texts[2])) missingElements.Add("主語３人称単数");//人称３人称単数ないと困るよ
-            if (string.IsNullOrEmpty(texts[3])) missingElements.Add("主語複数");
+            if (string.IsNullOrWhiteSpace(texts[2])) missingElements.Add("主語３人称単数");//人称３人称単数ないと困るよ
+            if (string.IsNullOrWhiteSpace(texts[3])) missingElements.Add("主語複数");
             if (missingElements.Count > 0)
             {
                 SentenceCreatorUtils.ModelUtils.DebugLogWarning($"VerbModelVariation.Create({line},{wordID}) : {string.Join(',', missingElements)}のカラムが空なので無効なバリエーション.");
                 return null;
             }
-            // Trimming runs after the emptiness checks, so a cell holding only spaces passes them
-            // and ends up empty. A null cell would throw here.
+            // Trimming runs after the emptiness checks, which count a cell holding only spaces as
+            // empty. A null cell would throw here.
             for (int iBuf = 0; iBuf < texts.Length; iBuf++)
             {
                 texts[iBuf] = texts[iBuf].Trim();

@@ -56,8 +56,13 @@ namespace SentenceCreatorUtils
                     ofs++;
 
                 } else if (c == '"') {
-                    // "なら内外判定を更新して次へ.
-                    pickupState = pickupState == PickupStates.Inside ? PickupStates.Outside : PickupStates.Inside;
+                    // "なら内外判定を更新して次へ. "内の "" は " １文字.
+                    if (pickupState == PickupStates.Inside && ofs + 1 < text.Length && text[ofs + 1] == '"') {
+                        tmp += c.ToString();
+                        ofs++;
+                    } else {
+                        pickupState = pickupState == PickupStates.Inside ? PickupStates.Outside : PickupStates.Inside;
+                    }
                     ofs++;
                 } else if (c == ',') {
                     // コンマはカラム区切りなのでカラムを確定してリストに保存.
@@ -137,6 +142,12 @@ namespace SentenceCreatorUtils
             // or the reading inside brackets.
             while (ofs < srcText.Length) {
                 if (IsKanji(srcText[ofs])) { // 漢字を見つけたらあれこれ切り替え続ける.
+                    // A kanji after the kana that joined an unread kanji run starts a new run; the
+                    // earlier run is kept as it is.
+                    if (textPickupMode == TextPickupModes.PickupKanji && !IsKanji(kanjiText[kanjiText.Length - 1])) {
+                        noneKakkoText += kanjiText;
+                        textPickupMode = TextPickupModes.Normal;
+                    }
                     if (textPickupMode != TextPickupModes.PickupKanji) {
                         textPickupMode = TextPickupModes.PickupKanji;
                         kanjiText = "";
@@ -164,9 +175,11 @@ namespace SentenceCreatorUtils
                     continue;
 
                 } else if (srcText[ofs] == FURIGANA_R1 || srcText[ofs] == FURIGANA_R2) {
-                    // A closing bracket with no open reading is copied through as text.
+                    // A closing bracket with no open reading is copied through as text, after any
+                    // pending kanji run.
                     if (textPickupMode != TextPickupModes.PickupFurigana) {
                         ModelUtils.DebugLogWarning(debugHeader + ofs + "文字目の右括弧に対応する左括弧が無い → 通常文字として扱う");
+                        if (textPickupMode == TextPickupModes.PickupKanji) noneKakkoText += kanjiText;
                         textPickupMode = TextPickupModes.Normal;
                         noneKakkoText += srcText[ofs];
                         ofs++;
@@ -183,7 +196,8 @@ namespace SentenceCreatorUtils
 
                 } else {
                     // Non-kanji characters straight after a kanji run join that run, so in
-                    // "食べ{たべ}" the whole "食べ" is swapped for its reading.
+                    // "食べ{たべ}" the whole "食べ" is swapped for its reading; a later kanji starts
+                    // a new run.
                     if (textPickupMode == TextPickupModes.PickupFurigana) { // 【｛】の中にいるなら
                         furiganaText += srcText[ofs];
                     } else if (textPickupMode == TextPickupModes.PickupKanji) { // 漢字に続く文字も漢字側に連結する.

@@ -24,5 +24,7 @@ namespace UnityEngine.AddressableAssets
     {
         public static AsyncOperationHandle<IList<T>> LoadAssetsAsync<T>(object key, System.Action<T> callback) =>
             new AsyncOperationHandle<IList<T>> { Status = AsyncOperationStatus.Failed };
+
+        public static void Release<TObject>(AsyncOperationHandle<TObject> handle) { }
     }
 }
