@@ -86,6 +86,8 @@ namespace Player
         {
             var svo = Obj<QuickQuestionsUiSvoPartsController>(name, parent);
             svo.wordPartsAreaParent = Obj("wordPartsAreaParent", svo.gameObject);
+            // 高さ 240・1語 80：中央と上下 2 語ずつを表示する (エリアの高さは Setup で決まる)
+            svo.wordPartsAreaTotalHeight = 240;
 
             var word = Prefab(name + "Word");
             word.GetComponent<RectTransform>().sizeDelta = new Vector2(600, 80);
@@ -95,7 +97,6 @@ namespace Player
             Set(wordScript, "panelImage", Obj<Image>("panelImage", parts));
             Set(wordScript, "wordText", Obj<Text>("wordText", parts));
 
-            // 高さ 160・1語 80：中央と上下 1 語ずつを表示する
             var area = Prefab(name + "Wheel");
             area.GetComponent<RectTransform>().sizeDelta = new Vector2(600, 160);
             var areaScript = area.AddComponent<QuickQuestionsUiWordPartsAreaController>();

@@ -76,10 +76,16 @@ public class Common : MonoBehaviour
         var text3 = "";                 // ふりがなテキスト
         while (ofs < srcText.Length)
         {
-            // Starting a new kanji run discards any earlier unclosed kanji text, so only the run
-            // directly before an opening brace is paired with its reading.
+            // A kanji after the characters that joined an unread kanji run starts a new run and
+            // keeps the earlier one as it is, so only the run directly before an opening brace is
+            // paired with its reading.
             if (IsKanji(srcText[ofs]))
             {
+                if (mode == TextPickupModes.PickupKanji && !IsKanji(text2[text2.Length - 1]))
+                {
+                    text1 += text2;
+                    mode = TextPickupModes.Normal;
+                }
                 if (mode != TextPickupModes.PickupKanji)
                 {
                     mode = TextPickupModes.PickupKanji;
@@ -108,10 +114,11 @@ public class Common : MonoBehaviour
             else if (srcText[ofs] == FURIGANA_R1
                   || srcText[ofs] == FURIGANA_R2)
             {
-                // A closing brace outside a reading is kept literally and also ends any pending
-                // kanji run, dropping that run's text.
+                // A closing brace outside a reading is kept literally, after any pending kanji
+                // run.
                 if (mode != TextPickupModes.PickupFurigana)
                 {
+                    if (mode == TextPickupModes.PickupKanji) text1 += text2;
                     mode = TextPickupModes.Normal;
                     text1 += srcText[ofs];
                     ofs++;
@@ -129,8 +136,8 @@ public class Common : MonoBehaviour
             }
             else
             {
-                // Non-kanji characters after a kanji run are appended to that run until a brace
-                // arrives, so "漢あ{x}" with Hiragana gives "x".
+                // Non-kanji characters after a kanji run are appended to that run until a brace or
+                // another kanji arrives, so "漢あ{x}" with Hiragana gives "x".
                 if (mode == TextPickupModes.PickupFurigana)
                 {
                     text3 += srcText[ofs];

@@ -89,7 +89,7 @@ public class QuickQuestionsCommon : MonoBehaviour
         string toPath = QuickQuestionsFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + exName[exName.Length - 1];
         if (range)
         {
-            UnityWebRequest request = UnityWebRequest.Get(findFile);
+            using UnityWebRequest request = UnityWebRequest.Get(findFile);
             yield return request.SendWebRequest();
 
             if (request.result != UnityWebRequest.Result.Success)
@@ -108,8 +108,9 @@ public class QuickQuestionsCommon : MonoBehaviour
                 data = File.ReadAllBytes(findFile);
                 File.WriteAllBytes(toPath, data);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Debug.LogError(e.Message);
                 yield break;
             }
         }
@@ -151,6 +152,12 @@ public class QuickQuestionsCommon : MonoBehaviour
             // 漢字は非依存で取り出し。「｛｝」ブロックを探すのは先送り
             if (IsKanji(srcText[idx]))
             {
+                // 読みの無い漢字に続いた文字のあとの漢字は、新しい漢字として取り出す
+                if (mode == TextPickupModes.PickupKanji && !IsKanji(kanji[kanji.Length - 1]))
+                {
+                    allKanji += kanji;
+                    mode = TextPickupModes.Normal;
+                }
                 // 漢字中からは始まったら、延々取り出す
                 if (mode != TextPickupModes.PickupKanji)
                 {
@@ -183,6 +190,7 @@ public class QuickQuestionsCommon : MonoBehaviour
                 // ふりがな獲得中じゃなかったのは、無視して抜ける
                 if (mode != TextPickupModes.PickupFurigana)
                 {
+                    if (mode == TextPickupModes.PickupKanji) allKanji += kanji;
                     mode = TextPickupModes.Normal;
                     allKanji += srcText[idx].ToString();
                     ++idx;

@@ -13,12 +13,12 @@ public static class QuickQuestionsFileUtils
     //疑問詞
     public static void ReadInterrogativeCsvFile(string path)
     {
-        StreamReader reader = new StreamReader(path);
+        using StreamReader reader = new StreamReader(path);
         string line = null;
         while ((line = reader.ReadLine()) != null)
         {
             var values = line.Split(',');
-            if (values.Count() != 0 && values[0].Contains("#") == false)
+            if (values.Count() > 1 && values[0].Contains("#") == false)
             {
                 QuickQuestionsInterrogativeModel model = new QuickQuestionsInterrogativeModel();
                 model.EnText = values[0];
@@ -32,12 +32,12 @@ public static class QuickQuestionsFileUtils
     public static void ReadSubjectCsvFile(string path)
     {
         QuickQuestionsAppManager.Instance.SubjectList.Clear();
-        StreamReader reader = new StreamReader(path);
+        using StreamReader reader = new StreamReader(path);
         string line = null;
         while ((line = reader.ReadLine()) != null)
         {
             var values = line.Split(',');
-            if (values.Count() != 0 && values[0].Contains("#") == false)
+            if (values.Count() > 1 && values[0].Contains("#") == false)
             {
                 QuickQuestionsSubjectModel model = new QuickQuestionsSubjectModel();
                 model.ID = int.Parse(values[0]);
@@ -71,7 +71,7 @@ public static class QuickQuestionsFileUtils
     public static void ReadVerbCsvFile(string path)
     {
         QuickQuestionsAppManager.Instance.VerdList.Clear();
-        var reader = new StreamReader(path);
+        using var reader = new StreamReader(path);
         string line = null;
         while ((line = reader.ReadLine()) != null)
         {
@@ -110,7 +110,7 @@ public static class QuickQuestionsFileUtils
     public static void ReadAdjectiveCsvFile(string path)
     {
         QuickQuestionsAppManager.Instance.adjectivModelsList.Clear();
-        var reader = new StreamReader(path);
+        using var reader = new StreamReader(path);
         string line = null;
         while ((line = reader.ReadLine()) != null)
         {
@@ -143,7 +143,7 @@ public static class QuickQuestionsFileUtils
     public static void ReadTextCsvFile(string path)
     {
         QuickQuestionsAppManager.Instance.TextList.Clear();
-        var reader = new StreamReader(path);
+        using var reader = new StreamReader(path);
         string line = null;
         while ((line = reader.ReadLine()) != null)
         {
@@ -201,7 +201,7 @@ public static class QuickQuestionsFileUtils
     public static void ReadTextCsvFile2(string path)
     {
         QuickQuestionsAppManager.Instance.TextList2.Clear();
-        var reader = new StreamReader(path);
+        using var reader = new StreamReader(path);
         string line = null;
         while ((line = reader.ReadLine()) != null)
         {

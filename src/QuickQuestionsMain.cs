@@ -127,7 +127,7 @@ public class QuickQuestionsMain : MonoBehaviour
 
     // プログラム開始
     [RuntimeInitializeOnLoadMethod]
-    private void OnRuntimeMethodLoad()
+    private static void OnRuntimeMethodLoad()
     {
         Debug.Log("After Scene is loaded and game is running");
 
@@ -810,7 +810,7 @@ public class QuickQuestionsMain : MonoBehaviour
 								Keigo = "";
 							}
 							Hyouzyun += "知{し}っている。";
-							Keigo += "知{し}っていました。";
+							Keigo += "知{し}っています。";
 						} else {
 							Hyouzyun = "組み合わせがありません。";
 							Keigo = "組み合わせがありません。";

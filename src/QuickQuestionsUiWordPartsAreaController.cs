@@ -88,8 +88,8 @@ public class QuickQuestionsUiWordPartsAreaController : MonoBehaviour,
     void Awake()
     {
         wordPartsControllers = new List<QuickQuestionsUiWordPartsController>();
-        // Sizes are read from the prefab and the area's own RectTransform once here; a later
-        // SetPosyAndHeight does not update areaHeight.
+        // Sizes are read from the prefab and the area's own RectTransform here; a later
+        // SetPosyAndHeight sets areaHeight again.
         wordPanelHeight = wordPartsControllerPrefab.GetComponent<RectTransform>().sizeDelta.y;
         areaHeight = gameObject.GetComponent<RectTransform>().sizeDelta.y;
         // A fixed pool of panels is reused every frame; the two drawing loops must never need more
@@ -387,12 +387,14 @@ public class QuickQuestionsUiWordPartsAreaController : MonoBehaviour,
     void CalcFromCenterPointY()
     {
         // Rounds half away from zero: 2.6 gives index 3 with offset -0.4, and -0.6 gives -1, which
-        // the index setter wraps around the list.
+        // the index setter wraps around the list; centerPointY is then put back beside the wrapped
+        // index, so texts of another length set later keep the same centre word.
         float tempY = centerPointY + (centerPointY >= 0 ? 0.5f : -0.5f);
         int intY = (int)tempY;
         centerZureY = centerPointY - intY;
 
         centerWordIndex = (int)tempY; // カレントインデックスを算出.
+        centerPointY = centerWordIndex + centerZureY;
     }
 
     /// <summary>
@@ -413,6 +415,7 @@ public class QuickQuestionsUiWordPartsAreaController : MonoBehaviour,
         RectTransform rt = gameObject.GetComponent<RectTransform>();
         rt.localPosition = new Vector3(0, y, 0);
         rt.sizeDelta = new Vector2(rt.sizeDelta.x, h);
+        areaHeight = h;
     }
 
     /// <summary>

@@ -509,7 +509,7 @@ public class QuickQuestionsVertPrefav : MonoBehaviour
                         if (btext == "have been")
                         {
                             jp = "知{し}っている";
-                            kv = "知{し}っていました";
+                            kv = "知{し}っています";
                         }
                         else
                         {

@@ -158,7 +158,13 @@ public class QuickQuizCommon : MonoBehaviour
         {
             if (IsKanji(srcText[ofs]))
             {// 漢字は拾う.
-                // A new kanji run discards any earlier kanji that was not followed by a reading.
+                // A kanji after the characters that joined an unread kanji run starts a new run;
+                // the earlier run is kept as it is.
+                if (mode == TextPickupModes.PickupKanji && !IsKanji(kanjiText[kanjiText.Length - 1]))
+                {
+                    normalText += kanjiText;
+                    mode = TextPickupModes.Normal;
+                }
                 if (mode != TextPickupModes.PickupKanji)
                 {
                     mode = TextPickupModes.PickupKanji;
@@ -194,6 +200,7 @@ public class QuickQuizCommon : MonoBehaviour
                 }
                 else
                 {
+                    if (mode == TextPickupModes.PickupKanji) normalText += kanjiText;
                     mode = TextPickupModes.Normal;
                     normalText += srcText[ofs];
                     ofs++;
@@ -208,7 +215,7 @@ public class QuickQuizCommon : MonoBehaviour
                 else if (mode == TextPickupModes.PickupKanji)
                 {
                     // Once a kanji run has started, the characters after it are gathered with it
-                    // until a brace or the end of the text.
+                    // until a brace, another kanji or the end of the text.
                     kanjiText += srcText[ofs];
                 }
                 else

@@ -177,6 +177,12 @@ public class SuperQuickCommon : MonoBehaviour
         {
             if (IsKanji(srcText[i]))
             {
+                //A kanji after the characters that joined an unread kanji word starts a new word
+                if (mode == TextPickupModes.PickupKanji && !IsKanji(kanjiWord[kanjiWord.Length - 1]))
+                {
+                    retStr += kanjiWord;
+                    mode = TextPickupModes.Normal;
+                }
                 //Start kanji retrieval
                 if (mode != TextPickupModes.PickupKanji)
                 {
@@ -208,6 +214,7 @@ public class SuperQuickCommon : MonoBehaviour
                  * and return to Normal mode. */
                 if (mode != TextPickupModes.PickupFurigana)
                 {
+                    if (mode == TextPickupModes.PickupKanji) retStr += kanjiWord;
                     mode = TextPickupModes.Normal;
                     retStr += srcText[i];
                     ++i;

@@ -9,9 +9,9 @@ namespace QuickApps.Tests
     {
         private const string Phone = "StreamingAssets/Datas/Csv/QuickQuestions/stg/";
 
-        /// <summary>The centre word of each shown wheel (each wheel shows centre, next, previous).</summary>
+        /// <summary>The centre word of each shown wheel (each wheel shows centre, two next, two previous).</summary>
         private static string Centres(Harness h) =>
-            string.Join(" | ", h.Show().Split('\n').Where(l => l.StartsWith("wordText: ")).Where((l, i) => i % 3 == 0).Select(l => l.Substring(10)));
+            string.Join(" | ", h.Show().Split('\n').Where(l => l.StartsWith("wordText: ")).Where((l, i) => i % 5 == 0).Select(l => l.Substring(10)));
 
         [Fact]
         public void StartCopiesTablesAndShowsSubjectsAndDoSentences()
@@ -20,6 +20,8 @@ namespace QuickApps.Tests
             Assert.True(File.Exists(Path.Combine(h.DataDir, Phone, "Text.csv")));
             Assert.Equal("I | often do. | わたし | <size=50>よく</size>する。", Centres(h));
             Assert.Contains("wordText: They", h.Show());
+            // 4 つのホイールが Setup の高さ (240) を 5 語ずつで埋める
+            Assert.Equal(20, h.Show().Split('\n').Count(l => l.StartsWith("wordText: ")));
         }
 
         [Fact]
@@ -31,6 +33,36 @@ namespace QuickApps.Tests
             h.Do("drag Jp_ObjectWheel(Clone) 160");
             Assert.Equal("He | once did. | かれ | <size=50>むかし</size>した。", Centres(h));
             Assert.Contains("LevelDropDown [dropdown 1]", h.Show());
+        }
+
+        [Fact]
+        public void WheelTurnedPastTheEndKeepsItsRowInAShorterList()
+        {
+            using var h = new Harness("APP2");
+            // ちょうど 1 周 (5 行) 回す
+            h.Do("drag Jp_ObjectWheel(Clone) 400");
+            Assert.Equal("I | often do. | わたし | <size=50>よく</size>する。", Centres(h));
+            // 形容詞の文は 3 行
+            h.Do("click VerdLunObj.SetActive");
+            h.Do("click OnjapaneseAdjectiv");
+            h.Do("click VerdPanelPrefav(Clone)#2");
+            Assert.Equal("I | really am happy. | わたし | <size=50>ほんとうに</size>しあわせだ。", Centres(h));
+        }
+
+        [Fact]
+        public void KnowAfterHaveBeenIsPresentInPoliteForm()
+        {
+            using var h = new Harness("APP2");
+            h.Do("click VerdLunObj.SetActive");
+            h.Do("click OnjapaneseVerd");
+            h.Do("click VerdPanelPrefav(Clone)#2");
+            h.Do("select LevelDropDown 2");
+            h.Do("drag Jp_ObjectWheel(Clone) 80");
+            h.Do("click OnClickKeigoHyouzyun");
+            Assert.Equal("I | have known. | わたし | しっています。", Centres(h));
+            h.Do("click VerdLunObj.SetActive");
+            h.Do("click OnjapaneseVerd");
+            Assert.Contains("text: しっています\n", h.Show());
         }
 
         [Fact]
@@ -57,7 +89,7 @@ namespace QuickApps.Tests
             h.Do("click TypeButton2");
             h.Do("select LevelDropDown2 1");
             Assert.Contains("text: once ate", h.Show());
-            h.Do("click VerdPanelPrefav(Clone)#3");
+            h.Do("click VerdPanelPrefav(Clone)#4");
             string screen = h.Show();
             Assert.DoesNotContain("TypeButton2", screen);
             Assert.Equal("I | once ate. | 私 | <size=50>昔</size>食べました。", Centres(h));
