@@ -82,7 +82,7 @@ public class QuickQuizCommon : MonoBehaviour
 
         if (isWebFile)
         {
-            var request = UnityWebRequest.Get(findFile);
+            using var request = UnityWebRequest.Get(findFile);
             yield return request.SendWebRequest();
 
             if (request.result == UnityWebRequest.Result.Success)

@@ -86,16 +86,17 @@ public class TopCanvas : MonoBehaviour
         var dataFiles_Datas = Application.streamingAssetsPath;
         string dataPath_Datas = Path.Combine(dataFiles_Datas, "Datas", "Csv/QuickQuiz/" + NextPath);
         string imagePath = Path.Combine(dataFiles_Datas, "Datas", "Images");
-        // The presence of fukushi.csv in app storage is the only first-run marker; if it exists,
-        // no table or picture is copied again, even when a newer build ships changed files.
-        if (!File.Exists(SuperQuickFileUtils.GetInternalStrageDirectory() + "/StreamingAssets/Datas/Csv/QuickQuiz/" + NextPath + "/fukushi.csv"))
+        // Every table being in app storage is the first-run marker; if they all exist, no table or
+        // picture is copied again, even when a newer build ships changed files.
+        if (!Array.TrueForAll(CsvName, name => File.Exists(SuperQuickFileUtils.GetInternalStrageDirectory() + "/StreamingAssets/Datas/Csv/QuickQuiz/" + NextPath + "/" + name + ".csv")))
         {
             SuperQuickFileUtils.CheckFile2();
 
-            // The tables are copied before the pictures, and both complete before the loading
-            // panel is hidden, because each yield waits for its whole coroutine.
-            yield return LoadTextFiles(dataPath_Datas, CsvName, "StreamingAssets/Datas/Csv/QuickQuiz/" + NextPath);
+            // The pictures are copied before the tables, so a copy cut short leaves a table missing
+            // and runs again on the next start; both complete before the loading panel is hidden,
+            // because each yield waits for its whole coroutine.
             yield return LoadTextFiles2(imagePath, Images, "StreamingAssets/Datas/Images");
+            yield return LoadTextFiles(dataPath_Datas, CsvName, "StreamingAssets/Datas/Csv/QuickQuiz/" + NextPath);
         }
         Load.SetActive(false);
     }
@@ -139,7 +140,7 @@ public class TopCanvas : MonoBehaviour
         bool isNetworkPath;
 
         // 検索ファイルの判定
-        isNetworkPath = System.Uri.IsWellFormedUriString(findFile, System.UriKind.Absolute);
+        isNetworkPath = findFile.Contains("://");
 
         // UnityWebRequest
         string[] paths = findFile.Split('/');
@@ -148,7 +149,7 @@ public class TopCanvas : MonoBehaviour
         var toPath = SuperQuickFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + paths[paths.Length - 1];
         if (isNetworkPath)
         {
-            UnityWebRequest request = UnityWebRequest.Get(findFile);
+            using UnityWebRequest request = UnityWebRequest.Get(findFile);
             yield return request.SendWebRequest();
             if (request.result == UnityWebRequest.Result.Success)
             {
@@ -339,8 +340,7 @@ public class TopCanvas : MonoBehaviour
     }
 
     /// <summary>
-    /// File names without extension; the first entry, fukushi, is also the first-run marker checked
-    /// in Start.
+    /// File names without extension; together they are also the first-run marker checked in Start.
     /// </summary>
     private string[] CsvName = {
         "fukushi",

@@ -66,6 +66,18 @@ namespace QuickApps.Tests
         }
 
         [Fact]
+        public void CopyCutShortByAQuitGoesOnAtTheNextStart()
+        {
+            using var h = new Harness("APP4");
+            Assert.Matches(@"Loadtext: \d+/307", h.Show());
+            h.Restart("APP4");
+            h.Do("wait 6");
+            Assert.DoesNotContain("Loadtext", h.Show());
+            Assert.True(File.Exists(Path.Combine(h.DataDir, "StreamingAssets/Datas/Images/9park.png")));
+            Assert.True(File.Exists(Path.Combine(h.DataDir, "StreamingAssets/Datas/Csv/QuickQuiz/Stg/L-5.csv")));
+        }
+
+        [Fact]
         public void TimeLimitAndLevelOpenTheRounds_SwitchFlipsTheButtonGroups()
         {
             using var h = Start();
