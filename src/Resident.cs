@@ -80,6 +80,7 @@ public class Resident : SingletonMonoBehaviour<Resident>
             _process.Dispose();
             _process = null;
         }
+        _process?.Dispose();
     }
     //
     // 目的: 

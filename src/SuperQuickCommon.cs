@@ -30,7 +30,7 @@ public class SuperQuickCommon : MonoBehaviour
         // value.
         if (isUrl)
         {
-            UnityWebRequest request = UnityWebRequest.Get(findFile);
+            using UnityWebRequest request = UnityWebRequest.Get(findFile);
             //リクエストを送信
             yield return request.SendWebRequest();
             //通信できているかチェック
@@ -54,8 +54,9 @@ public class SuperQuickCommon : MonoBehaviour
                 findByte = System.IO.File.ReadAllBytes(findFile);
                 File.WriteAllBytes(toPath, findByte);
             }
-            catch (Exception)
+            catch (Exception e)
             {
+                Debug.LogError(e.Message);
                 yield break;
             }
 

@@ -14,14 +14,13 @@ public static class SuperQuickFileUtils
     /// </summary>
     public static void ReadInterrogativeCsvFile(string path)
     {
-        StreamReader sr = new StreamReader(path);
+        using StreamReader sr = new StreamReader(path);
         string line = null;
         while ((line = sr.ReadLine()) != null)
         {
             string[] buff = line.Split(",");
-            // Split never returns an empty array, so this branch is never taken; a blank line
-            // reaches the else and throws on the missing index.
-            if (buff.Length == 0)
+            // A blank line splits into one empty field and is skipped here.
+            if (buff.Length <= 1)
             {
 
             }
@@ -46,12 +45,12 @@ public static class SuperQuickFileUtils
     }
     public static void ReadSubjectCsvFile(string path)
     {
-        StreamReader sr = new StreamReader(path);
+        using StreamReader sr = new StreamReader(path);
         string line = null;
         while ((line = sr.ReadLine()) != null)
         {
             string[] buff = line.Split(",");
-            if (buff.Length == 0)
+            if (buff.Length <= 1)
             {
 
             }
@@ -100,7 +99,7 @@ public static class SuperQuickFileUtils
     }
     public static void ReadVerbCsvFile(string path)
     {
-        StreamReader sr = new StreamReader(path);
+        using StreamReader sr = new StreamReader(path);
         string line = null;
         while ((line = sr.ReadLine()) != null)
         {
@@ -130,13 +129,13 @@ public static class SuperQuickFileUtils
     }
     public static void ReadAuxiliaryVerbCsvFile(string path,bool isMain = true)
     {
-        StreamReader sr = new StreamReader(path);
+        using StreamReader sr = new StreamReader(path);
         string line = null;
         while ((line = sr.ReadLine()) != null)
         {
             System.Console.WriteLine(line);
             string[] buff = line.Split(",");
-            if (buff.Length == 0)
+            if (buff.Length <= 1)
             {
 
             }
@@ -171,7 +170,7 @@ public static class SuperQuickFileUtils
 
     public static void ReadTextCsvFile(string path)
     {
-        StreamReader sr = new StreamReader(path);
+        using StreamReader sr = new StreamReader(path);
         string line = null;
         while ((line = sr.ReadLine()) != null)
         {

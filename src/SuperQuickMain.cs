@@ -81,7 +81,7 @@ public class SuperQuickMain : MonoBehaviour
     }
 
     [RuntimeInitializeOnLoadMethod]
-    void OnRuntimeMethodLoad()
+    static void OnRuntimeMethodLoad()
     {
         Debug.Log("After Scene is loaded and game is running");
         // Sets a 1280×720 window; on desktop this is windowed, not full screen.
@@ -200,7 +200,7 @@ public class SuperQuickMain : MonoBehaviour
 
             if (model._3rdPersonSingler == "are")
             {
-                subjectValue = value;
+                verbValue = value;
             }
 
             value++;
@@ -1167,7 +1167,7 @@ public class SuperQuickMain : MonoBehaviour
         string toPath = SuperQuickFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + split[split.Length - 1];
         if (isFileURL)
         {
-            UnityWebRequest request = UnityWebRequest.Get(findFile);
+            using UnityWebRequest request = UnityWebRequest.Get(findFile);
             yield return request.SendWebRequest();
             if (request.result != UnityWebRequest.Result.Success)
             {
@@ -1191,6 +1191,7 @@ public class SuperQuickMain : MonoBehaviour
             }
             catch (System.Exception e)
             {
+                Debug.LogError(e.Message);
             }
         }
     }

@@ -56,8 +56,8 @@ public class SuperQuickResident : SingletonMonoBehaviour<Resident>
         if (Input.GetMouseButton(0) && Input.GetMouseButton(1))
         {
             mouseButtonHoldTime += Time.deltaTime;
-            // mouseButtonHoldTime is never reset, so held time accumulates across separate presses
-            // toward the 1 second limit.
+            // Letting go sets mouseButtonHoldTime back to 0, so only one unbroken hold reaches the
+            // 1 second limit.
             if (mouseButtonHoldTime >= 1)
             {
                 isExit = true;
@@ -65,15 +65,21 @@ public class SuperQuickResident : SingletonMonoBehaviour<Resident>
             }
 
         }
+        else
+        {
+            mouseButtonHoldTime = 0f;
+        }
     }
     void OnDestroy()
     {
         if (_process != null && !_process.HasExited)
         {
-            _process.CloseMainWindow();
+            // A hidden process has no main window to close.
+            if (!_process.CloseMainWindow()) _process.Kill();
             _process.Dispose();
             _process = null;
         }
+        _process?.Dispose();
     }
 
     /// <summary>

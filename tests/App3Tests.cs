@@ -20,6 +20,7 @@ namespace QuickApps.Tests
         [Fact]
         public void StartCopiesTablesAndFillsDefaults()
         {
+            // 主語・疑問詞・助動詞の表は末尾に空行を持つ (読み飛ばされる)
             using var h = new Harness("APP3", RuntimePlatform.IPhonePlayer);
             string copy = Path.Combine(h.DataDir, "StreamingAssets", "Datas", "Csv", "SuperQuick", "Stg");
             Assert.Equal(14, Directory.GetFiles(copy, "*.csv", SearchOption.AllDirectories).Length);
