@@ -74,7 +74,7 @@ public class SuperQuickResident : SingletonMonoBehaviour<Resident>
     {
         if (_process != null && !_process.HasExited)
         {
-            // A hidden process has no main window to close.
+            // A hidden process has no main window to close, so it is ended.
             if (!_process.CloseMainWindow()) _process.Kill();
             _process.Dispose();
             _process = null;
