@@ -1,4 +1,4 @@
-// Scene TOP: the hub. One TOP_TOP with the popups, forms, per-app popups, message box and loading
+// Scene TOP: the hub. One TOP component with the popups, forms, per-app popups, message box and loading
 // panel its fields name; each button calls the handler it is named after.
 using UnityEngine;
 using UnityEngine.Purchasing;
@@ -19,35 +19,35 @@ namespace Player
         public static void Build()
         {
             var root = Obj("TOP");
-            var top = root.AddComponent<TOP_TOP>();
-            Wire(root.AddComponent<IAPListener>().onInitialized, top, nameof(TOP_TOP.OnInitialized));
+            var top = root.AddComponent<TOP>();
+            Wire(root.AddComponent<IAPListener>().onInitialized, top, nameof(TOP.OnInitialized));
 
             // ホーム画面
             for (int n = 1; n <= 4; n++) Btn(root, top, "OnClickApp" + n + "_Open");
             var guest = Obj("ButtonsObject", root);
-            Btn(guest, top, nameof(TOP_TOP.OnClickRegister));
-            Btn(guest, top, nameof(TOP_TOP.OnClickLogin));
+            Btn(guest, top, nameof(TOP.OnClickRegister));
+            Btn(guest, top, nameof(TOP.OnClickLogin));
             var member = Obj("ButtonsObject_", root, false);
-            Btn(member, top, nameof(TOP_TOP.OnClickLogout));
-            Btn(member, top, nameof(TOP_TOP.OnClickDelete));
-            Btn(root, top, nameof(TOP_TOP.OnClickEndApp));
-            Btn(root, top, nameof(TOP_TOP.Test));
+            Btn(member, top, nameof(TOP.OnClickLogout));
+            Btn(member, top, nameof(TOP.OnClickDelete));
+            Btn(root, top, nameof(TOP.OnClickEndApp));
+            Btn(root, top, nameof(TOP.Test));
 
             // 初回ポップアップ
             var popUp = Obj("PopUpObject", root, false);
             Label("PopUpText", popUp, "ログインすると有料版を購入できます。");
             Obj<Toggle>("PopUpToggle", popUp);
-            Btn(popUp, top, nameof(TOP_TOP.OnClickRegister));
-            Btn(popUp, top, nameof(TOP_TOP.OnClickLogin));
-            Btn(popUp, top, nameof(TOP_TOP.OnClickNotLogin));
+            Btn(popUp, top, nameof(TOP.OnClickRegister));
+            Btn(popUp, top, nameof(TOP.OnClickLogin));
+            Btn(popUp, top, nameof(TOP.OnClickNotLogin));
 
             // ログイン
             var login = Obj("LoginObject", root, false);
             Obj<InputField>("LoginMailAdress", login);
             Obj<InputField>("LoginPassword", login);
             Label("LoginErrorText", login, "", false);
-            Btn(login, top, nameof(TOP_TOP.OnClickLoginSubmit));
-            Btn(login, top, nameof(TOP_TOP.OnClickLoginClose));
+            Btn(login, top, nameof(TOP.OnClickLoginSubmit));
+            Btn(login, top, nameof(TOP.OnClickLoginClose));
 
             // 会員登録
             var register = Obj("RegisterObject", root, false);
@@ -55,10 +55,10 @@ namespace Player
             Obj<InputField>("RegisterPassword", register);
             Obj<InputField>("RegisterPassword_", register);
             Obj<Toggle>("RegisterToggle", register);
-            Btn(register, top, nameof(TOP_TOP.onClickPrivicyPoricy));
+            Btn(register, top, nameof(TOP.onClickPrivicyPoricy));
             Label("RegisterErrorText", register, "", false);
-            Btn(register, top, nameof(TOP_TOP.OnClickRegisterSubmit));
-            Btn(register, top, nameof(TOP_TOP.OnClickRegisterClose));
+            Btn(register, top, nameof(TOP.OnClickRegisterSubmit));
+            Btn(register, top, nameof(TOP.OnClickRegisterClose));
 
             // アプリごとのポップアップ
             for (int n = 1; n <= 4; n++)
@@ -66,11 +66,11 @@ namespace Player
                 var app = Obj("APP_" + n + "_PopUpObject", root, false);
                 Label("APP_" + n + "_Text", app, "無料版です。");
                 Label("APP_" + n + "_Text2", app, "有料版を購入できます。");
-                var buy = Btn(app, top, nameof(TOP_TOP.ShowLoad), "APP_" + n + "_Button");
+                var buy = Btn(app, top, nameof(TOP.ShowLoad), "APP_" + n + "_Button");
                 var buyIap = buy.gameObject.AddComponent<IAPButton>();
                 buyIap.productId = ProductIds[n - 1];
-                Wire(buyIap.onPurchaseComplete, top, nameof(TOP_TOP.OnPurchaseCompleteAll));
-                Wire(buyIap.onPurchaseFailed, top, nameof(TOP_TOP.OnPurchaseFailed));
+                Wire(buyIap.onPurchaseComplete, top, nameof(TOP.OnPurchaseCompleteAll));
+                Wire(buyIap.onPurchaseFailed, top, nameof(TOP.OnPurchaseFailed));
                 var restore = Obj<IAPButton>("APP_" + n + "_Button2", app);
                 restore.gameObject.AddComponent<Button>();
                 restore.productId = ProductIds[n - 1];
@@ -84,21 +84,21 @@ namespace Player
 
             var error = Obj("Error_PopUpObject", root, false);
             Label("ErrorText", error, "サーバーに接続できませんでした。");
-            Btn(error, top, nameof(TOP_TOP.OnClickReload));
-            Btn(error, top, nameof(TOP_TOP.OnClickEndApp));
+            Btn(error, top, nameof(TOP.OnClickReload));
+            Btn(error, top, nameof(TOP.OnClickEndApp));
 
             var load = Obj("Load_PopUpObject", root);
             Label("LoadText", load, "Now Loading...");
 
             var delete = Obj("Delete_PopUpObject", root, false);
             Label("DeleteText", delete, "アカウントを削除しますか？");
-            Btn(delete, top, nameof(TOP_TOP.OnClickDeleteSubmit));
-            Btn(delete, top, nameof(TOP_TOP.OnClicDeleteClose));
+            Btn(delete, top, nameof(TOP.OnClickDeleteSubmit));
+            Btn(delete, top, nameof(TOP.OnClicDeleteClose));
 
             var message = Obj("Message", root, false);
             Label("Message_Title", message, "");
             Label("Message_body", message, "");
-            Btn(message, top, nameof(TOP_TOP.MessageClose));
+            Btn(message, top, nameof(TOP.MessageClose));
 
             Bind(top, root);
         }

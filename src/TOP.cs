@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 
 using UnityEngine.Purchasing;
 
-public class TOP_TOP : MonoBehaviour
+public class TOP : MonoBehaviour
 {
     public 　string environment = "production";
 

@@ -178,7 +178,7 @@ namespace QuickApps.Tests
             using var h = new Harness(platform: RuntimePlatform.IPhonePlayer);
             Register(h, "paid@example.com", "pw");
             h.Do("click OnClickApp4_Open");
-            Object.FindObjectOfType<TOP_TOP>().OnPurchaseCompleteAll(new Product(new ProductDefinition("com.brilevel.apcollection.quickquiz")));
+            Object.FindObjectOfType<TOP>().OnPurchaseCompleteAll(new Product(new ProductDefinition("com.brilevel.apcollection.quickquiz")));
             h.Do("wait 0.5");
             Assert.Contains("Message_Title: 購入成功", h.Show());
             Assert.DoesNotContain("APP_4_Text", h.Show());
