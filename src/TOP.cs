@@ -8,7 +8,7 @@ using UnityEngine.Purchasing;
 
 public class TOP : MonoBehaviour
 {
-    public 　string environment = "production";
+    public string environment = "production";
 
     [SerializeField]
     private GameObject PopUpObject;
