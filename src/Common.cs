@@ -71,9 +71,9 @@ public class Common : MonoBehaviour
 
         int ofs = 0;
         var mode = TextPickupModes.Normal;
-        var text1 = "";                // ＮORMALテキスト
-        var text2 = "";                 // 漢字テキスト
-        var text3 = "";                 // ふりがなテキスト
+        var noneKakkoText = "";         // ＮORMALテキスト
+        var kanjiText = "";             // 漢字テキスト
+        var furiganaText = "";          // ふりがなテキスト
         while (ofs < srcText.Length)
         {
             // A kanji after the characters that joined an unread kanji run starts a new run and
@@ -81,17 +81,17 @@ public class Common : MonoBehaviour
             // paired with its reading.
             if (IsKanji(srcText[ofs]))
             {
-                if (mode == TextPickupModes.PickupKanji && !IsKanji(text2[text2.Length - 1]))
+                if (mode == TextPickupModes.PickupKanji && !IsKanji(kanjiText[kanjiText.Length - 1]))
                 {
-                    text1 += text2;
+                    noneKakkoText += kanjiText;
                     mode = TextPickupModes.Normal;
                 }
                 if (mode != TextPickupModes.PickupKanji)
                 {
                     mode = TextPickupModes.PickupKanji;
-                    text2 = "";
+                    kanjiText = "";
                 }
-                text2 += srcText[ofs];
+                kanjiText += srcText[ofs];
                 ofs++;
             }
             else if (srcText[ofs] == FURIGANA_L1
@@ -101,13 +101,13 @@ public class Common : MonoBehaviour
                 // starting a reading.
                 if (mode != TextPickupModes.PickupKanji)
                 {
-                    text1 += srcText[ofs];
+                    noneKakkoText += srcText[ofs];
                     ofs++;
                 }
                 else
                 {
                     mode = TextPickupModes.PickupFurigana;
-                    text3 = "";                    // ここでクリア
+                    furiganaText = "";             // ここでクリア
                     ofs++;
                 }
             }
@@ -118,9 +118,9 @@ public class Common : MonoBehaviour
                 // run.
                 if (mode != TextPickupModes.PickupFurigana)
                 {
-                    if (mode == TextPickupModes.PickupKanji) text1 += text2;
+                    if (mode == TextPickupModes.PickupKanji) noneKakkoText += kanjiText;
                     mode = TextPickupModes.Normal;
-                    text1 += srcText[ofs];
+                    noneKakkoText += srcText[ofs];
                     ofs++;
                 }
                 else
@@ -128,9 +128,9 @@ public class Common : MonoBehaviour
                     mode = TextPickupModes.Normal;
                     // Kanji mode keeps the characters before the braces, Hiragana mode keeps the
                     // characters inside them.
-                    text1 += (type == TextTypes.Kanji) ? text2 : text3;
-                    text2 = "";
-                    text3 = "";
+                    noneKakkoText += (type == TextTypes.Kanji) ? kanjiText : furiganaText;
+                    kanjiText = "";
+                    furiganaText = "";
                     ofs++;
                 }
             }
@@ -140,15 +140,15 @@ public class Common : MonoBehaviour
                 // another kanji arrives, so "漢あ{x}" with Hiragana gives "x".
                 if (mode == TextPickupModes.PickupFurigana)
                 {
-                    text3 += srcText[ofs];
+                    furiganaText += srcText[ofs];
                 }
                 else if (mode == TextPickupModes.PickupKanji)
                 {
-                    text2 += srcText[ofs];
+                    kanjiText += srcText[ofs];
                 }
                 else
                 {
-                    text1 += srcText[ofs];
+                    noneKakkoText += srcText[ofs];
                 }
 
                 ofs++;
@@ -159,25 +159,25 @@ public class Common : MonoBehaviour
         // round-trips unchanged.
         if (mode == TextPickupModes.PickupKanji)
         {
-            text1 += text2;
+            noneKakkoText += kanjiText;
         }
         // By this point all braces after kanji are consumed, but "あなた{たち}" has no kanji before its
         // brace and survives, so it is resolved here as singular in Hiragana mode and plural in
         // Kanji mode.
-        if (text1.Contains("あなた"))
+        if (noneKakkoText.Contains("あなた"))
         {
 
             if (type == TextTypes.Hiragana)
             {
-                return text1.Replace("あなた{たち}", "あなた");
+                return noneKakkoText.Replace("あなた{たち}", "あなた");
             }
             else
             {
-                return text1.Replace("あなた{たち}", "あなたたち");
+                return noneKakkoText.Replace("あなた{たち}", "あなたたち");
             }
         }
 
-        return text1;
+        return noneKakkoText;
     }
 
     public static bool IsHiragana(char c)
@@ -242,20 +242,20 @@ public class Common : MonoBehaviour
     public static string GetTextWithoutControlChar(string srcText, char levelUpChar, char levelDownChar)
     {
         string text = "";
-        int grade = 0;                    // 括弧のレベル（ネスト含む）
+        int level = 0;                    // 括弧のレベル（ネスト含む）
         foreach (var c in srcText)
         {
             if (c == levelDownChar)
             {
-                grade--;                // レベルＤＯＷＮ（括弧の終了括弧）
+                level--;                // レベルＤＯＷＮ（括弧の終了括弧）
             }
             else if (c == levelUpChar)
             {
-                grade++;                // レベルＵＰ（括弧の開始括弧）
+                level++;                // レベルＵＰ（括弧の開始括弧）
             }
             else
             {                            // それ以外の文字
-                if (grade <= 0)                // レベル０以外は無視
+                if (level <= 0)                // レベル０以外は無視
                 {
                     text += c;
                 }
