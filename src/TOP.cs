@@ -824,11 +824,11 @@ public class TOP : MonoBehaviour
         string email = loginData.Email;
 
 
-        IEnumerator register = ExmentAPI.BuyApp(email, no);
+        IEnumerator buy = ExmentAPI.BuyApp(email, no);
 
-        yield return StartCoroutine(register);
+        yield return StartCoroutine(buy);
 
-        if (register.Current.ToString() == "ERROR" || register.Current.ToString().Contains("NG"))
+        if (buy.Current.ToString() == "ERROR" || buy.Current.ToString().Contains("NG"))
         {
             yield break;
         }
