@@ -17,7 +17,7 @@ public class TokenResponceJsonData
 public class ExmentAPI : MonoBehaviour
 {
 
-    public static IEnumerator GetAcseccToken()
+    public static IEnumerator GetAccessToken()
     {
         Debug.Log("Get Token");
         string contents = JsonConvert.SerializeObject(Common.tokenreqest, Newtonsoft.Json.Formatting.Indented);
@@ -40,9 +40,9 @@ public class ExmentAPI : MonoBehaviour
             TokenResponceJsonData tokenResponceJsonData = JsonConvert.DeserializeObject<TokenResponceJsonData>(request.downloadHandler.text);
 
             //アクセストークンを文字列にして返す
-            string AcseccToken = tokenResponceJsonData.access_token;
+            string AccessToken = tokenResponceJsonData.access_token;
             PlayerPrefs.SetString("REFRESH_TOKEN", tokenResponceJsonData.refresh_token);
-            yield return AcseccToken;
+            yield return AccessToken;
         }
     }
 
@@ -50,12 +50,12 @@ public class ExmentAPI : MonoBehaviour
     //会員ID登録　idにメールアドレス入れる
     public static IEnumerator Register(string id, string pass)
     {
-        string AcseccToken = PlayerPrefs.GetString("TOKEN", "NULL");
+        string AccessToken = PlayerPrefs.GetString("TOKEN", "NULL");
 
         using UnityWebRequest request = UnityWebRequest.Get(Common.URL_BASE + "/admin/api/plugins/get/register" + "?id=" + UnityWebRequest.EscapeURL(id ?? "") + "&password=" + UnityWebRequest.EscapeURL(pass ?? ""));
         request.timeout = Common.CONNECT_TIMEOUT;
         request.SetRequestHeader("Content-Type", "application/json");
-        request.SetRequestHeader("Authorization", "Bearer " + AcseccToken);
+        request.SetRequestHeader("Authorization", "Bearer " + AccessToken);
         yield return request.SendWebRequest();
         if (request.responseCode != 200)
         {
@@ -72,13 +72,13 @@ public class ExmentAPI : MonoBehaviour
     //ログイン
     public static IEnumerator Login(string id, string pass)
     {
-        string AcseccToken = PlayerPrefs.GetString("TOKEN", "NULL");
+        string AccessToken = PlayerPrefs.GetString("TOKEN", "NULL");
 
 
         using UnityWebRequest request = UnityWebRequest.Get(Common.URL_BASE + "/admin/api/plugins/get/login" + "?id=" + UnityWebRequest.EscapeURL(id ?? "") + "&password=" + UnityWebRequest.EscapeURL(pass ?? ""));
         request.timeout = Common.CONNECT_TIMEOUT;
         request.SetRequestHeader("Content-Type", "application/json");
-        request.SetRequestHeader("Authorization", "Bearer " + AcseccToken);
+        request.SetRequestHeader("Authorization", "Bearer " + AccessToken);
         yield return request.SendWebRequest();
         if (request.responseCode != 200)
         {
@@ -96,12 +96,12 @@ public class ExmentAPI : MonoBehaviour
     //会員ID削除
     public static IEnumerator DeleteAccount(string email)
     {
-        string AcseccToken = PlayerPrefs.GetString("TOKEN", "NULL");
+        string AccessToken = PlayerPrefs.GetString("TOKEN", "NULL");
 
         using UnityWebRequest request = UnityWebRequest.Get(Common.URL_BASE + "/admin/api/plugins/get/delete" + "?id=" + UnityWebRequest.EscapeURL(email ?? ""));
         request.timeout = Common.CONNECT_TIMEOUT;
         request.SetRequestHeader("Content-Type", "application/json");
-        request.SetRequestHeader("Authorization", "Bearer " + AcseccToken);
+        request.SetRequestHeader("Authorization", "Bearer " + AccessToken);
         yield return request.SendWebRequest();
         if (request.responseCode != 200)
         {
@@ -119,12 +119,12 @@ public class ExmentAPI : MonoBehaviour
     //アプリ購入登録
     public static IEnumerator BuyApp(string email,string no)
     {
-        string AcseccToken = PlayerPrefs.GetString("TOKEN", "NULL");
+        string AccessToken = PlayerPrefs.GetString("TOKEN", "NULL");
 
         using UnityWebRequest request = UnityWebRequest.Get(Common.URL_BASE + "/admin/api/plugins/get/buy" + "?id=" + UnityWebRequest.EscapeURL(email ?? "") + "&no=" + UnityWebRequest.EscapeURL(no ?? ""));
         request.timeout = Common.CONNECT_TIMEOUT;
         request.SetRequestHeader("Content-Type", "application/json");
-        request.SetRequestHeader("Authorization", "Bearer " + AcseccToken);
+        request.SetRequestHeader("Authorization", "Bearer " + AccessToken);
         yield return request.SendWebRequest();
         if (request.responseCode != 200)
         {

@@ -141,11 +141,11 @@ public class QuickQuestionsMain : MonoBehaviour
 		 // PlayerPrefs is reused on every run.
 		 if(PlayerPrefs.GetString("TOKEN", "NOTOKEN").Equals("NOTOKEN")) {
 
-			var GetAcseccToken = ExmentAPI.GetAcseccToken();
+			var GetAccessToken = ExmentAPI.GetAccessToken();
 			// Current holds the last value the coroutine yielded. That value is taken to be the
 			// token and is saved as a string.
-			yield return StartCoroutine(GetAcseccToken);
-			PlayerPrefs.SetString("TOKEN",GetAcseccToken.Current.ToString());
+			yield return StartCoroutine(GetAccessToken);
+			PlayerPrefs.SetString("TOKEN",GetAccessToken.Current.ToString());
 		}
 		// The login panel is shown whether the token was fetched now or was already stored.
 		LoginPanel.SetActive(true);

@@ -110,7 +110,7 @@ public class TOP : MonoBehaviour
         string token = PlayerPrefs.GetString("TOKEN", "NOTOKEN");
         if (token.Equals("NOTOKEN"))
         {
-            IEnumerator getToken = ExmentAPI.GetAcseccToken();
+            IEnumerator getToken = ExmentAPI.GetAccessToken();
 
             yield return StartCoroutine(getToken);
 
@@ -450,7 +450,7 @@ public class TOP : MonoBehaviour
         string token = PlayerPrefs.GetString("TOKEN", "NOTOKEN");
         if (token.Equals("NOTOKEN"))
         {
-            IEnumerator getToken = ExmentAPI.GetAcseccToken();
+            IEnumerator getToken = ExmentAPI.GetAccessToken();
 
             yield return StartCoroutine(getToken);
 
@@ -582,7 +582,7 @@ public class TOP : MonoBehaviour
         string token = PlayerPrefs.GetString("TOKEN", "NOTOKEN");
         if (token.Equals("NOTOKEN"))
         {
-            IEnumerator getToken = ExmentAPI.GetAcseccToken();
+            IEnumerator getToken = ExmentAPI.GetAccessToken();
 
             yield return StartCoroutine(getToken);
 
