@@ -20,7 +20,7 @@ public class SuperQuickAppManager : SingletonMonoBehaviour<SuperQuickAppManager>
     void Start()
     {
         // Ruby text defaults to the hiragana reading.
-        SingletonMonoBehaviour<SuperQuickAppManager >.Instance.texttype = Common.TextTypes.Hiragana;
+        SingletonMonoBehaviour<SuperQuickAppManager>.Instance.texttype = Common.TextTypes.Hiragana;
     }
 
 

@@ -25,7 +25,6 @@ public class SuperQuickCommon : MonoBehaviour
         // file name.
         string[] path = findFile.Split("/");
         string toPath = (SuperQuickFileUtils.GetInternalStrageDirectory() +"/" + type + "/" + path[path.Length - 1]);
-        ;
         // On a failed request nothing is written and the coroutine just ends; callers get no error
         // value.
         if (isUrl)

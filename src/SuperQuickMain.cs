@@ -570,7 +570,7 @@ public class SuperQuickMain : MonoBehaviour
         }
 
         var verbModel = GetVerbModel(VerbDropdown.options[VerbDropdown.value].text);
-        var AuxiliaryVerbModel = GetSuperQuickAuxiliaryVerbModel(AuxiliaryVerbDropdown.options[AuxiliaryVerbDropdown.value].text); ;
+        var AuxiliaryVerbModel = GetSuperQuickAuxiliaryVerbModel(AuxiliaryVerbDropdown.options[AuxiliaryVerbDropdown.value].text);
         var interrogativeModel = GetInterrogativeModel(InterrogativeDropdown.options[InterrogativeDropdown.value].text);
         var AuxiliaryVerbModels = GetAuxiliaryVerbList(subjectModelList[0].PersonalType);
         var AuxiliaryVerbModels2 = GetAuxiliaryVerbList2(subjectModelList[0].PersonalType);
