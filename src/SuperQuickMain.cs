@@ -647,17 +647,17 @@ public class SuperQuickMain : MonoBehaviour
         if (InterrogativeDropdown.value == 0 && isChangeHow)
         {
             isChangeHow = false;
-            List<string> interrogative2 = new List<string>();
-            interrogative2.Add("-----");
+            List<string> interrogativeOptions = new List<string>();
+            interrogativeOptions.Add("-----");
             foreach (SuperQuickInterrogativeModel model in SuperQuickAppManager.Instance.InterrogativeList)
             {
-                if (interrogative2.ToArray().Where(s => s.Equals(model.EnText)).ToArray().Length == 0)
+                if (interrogativeOptions.ToArray().Where(s => s.Equals(model.EnText)).ToArray().Length == 0)
                 {
-                    interrogative2.Add(model.EnText);
+                    interrogativeOptions.Add(model.EnText);
                 }
             }
             InterrogativeDropdown.ClearOptions();
-            InterrogativeDropdown.AddOptions(interrogative2);
+            InterrogativeDropdown.AddOptions(interrogativeOptions);
             SetDropDown(false);
             return;
         }
@@ -689,8 +689,8 @@ public class SuperQuickMain : MonoBehaviour
             int auxiliaryVerbDropDownCount = AuxiliaryVerbDropdown.options.Count;
             int auxiliaryVerb2DropDownCount = AuxiliaryVerbDropdown2.options.Count;
 
-            string subject2 = SubjectDropdown.options[SubjectDropdown.value].text;
-            SuperQuickSubjectModel[] subjectModelList = SuperQuickAppManager.Instance.SubjectList.Where(s => s.EnText.Equals(subject2)).ToArray();
+            string subjectText = SubjectDropdown.options[SubjectDropdown.value].text;
+            SuperQuickSubjectModel[] subjectModelList = SuperQuickAppManager.Instance.SubjectList.Where(s => s.EnText.Equals(subjectText)).ToArray();
             if (subjectModelList.Length == 0)
             {
                 subjectModelList = new SuperQuickSubjectModel[] {
@@ -702,17 +702,17 @@ public class SuperQuickMain : MonoBehaviour
             var AuxiliaryVerbModels2 = GetAuxiliaryVerbList2(subjectModelList[0].PersonalType);
             var verbModels = GetVerbList(subjectModelList[0].PersonalType);
 
-            List<string> interrogative2 = new List<string>();
-            interrogative2.Add("-----");
+            List<string> interrogativeOptions = new List<string>();
+            interrogativeOptions.Add("-----");
             foreach (SuperQuickInterrogativeModel model in SuperQuickAppManager.Instance.InterrogativeList)
             {
-                if (interrogative2.ToArray().Where(s => s.Equals(model.EnText)).ToArray().Length == 0)
+                if (interrogativeOptions.ToArray().Where(s => s.Equals(model.EnText)).ToArray().Length == 0)
                 {
-                    interrogative2.Add(model.EnText);
+                    interrogativeOptions.Add(model.EnText);
                 }
             }
             InterrogativeDropdown.ClearOptions();
-            InterrogativeDropdown.AddOptions(interrogative2);
+            InterrogativeDropdown.AddOptions(interrogativeOptions);
             // Index 1 is the first real question word in the rebuilt full list.
             InterrogativeDropdown.value = 1;
 
@@ -791,33 +791,33 @@ public class SuperQuickMain : MonoBehaviour
             }
 
             var verbModels = GetVerbList(subjectModelList[0].PersonalType);
-            int verbDropDownValue2 = VerbDropdown.value;
+            int verbDropDownValue = VerbDropdown.value;
             VerbDropdown.ClearOptions();
             VerbDropdown.AddOptions(verbModels);
-            VerbDropdown.value = verbDropDownValue2;
+            VerbDropdown.value = verbDropDownValue;
         }
 
         // Choosing "How long" from the full list swaps in the fixed "How …" sublist; index 2 keeps
         // "How long" selected in the new list.
         if (interrogative == "How long" && !isChangeHow)
         {
-            List<string> interrogative2 = new List<string>();
+            List<string> interrogativeOptions = new List<string>();
             isChangeHow = true;
-            interrogative2.Add("-----");
-            interrogative2.Add("How");
-            interrogative2.Add("How long");
-            interrogative2.Add("How much -1");
-            interrogative2.Add("How much -2");
-            interrogative2.Add("How old -1");
-            interrogative2.Add("How old -2");
-            interrogative2.Add("How tall");
-            interrogative2.Add("How fast");
-            interrogative2.Add("How far -1");
-            interrogative2.Add("How far -2");
-            interrogative2.Add("How far -3");
-            interrogative2.Add("How late");
+            interrogativeOptions.Add("-----");
+            interrogativeOptions.Add("How");
+            interrogativeOptions.Add("How long");
+            interrogativeOptions.Add("How much -1");
+            interrogativeOptions.Add("How much -2");
+            interrogativeOptions.Add("How old -1");
+            interrogativeOptions.Add("How old -2");
+            interrogativeOptions.Add("How tall");
+            interrogativeOptions.Add("How fast");
+            interrogativeOptions.Add("How far -1");
+            interrogativeOptions.Add("How far -2");
+            interrogativeOptions.Add("How far -3");
+            interrogativeOptions.Add("How late");
             InterrogativeDropdown.ClearOptions();
-            InterrogativeDropdown.AddOptions(interrogative2);
+            InterrogativeDropdown.AddOptions(interrogativeOptions);
             InterrogativeDropdown.value = 2;
         }
         else if (interrogative == "How long" && isChangeHow)
@@ -845,8 +845,8 @@ public class SuperQuickMain : MonoBehaviour
             int auxiliaryVerbDropDownCount = AuxiliaryVerbDropdown.options.Count;
             int auxiliaryVerb2DropDownCount = AuxiliaryVerbDropdown2.options.Count;
 
-            string subject2 = SubjectDropdown.options[SubjectDropdown.value].text;
-            SuperQuickSubjectModel[] subjectModelList = SuperQuickAppManager.Instance.SubjectList.Where(s => s.EnText.Equals(subject2)).ToArray();
+            string subjectText = SubjectDropdown.options[SubjectDropdown.value].text;
+            SuperQuickSubjectModel[] subjectModelList = SuperQuickAppManager.Instance.SubjectList.Where(s => s.EnText.Equals(subjectText)).ToArray();
             if (subjectModelList.Length == 0)
             {
                 subjectModelList = new SuperQuickSubjectModel[] {
