@@ -909,9 +909,9 @@ public class SuperQuickMain : MonoBehaviour
                 SuperQuickAppManager.Instance.SubjectList[2]
             };
             }
-            var verbModels = GetAuxiliaryVerbList(subjectModelList[0].PersonalType);
+            var auxiliaryVerbModels = GetAuxiliaryVerbList(subjectModelList[0].PersonalType);
             AuxiliaryVerbDropdown.ClearOptions();
-            AuxiliaryVerbDropdown.AddOptions(verbModels);
+            AuxiliaryVerbDropdown.AddOptions(auxiliaryVerbModels);
         }
 
         // Each fixed "How …" phrase shows no choices: the subject, helper and verb dropdowns are
