@@ -284,13 +284,13 @@ public static class SuperQuickFileUtils
         // persistentDataPath.
         if (Application.platform == RuntimePlatform.Android)
         {
-            using (AndroidJavaClass classClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+            using (AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
             {
-                using (AndroidJavaObject activity = classClass.GetStatic<AndroidJavaObject>("currentActivity"))
+                using (AndroidJavaObject activity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity"))
                 {
-                    using (AndroidJavaObject dirClass = activity.Call<AndroidJavaObject>("getFilesDir"))
+                    using (AndroidJavaObject filesDir = activity.Call<AndroidJavaObject>("getFilesDir"))
                     {
-                        return dirClass.Call<string>("getCanonicalPath");
+                        return filesDir.Call<string>("getCanonicalPath");
 
                     }
                 }
