@@ -1206,13 +1206,13 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, true, true);
 				}
 			} else {
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, true, false);
 				}
 			}
@@ -1221,7 +1221,7 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, false, true);
 				}
 			}
@@ -1229,7 +1229,7 @@ public class QuickQuestionsMain : MonoBehaviour
 			{
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, false, false);
 				}
 			}
@@ -1238,13 +1238,13 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item2 in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item2, null, false, true);
 				}
 			} else {
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, false, false);
 				}
 			}
@@ -1347,13 +1347,13 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, false, true);
 				}
 			} else {
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, false, false);
 				}
 			}
@@ -1365,7 +1365,7 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, false, true);
 				}
 			}
@@ -1373,7 +1373,7 @@ public class QuickQuestionsMain : MonoBehaviour
 			{
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, false, false);
 				}
 			}
@@ -1384,13 +1384,13 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, true, true);
 				}
 			} else {
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, true, false);
 				}
 			}
@@ -1417,13 +1417,13 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, false, true);
 				}
 			} else {
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, false, false);
 				}
 			}
@@ -1437,13 +1437,13 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, false, true);
 				}
 			} else {
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, false, false);
 				}
 			}
@@ -1631,7 +1631,7 @@ public class QuickQuestionsMain : MonoBehaviour
 		//動詞のパネルを生成
 		foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 			GameObject Panel_;
-			Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+			Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 			Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, false, true);
 		}
 		VerdLunObj.SetActive(false);
@@ -1654,7 +1654,7 @@ public class QuickQuestionsMain : MonoBehaviour
 		//動詞のパネルを生成
 		foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 			GameObject Panel_;
-			Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+			Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 			Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, false, false);
 		}
 		VerdLunObj.SetActive(false);
