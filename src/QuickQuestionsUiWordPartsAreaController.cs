@@ -126,7 +126,7 @@ public class QuickQuestionsUiWordPartsAreaController : MonoBehaviour,
                 centerPointY -= hoseiY;
                 centerZureY -= hoseiY;
                 if (centerZureY < 0 ){
-                    centerPointY = (float)centerWordIndex;
+                    centerPointY = centerWordIndex;
                 }
                 CalcFromCenterPointY();
             }
@@ -134,7 +134,7 @@ public class QuickQuestionsUiWordPartsAreaController : MonoBehaviour,
                 centerPointY += hoseiY;
                 centerZureY += hoseiY;
                 if (centerZureY > 0 ){
-                    centerPointY = (float)centerWordIndex;
+                    centerPointY = centerWordIndex;
                 }
                 CalcFromCenterPointY();
             }
@@ -423,7 +423,7 @@ public class QuickQuestionsUiWordPartsAreaController : MonoBehaviour,
     /// </summary>
     public void SetCurrentWordIndex(int index)
     {
-        centerPointY = (float)index;
+        centerPointY = index;
         CalcFromCenterPointY();
     }
 
