@@ -104,8 +104,7 @@ public static class QuickQuestionsFileUtils
             }
         }
 
-        var tmpList = QuickQuestionsAppManager.Instance.VerdList.OrderBy(c => Common.ExtractText(c.JpFurigana, Common.TextTypes.Hiragana), new NaturalComparer());
-        QuickQuestionsAppManager.Instance.VerdList = tmpList.ToList();
+        QuickQuestionsAppManager.Instance.VerdList = QuickQuestionsAppManager.Instance.VerdList.OrderBy(c => Common.ExtractText(c.JpFurigana, Common.TextTypes.Hiragana), new NaturalComparer()).ToList();
     }
     public static void ReadAdjectiveCsvFile(string path)
     {
@@ -137,8 +136,7 @@ public static class QuickQuestionsFileUtils
                 QuickQuestionsAppManager.Instance.adjectivModelsList.Add(model);
             }
         }
-        var tmpList = QuickQuestionsAppManager.Instance.adjectivModelsList.OrderBy(c => Common.ExtractText(c.JpFurigana, Common.TextTypes.Hiragana), new NaturalComparer());
-        QuickQuestionsAppManager.Instance.adjectivModelsList = tmpList.ToList();
+        QuickQuestionsAppManager.Instance.adjectivModelsList = QuickQuestionsAppManager.Instance.adjectivModelsList.OrderBy(c => Common.ExtractText(c.JpFurigana, Common.TextTypes.Hiragana), new NaturalComparer()).ToList();
     }
     public static void ReadTextCsvFile(string path)
     {

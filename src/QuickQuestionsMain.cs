@@ -1063,8 +1063,7 @@ public class QuickQuestionsMain : MonoBehaviour
 		var subject = SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.SubjectList[enSubject].EnText;
         var enIndex = En_Object.GetCurrentWordIndex(0);
 		string obj = En_Object.GetEnText(0, enIndex, type);
-		string retText = subject + " " + obj.Replace("<size=50>", "").Replace("</size>", "");
-		return retText;
+		return subject + " " + obj.Replace("<size=50>", "").Replace("</size>", "");
 	}
     /// <summary>
     /// Speech always uses the kanji form, whatever the display setting, with plain or polite
@@ -1078,8 +1077,7 @@ public class QuickQuestionsMain : MonoBehaviour
 		var index = Jp_Object.GetCurrentWordIndex(0);
 		var textLine = Jp_Object.GetJpText(0, index, SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.texttype_);
         textLine = Common.ExtractText(textLine , Common.TextTypes.Kanji);
-		string retText = sObject + textLine.Replace("<size=50>", "").Replace("</size>", "");
-		return retText;
+		return sObject + textLine.Replace("<size=50>", "").Replace("</size>", "");
 	}
     /// <summary>
     /// 英語主語変更
