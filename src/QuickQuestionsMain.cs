@@ -141,11 +141,11 @@ public class QuickQuestionsMain : MonoBehaviour
 		 // PlayerPrefs is reused on every run.
 		 if(PlayerPrefs.GetString("TOKEN", "NOTOKEN").Equals("NOTOKEN")) {
 
-			var GetAcseccToken = ExmentAPI.GetAcseccToken();
+			var getToken = ExmentAPI.GetAcseccToken();
 			// Current holds the last value the coroutine yielded. That value is taken to be the
 			// token and is saved as a string.
-			yield return StartCoroutine(GetAcseccToken);
-			PlayerPrefs.SetString("TOKEN",GetAcseccToken.Current.ToString());
+			yield return StartCoroutine(getToken);
+			PlayerPrefs.SetString("TOKEN",getToken.Current.ToString());
 		}
 		// The login panel is shown whether the token was fetched now or was already stored.
 		LoginPanel.SetActive(true);
@@ -1071,13 +1071,13 @@ public class QuickQuestionsMain : MonoBehaviour
     /// </summary>
     public string GetJapaneseText()
     {
-		var sndex = Jp_Subjesk.GetCurrentWordIndex(0);
-		var sObject = SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.SubjectList[sndex].JpText;
-        sObject = Common.ExtractText(sObject, Common.TextTypes.Kanji);
+		var subjectIndex = Jp_Subjesk.GetCurrentWordIndex(0);
+		var subjectText = SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.SubjectList[subjectIndex].JpText;
+        subjectText = Common.ExtractText(subjectText, Common.TextTypes.Kanji);
 		var index = Jp_Object.GetCurrentWordIndex(0);
 		var textLine = Jp_Object.GetJpText(0, index, SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.texttype_);
         textLine = Common.ExtractText(textLine , Common.TextTypes.Kanji);
-		return sObject + textLine.Replace("<size=50>", "").Replace("</size>", "");
+		return subjectText + textLine.Replace("<size=50>", "").Replace("</size>", "");
 	}
     /// <summary>
     /// 英語主語変更
@@ -1234,10 +1234,10 @@ public class QuickQuestionsMain : MonoBehaviour
 		} else {
 			//Looma
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
-				foreach (QuickQuestionsVerbModel item2 in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
+				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
 					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
-					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item2, null, false, true);
+					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, false, true);
 				}
 			} else {
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
