@@ -82,12 +82,12 @@ public class QuickQuestionsCommon : MonoBehaviour
     }
     public static IEnumerator AssetLoader(string findFile, string type)
     {
-        bool range = Uri.IsWellFormedUriString(findFile, UriKind.Absolute);
+        bool isUrl = Uri.IsWellFormedUriString(findFile, UriKind.Absolute);
         Byte[] data = new byte[0] { };
         // ファイル名取得。
-        string[] exName = findFile.Split("/");
-        string toPath = QuickQuestionsFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + exName[exName.Length - 1];
-        if (range)
+        string[] pathParts = findFile.Split("/");
+        string toPath = QuickQuestionsFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + pathParts[pathParts.Length - 1];
+        if (isUrl)
         {
             using UnityWebRequest request = UnityWebRequest.Get(findFile);
             yield return request.SendWebRequest();
