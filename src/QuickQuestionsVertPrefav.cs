@@ -581,7 +581,7 @@ public class QuickQuestionsVertPrefav : MonoBehaviour
                 var aftertex = textModel2.AfterEn;
                 // This marks the case where the adjective is shown bare because its pattern form
                 // is missing. Only then is AfterEn appended.
-                bool aftertexbool = false;
+                bool appendAfterText = false;
                 switch (textModel2.Type)
                 {
                     case 0: //現在基本
@@ -602,7 +602,7 @@ public class QuickQuestionsVertPrefav : MonoBehaviour
                             enObject._1stPerson = adjectivModel.genkei;
                             enObject._3rdPersonSingler = adjectivModel.genkei;
                             enObject.wordMultiple = adjectivModel.genkei;
-                            aftertexbool = true;
+                            appendAfterText = true;
                         }
                         else
                         {
@@ -625,7 +625,7 @@ public class QuickQuestionsVertPrefav : MonoBehaviour
                             enObject._1stPerson = adjectivModel.genkei;
                             enObject._3rdPersonSingler = adjectivModel.genkei;
                             enObject.wordMultiple = adjectivModel.genkei;
-                            aftertexbool = true;
+                            appendAfterText = true;
                         }
                         else
                         {
@@ -642,7 +642,7 @@ public class QuickQuestionsVertPrefav : MonoBehaviour
                             enObject._1stPerson = adjectivModel.genkei;
                             enObject._3rdPersonSingler = adjectivModel.genkei;
                             enObject.wordMultiple = adjectivModel.genkei;
-                            aftertexbool = true;
+                            appendAfterText = true;
                         }
                         else
                         {
@@ -659,7 +659,7 @@ public class QuickQuestionsVertPrefav : MonoBehaviour
                             enObject._1stPerson = adjectivModel.genkei;
                             enObject._3rdPersonSingler = adjectivModel.genkei;
                             enObject.wordMultiple = adjectivModel.genkei;
-                            aftertexbool = true;
+                            appendAfterText = true;
                         }
                         else
                         {
@@ -681,7 +681,7 @@ public class QuickQuestionsVertPrefav : MonoBehaviour
                                 enObject._1stPerson = adjectivModel.genkei;
                                 enObject._3rdPersonSingler = adjectivModel.genkei;
                                 enObject.wordMultiple = adjectivModel.genkei;
-                                aftertexbool = true;
+                                appendAfterText = true;
                             }
                             else
                             {
@@ -706,7 +706,7 @@ public class QuickQuestionsVertPrefav : MonoBehaviour
                 }
                 // The after-phrase is added only to the bare fallback forms. When built from the
                 // pattern, the adjective is shown without it.
-                if (aftertexbool && aftertex != "")
+                if (appendAfterText && aftertex != "")
                 {
                     enObject._1stPerson += " " + aftertex;
                     enObject._3rdPersonSingler += " " + aftertex;
