@@ -141,7 +141,7 @@ public class QuickQuestionsUiWordPartsAreaController : MonoBehaviour,
         }
 
         int cnt = 0;
-        Vector3 v3 = Vector3.zero;
+        Vector3 panelPos = Vector3.zero;
         int i;
         i = centerWordIndex;
         Color highLightColor = new Color(1f, 1f, 0f, 1f);
@@ -149,14 +149,14 @@ public class QuickQuestionsUiWordPartsAreaController : MonoBehaviour,
         Color panelNormalColor = new Color(0.0f, 0.0f, 0.0f, 0.0f);
         float colorCounter = 0.7f;
 
-        v3 = Vector3.zero;
+        panelPos = Vector3.zero;
         // Shifts every panel by the fractional offset so the wheel moves smoothly between whole
         // indices.
-        v3 = v3 + new Vector3(0, centerZureY * stepH, 0);   // 補正値（0.05刻みの微調整分）
+        panelPos = panelPos + new Vector3(0, centerZureY * stepH, 0);   // 補正値（0.05刻みの微調整分）
         // The downward pass starts at the centre word, which is panel 0 and drawn highlighted, and
         // goes on until panels drop past the lower edge. The alpha fades 0.7, 0.5, 0.3 and then
         // stays at about 0.1.
-        while ( v3.y >= -(areaHeight / 2) - (wordPanelHeight / 2) )
+        while ( panelPos.y >= -(areaHeight / 2) - (wordPanelHeight / 2) )
         {
             string dispTxt = "";
             if (isEnglish)
@@ -190,7 +190,7 @@ public class QuickQuestionsUiWordPartsAreaController : MonoBehaviour,
                         break;
                 }
             }
-            wordPartsControllers[cnt].transform.SetLocalPositionAndRotation(v3, Quaternion.Euler(0f, 0f, 0f));
+            wordPartsControllers[cnt].transform.SetLocalPositionAndRotation(panelPos, Quaternion.Euler(0f, 0f, 0f));
             wordPartsControllers[cnt].SetText(dispTxt);
             wordPartsControllers[cnt].SetWordColor((cnt == 0) ? highLightColor : new Color(1f, 1f, 1f, colorCounter));
             wordPartsControllers[cnt].SetPanelColor((cnt == 0) ? panelSelectColor : panelNormalColor);
@@ -203,7 +203,7 @@ public class QuickQuestionsUiWordPartsAreaController : MonoBehaviour,
             {
                 i -= words.Length;
             }
-            v3 = v3 + new Vector3(0, -stepH, 0);
+            panelPos = panelPos + new Vector3(0, -stepH, 0);
             if (colorCounter > 0.2f)
             {
                 colorCounter = colorCounter - 0.2f;
@@ -214,14 +214,14 @@ public class QuickQuestionsUiWordPartsAreaController : MonoBehaviour,
         colorCounter = 0.5f;
         // The upward pass starts one step above the centre, with the word before it, and keeps
         // filling the same pool after the lower panels.
-        v3 = new Vector3(0, stepH, 0);
-        v3 = v3 + new Vector3(0, centerZureY * stepH, 0);   // 補正値（0.05刻みの微調整分）
+        panelPos = new Vector3(0, stepH, 0);
+        panelPos = panelPos + new Vector3(0, centerZureY * stepH, 0);   // 補正値（0.05刻みの微調整分）
         i = centerWordIndex-1;
         if (i < 0)
         {
             i += words.Length;
         }
-        while ( (v3.y - stepH) < (areaHeight / 2) )
+        while ( (panelPos.y - stepH) < (areaHeight / 2) )
         {
             string dispTxt = "";
             if (isEnglish)
@@ -255,7 +255,7 @@ public class QuickQuestionsUiWordPartsAreaController : MonoBehaviour,
                         break;
                 }
             }
-            wordPartsControllers[cnt].transform.SetLocalPositionAndRotation(v3, Quaternion.Euler(0f, 0f, 0f));
+            wordPartsControllers[cnt].transform.SetLocalPositionAndRotation(panelPos, Quaternion.Euler(0f, 0f, 0f));
             wordPartsControllers[cnt].SetText(dispTxt);
             wordPartsControllers[cnt].SetWordColor(new Color(1f, 1f, 1f, colorCounter));
             wordPartsControllers[cnt].SetPanelColor(panelNormalColor);
@@ -267,7 +267,7 @@ public class QuickQuestionsUiWordPartsAreaController : MonoBehaviour,
             {
                 i += words.Length;
             }
-            v3 = v3 + new Vector3(0, stepH, 0);
+            panelPos = panelPos + new Vector3(0, stepH, 0);
             if (colorCounter > 0.2f)
             {
                 colorCounter = colorCounter - 0.2f;
