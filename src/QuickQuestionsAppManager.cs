@@ -35,7 +35,7 @@ public class QuickQuestionsAppManager : SingletonMonoBehaviour<QuickQuestionsApp
     /// Holds the current item when isAdjectiv is set, and NowVerd is used when isVerd is set.
     /// </summary>
     public QuickQuestionsAdjectivModel NowAdjectiv;
-     public bool isVerd;
+    public bool isVerd;
     public bool isAdjectiv;
 
     public string NowObject;

@@ -242,8 +242,7 @@ public static class QuickQuestionsFileUtils
     }
     public static void CheckFile()
     {
-        var foldeName =
-            GetInternalStrageDirectory();
+        var foldeName = GetInternalStrageDirectory();
         if (!Directory.Exists(foldeName + "/StreamingAssets"))
         {
             Directory.CreateDirectory(foldeName + "/StreamingAssets");

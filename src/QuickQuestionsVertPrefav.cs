@@ -102,7 +102,7 @@ public class QuickQuestionsVertPrefav : MonoBehaviour
                                 enObject._3rdPersonSingler = "has known".Replace("  ", " ");
                                 // The 3rd-person entry says "has", not "have", because this fixed
                                 // phrase ignores before3rd.
-                                enObject.wordMultiple = "have known".Replace("  ", " "); ;
+                                enObject.wordMultiple = "have known".Replace("  ", " ");
                                 useafter = false;
                             }
                             else
