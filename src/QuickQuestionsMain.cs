@@ -1027,12 +1027,12 @@ public class QuickQuestionsMain : MonoBehaviour
     /// <summary>
      /// csvファイルの読み込み
      /// </summary>
-    public IEnumerator LoadTextFiles(string fullpathName, string[] targetExt, string type)
+    public IEnumerator LoadTextFiles(string fullpathName, string[] fileNames, string type)
     {
         //拡張子csvファイルの用意 
-        foreach (var i in targetExt)
+        foreach (var fileName in fileNames)
         {
-            string strPath = fullpathName + "/" + i + ".csv";
+            string strPath = fullpathName + "/" + fileName + ".csv";
             yield return StartCoroutine(QuickQuestionsCommon.AssetLoader(strPath, type));
 
         }
