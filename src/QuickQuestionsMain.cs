@@ -141,11 +141,11 @@ public class QuickQuestionsMain : MonoBehaviour
 		 // PlayerPrefs is reused on every run.
 		 if(PlayerPrefs.GetString("TOKEN", "NOTOKEN").Equals("NOTOKEN")) {
 
-			var GetAccessToken = ExmentAPI.GetAccessToken();
+			var getToken = ExmentAPI.GetAccessToken();
 			// Current holds the last value the coroutine yielded. That value is taken to be the
 			// token and is saved as a string.
-			yield return StartCoroutine(GetAccessToken);
-			PlayerPrefs.SetString("TOKEN",GetAccessToken.Current.ToString());
+			yield return StartCoroutine(getToken);
+			PlayerPrefs.SetString("TOKEN",getToken.Current.ToString());
 		}
 		// The login panel is shown whether the token was fetched now or was already stored.
 		LoginPanel.SetActive(true);
@@ -1027,12 +1027,12 @@ public class QuickQuestionsMain : MonoBehaviour
     /// <summary>
      /// csvファイルの読み込み
      /// </summary>
-    public IEnumerator LoadTextFiles(string fullpathName, string[] targetExt, string type)
+    public IEnumerator LoadTextFiles(string fullpathName, string[] fileNames, string type)
     {
         //拡張子csvファイルの用意 
-        foreach (var i in targetExt)
+        foreach (var fileName in fileNames)
         {
-            string strPath = fullpathName + "/" + i + ".csv";
+            string strPath = fullpathName + "/" + fileName + ".csv";
             yield return StartCoroutine(QuickQuestionsCommon.AssetLoader(strPath, type));
 
         }
@@ -1063,8 +1063,7 @@ public class QuickQuestionsMain : MonoBehaviour
 		var subject = SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.SubjectList[enSubject].EnText;
         var enIndex = En_Object.GetCurrentWordIndex(0);
 		string obj = En_Object.GetEnText(0, enIndex, type);
-		string retText = subject + " " + obj.Replace("<size=50>", "").Replace("</size>", "");
-		return retText;
+		return subject + " " + obj.Replace("<size=50>", "").Replace("</size>", "");
 	}
     /// <summary>
     /// Speech always uses the kanji form, whatever the display setting, with plain or polite
@@ -1072,14 +1071,13 @@ public class QuickQuestionsMain : MonoBehaviour
     /// </summary>
     public string GetJapaneseText()
     {
-		var sndex = Jp_Subjesk.GetCurrentWordIndex(0);
-		var sObject = SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.SubjectList[sndex].JpText;
-        sObject = Common.ExtractText(sObject, Common.TextTypes.Kanji);
+		var subjectIndex = Jp_Subjesk.GetCurrentWordIndex(0);
+		var subjectText = SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.SubjectList[subjectIndex].JpText;
+        subjectText = Common.ExtractText(subjectText, Common.TextTypes.Kanji);
 		var index = Jp_Object.GetCurrentWordIndex(0);
 		var textLine = Jp_Object.GetJpText(0, index, SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.texttype_);
         textLine = Common.ExtractText(textLine , Common.TextTypes.Kanji);
-		string retText = sObject + textLine.Replace("<size=50>", "").Replace("</size>", "");
-		return retText;
+		return subjectText + textLine.Replace("<size=50>", "").Replace("</size>", "");
 	}
     /// <summary>
     /// 英語主語変更
@@ -1206,13 +1204,13 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, true, true);
 				}
 			} else {
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, true, false);
 				}
 			}
@@ -1221,7 +1219,7 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, false, true);
 				}
 			}
@@ -1229,22 +1227,22 @@ public class QuickQuestionsMain : MonoBehaviour
 			{
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, false, false);
 				}
 			}
 		} else {
 			//Looma
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
-				foreach (QuickQuestionsVerbModel item2 in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
+				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
-					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item2, null, false, true);
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
+					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, false, true);
 				}
 			} else {
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, false, false);
 				}
 			}
@@ -1347,13 +1345,13 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, false, true);
 				}
 			} else {
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, false, false);
 				}
 			}
@@ -1365,7 +1363,7 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, false, true);
 				}
 			}
@@ -1373,7 +1371,7 @@ public class QuickQuestionsMain : MonoBehaviour
 			{
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, false, false);
 				}
 			}
@@ -1384,13 +1382,13 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, true, true);
 				}
 			} else {
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, true, false);
 				}
 			}
@@ -1417,13 +1415,13 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, false, true);
 				}
 			} else {
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, false, false);
 				}
 			}
@@ -1437,13 +1435,13 @@ public class QuickQuestionsMain : MonoBehaviour
 			if (SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.ShowVerd) {
 				foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, false, true);
 				}
 			} else {
 				foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 					GameObject Panel_;
-					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+					Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 					Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, false, false);
 				}
 			}
@@ -1631,7 +1629,7 @@ public class QuickQuestionsMain : MonoBehaviour
 		//動詞のパネルを生成
 		foreach (QuickQuestionsVerbModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.VerdList) {
 			GameObject Panel_;
-			Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+			Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 			Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(item, null, false, true);
 		}
 		VerdLunObj.SetActive(false);
@@ -1654,7 +1652,7 @@ public class QuickQuestionsMain : MonoBehaviour
 		//動詞のパネルを生成
 		foreach (QuickQuestionsAdjectivModel item in SingletonMonoBehaviour<QuickQuestionsAppManager>.Instance.adjectivModelsList) {
 			GameObject Panel_;
-			Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform) as GameObject;
+			Panel_ = Instantiate(VerdPanelPrefav, VerdPanelContents.transform.position, Quaternion.identity, VerdPanelContents.transform);
 			Panel_.GetComponent<QuickQuestionsVertPrefav>().Init(null, item, false, false);
 		}
 		VerdLunObj.SetActive(false);
