@@ -26,14 +26,14 @@ public class MainCanvas : MonoBehaviour
 
 	[SerializeField] private Slider settingSpeakSpeedSlider;
 	[SerializeField] private GameObject Setting;
-	private          bool isCountDown;
+	private bool isCountDown;
 
 	[SerializeField, Header("話す言語")] public Text SpeakLunText;
 	/// <summary>
 	/// The label text is the state: whatever the label currently shows decides which language comes
 	/// next, so the label and isSpeakEnglish must be changed together.
 	/// </summary>
-	public                                   void ChangeLanguage()
+	public void ChangeLanguage()
 	{
 		if (SpeakLunText.text == "日本語")
 		{
@@ -328,13 +328,13 @@ public class MainCanvas : MonoBehaviour
 		}
 
 		// 既に抽出した配列から20個ランダムに抽出する
-		var  i                                                            = 0;
+		var i = 0;
 		// Shuffles the twenty strings so Japanese and English cards are mixed across positions.
-		var  randomNumbers                                                = GenerateUniqueRandomNumbers(0, questionList.Count - 1, 20);
+		var randomNumbers = GenerateUniqueRandomNumbers(0, questionList.Count - 1, 20);
 		foreach (var index in randomNumbers)
 		{
-			var       question = new Question();                         // Questionクラスのインスタンスを初期化
-			var       flag     = true;                                   // 日本文or英文
+			var question = new Question();                         // Questionクラスのインスタンスを初期化
+			var flag     = true;                                   // 日本文or英文
 			// 問題番号idに対応するquestionlistのQuestionのデータをquestionクラスに詰める
 			foreach (var q in SingletonMonoBehaviour<QuickQuizAppManager>.Instance.QuestionList)
 			{

@@ -319,13 +319,13 @@ public class MainCanvas2 : MonoBehaviour
 		}
 
 		// 画像をセット
-		var  n                                                                            = 0;
+		var n = 0;
 		// Image cards are shuffled separately from text cards so matching pairs do not line up by
 		// position.
-		var  imgNumbers                                                                   = GenerateUniqueRandomNumbers(0, imageList.Count - 1, 10);
+		var imgNumbers = GenerateUniqueRandomNumbers(0, imageList.Count - 1, 10);
 		foreach (var index in imgNumbers)
 		{
-			var       question = new Question();                    // Questionクラスのインスタンスを初期化
+			var question = new Question();                    // Questionクラスのインスタンスを初期化
 			
 			//リストから問題番号idに対応するquestionlistのQuestionのデータをquestionクラスに詰める
 			foreach (var q in SingletonMonoBehaviour<QuickQuizAppManager>.Instance.QuestionList)
@@ -347,7 +347,7 @@ public class MainCanvas2 : MonoBehaviour
 		var randomNumbers = GenerateUniqueRandomNumbers(0, textList.Count - 1, 10);
 		foreach (var index in randomNumbers)
 		{
-			var       question = new Question();                    // Questionクラスのインスタンスを初期化
+			var question = new Question();                    // Questionクラスのインスタンスを初期化
 			//リストから問題番号idに対応するquestionlistのQuestionのデータをquestionクラスに詰める
 			foreach (var q in SingletonMonoBehaviour<QuickQuizAppManager>.Instance.QuestionList)
 			{

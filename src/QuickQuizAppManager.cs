@@ -13,7 +13,7 @@ public class QuickQuizAppManager : SingletonMonoBehaviour<QuickQuizAppManager>
 	/// <summary>
 	/// Whole seconds elapsed, raised once per second by CountUp until the clear overlay shows.
 	/// </summary>
-	public int  TimeCount;
+	public int TimeCount;
 	public Text ClerTime;
 	public Text ClerTime2;
 	public GameObject CleargameObject;
@@ -48,7 +48,7 @@ public class QuickQuizAppManager : SingletonMonoBehaviour<QuickQuizAppManager>
 	public List<string>   ImagePathList;
 
 
-	public TextTypes  texttype;
+	public TextTypes texttype;
 	public Common.SUBJECTTYPE subjectType;
 
 	public bool isVerd;
