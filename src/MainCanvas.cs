@@ -305,7 +305,7 @@ public class MainCanvas : MonoBehaviour
 	/// </summary>
 	private void SetQuestion()
 	{
-		var questionList = new List<string>();
+		var textList = new List<string>();
 
 		// 和訳のリストから10個抽出する
 		SingletonMonoBehaviour<QuickQuizAppManager>.Instance.QuestionList = new List<Question>();
@@ -317,9 +317,9 @@ public class MainCanvas : MonoBehaviour
 		foreach (var index in GenerateUniqueRandomNumbers(0,
 			         SingletonMonoBehaviour<QuickQuizAppManager>.Instance.JpTextList.Count - 1, 10))
 		{
-			questionList.Add(SingletonMonoBehaviour<QuickQuizAppManager>.Instance.JpTextList[index]);
+			textList.Add(SingletonMonoBehaviour<QuickQuizAppManager>.Instance.JpTextList[index]);
 
-			questionList.Add(SingletonMonoBehaviour<QuickQuizAppManager>.Instance.EnTextList[index]);
+			textList.Add(SingletonMonoBehaviour<QuickQuizAppManager>.Instance.EnTextList[index]);
 
 			var question = new Question(); // Questionクラスのインスタンスを初期化
 			question.JpText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.JpTextList[index]; // リストから値をセット
@@ -330,30 +330,30 @@ public class MainCanvas : MonoBehaviour
 		// 既に抽出した配列から20個ランダムに抽出する
 		var i = 0;
 		// Shuffles the twenty strings so Japanese and English cards are mixed across positions.
-		var randomNumbers = GenerateUniqueRandomNumbers(0, questionList.Count - 1, 20);
+		var randomNumbers = GenerateUniqueRandomNumbers(0, textList.Count - 1, 20);
 		foreach (var index in randomNumbers)
 		{
 			var question = new Question();                         // Questionクラスのインスタンスを初期化
-			var flag     = true;                                   // 日本文or英文
+			var isJp     = true;                                   // 日本文or英文
 			// 問題番号idに対応するquestionlistのQuestionのデータをquestionクラスに詰める
 			foreach (var q in SingletonMonoBehaviour<QuickQuizAppManager>.Instance.QuestionList)
 			{
 				// Matching is by text, so two items sharing a Japanese or English text would map
 				// to the first matching question.
-				if (q.JpText == questionList[index])
+				if (q.JpText == textList[index])
 				{
 					question = q;
-					flag     = true;
+					isJp     = true;
 					break;
 				}
-				else if (q.EnText == questionList[index])
+				else if (q.EnText == textList[index])
 				{
 					question = q;
-					flag     = false;
+					isJp     = false;
 					break;
 				}
 			}
-			ContentPearent.transform.GetChild(i).GetComponent<ButtonQustion>().init(questionList[index], flag, question);
+			ContentPearent.transform.GetChild(i).GetComponent<ButtonQustion>().init(textList[index], isJp, question);
 			i++;
 		}
 	}
