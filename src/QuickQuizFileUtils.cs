@@ -16,22 +16,22 @@ public static class QuickQuizFileUtils
         QuickQuizAppManager.Instance.EnTextList = new();
         QuickQuizAppManager.Instance.ImagePathList = new();
 
-        string str = null;
+        string line = null;
         do
         {
-            str = reader.ReadLine();
-            if (str == null) continue;
+            line = reader.ReadLine();
+            if (line == null) continue;
             // A plain comma split, so quoted fields that contain commas are broken apart.
-            var temp = str.Split(",");
-            if (temp.Length < 2 || temp[0].Contains("#")) continue;
-            QuickQuizAppManager.Instance.JpTextList.Add(temp[0]);
-            QuickQuizAppManager.Instance.EnTextList.Add(temp[1]);
+            var columns = line.Split(",");
+            if (columns.Length < 2 || columns[0].Contains("#")) continue;
+            QuickQuizAppManager.Instance.JpTextList.Add(columns[0]);
+            QuickQuizAppManager.Instance.EnTextList.Add(columns[1]);
 
             // QuickQuizQuestion.csv ぽい感じ
-            if (temp.Length == 3)
-                QuickQuizAppManager.Instance.ImagePathList.Add(temp[2]);
+            if (columns.Length == 3)
+                QuickQuizAppManager.Instance.ImagePathList.Add(columns[2]);
 
-        } while (str != null);
+        } while (line != null);
         
     }
 
@@ -47,17 +47,17 @@ public static class QuickQuizFileUtils
         foreach (var path in paths)
         {
             using var reader = new StreamReader(path);
-            string str = null;
+            string line = null;
             do
             {
-                str = reader.ReadLine();
-                if (str == null) continue;
-                var temp = str.Split(",");
-                if (temp.Length < 2 || temp[0].Contains("#")) continue;
-                QuickQuizAppManager.Instance.JpTextList.Add(temp[0]);
-                QuickQuizAppManager.Instance.EnTextList.Add(temp[1]);
+                line = reader.ReadLine();
+                if (line == null) continue;
+                var columns = line.Split(",");
+                if (columns.Length < 2 || columns[0].Contains("#")) continue;
+                QuickQuizAppManager.Instance.JpTextList.Add(columns[0]);
+                QuickQuizAppManager.Instance.EnTextList.Add(columns[1]);
 
-            } while (str != null);
+            } while (line != null);
         }
     }
 
