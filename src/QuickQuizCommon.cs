@@ -76,9 +76,9 @@ public class QuickQuizCommon : MonoBehaviour
         bool isWebFile = Uri.IsWellFormedUriString(findFile, UriKind.Absolute);
         byte[] bytes = new byte[0];
 
-        var str = findFile.Split("/");
+        var pathParts = findFile.Split("/");
         // The type folder is not created here, so it has to exist before the write.
-        string toPath = QuickQuizFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + str[str.Length - 1];
+        string toPath = QuickQuizFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + pathParts[pathParts.Length - 1];
 
         if (isWebFile)
         {
