@@ -56,17 +56,17 @@ public class TopCanvas : MonoBehaviour
         Load.SetActive(true);
 
         var loginDataJson = PlayerPrefs.GetString("LOGINDATA", "{}");
-        var ld = JsonUtility.FromJson<LoginData>(loginDataJson);
+        var loginData = JsonUtility.FromJson<LoginData>(loginDataJson);
 
-        string NextPath;
+        string tableFolder;
         // An empty login record or APP_4 equal to 0 selects the "Stg" tables; any other value
         // selects "Prod".
-        if (loginDataJson == "{}" || ld.APP_4 == 0) { NextPath = "Stg"; }
-        else { NextPath = "Prod"; }
+        if (loginDataJson == "{}" || loginData.APP_4 == 0) { tableFolder = "Stg"; }
+        else { tableFolder = "Prod"; }
 
         // Only L1 stays visible for "Stg"; L2 to L6 are shown solely for "Prod", so the visible
         // levels always match the table folder chosen above.
-        if (NextPath == "Stg")
+        if (tableFolder == "Stg")
         {
             L2.SetActive(false);
             L3.SetActive(false);
@@ -83,12 +83,12 @@ public class TopCanvas : MonoBehaviour
             L6.SetActive(true);
         }
 
-        var dataFiles_Datas = Application.streamingAssetsPath;
-        string dataPath_Datas = Path.Combine(dataFiles_Datas, "Datas", "Csv/QuickQuiz/" + NextPath);
-        string imagePath = Path.Combine(dataFiles_Datas, "Datas", "Images");
+        var streamingAssetsPath = Application.streamingAssetsPath;
+        string csvPath = Path.Combine(streamingAssetsPath, "Datas", "Csv/QuickQuiz/" + tableFolder);
+        string imagePath = Path.Combine(streamingAssetsPath, "Datas", "Images");
         // Every table being in app storage is the first-run marker; if they all exist, no table or
         // picture is copied again, even when a newer build ships changed files.
-        if (!Array.TrueForAll(CsvName, name => File.Exists(SuperQuickFileUtils.GetInternalStrageDirectory() + "/StreamingAssets/Datas/Csv/QuickQuiz/" + NextPath + "/" + name + ".csv")))
+        if (!Array.TrueForAll(CsvName, name => File.Exists(SuperQuickFileUtils.GetInternalStrageDirectory() + "/StreamingAssets/Datas/Csv/QuickQuiz/" + tableFolder + "/" + name + ".csv")))
         {
             SuperQuickFileUtils.CheckFile2();
 
@@ -96,7 +96,7 @@ public class TopCanvas : MonoBehaviour
             // and runs again on the next start; both complete before the loading panel is hidden,
             // because each yield waits for its whole coroutine.
             yield return LoadTextFiles2(imagePath, Images, "StreamingAssets/Datas/Images");
-            yield return LoadTextFiles(dataPath_Datas, CsvName, "StreamingAssets/Datas/Csv/QuickQuiz/" + NextPath);
+            yield return LoadTextFiles(csvPath, CsvName, "StreamingAssets/Datas/Csv/QuickQuiz/" + tableFolder);
         }
         Load.SetActive(false);
     }
