@@ -95,7 +95,7 @@ public class TopCanvas : MonoBehaviour
             // The pictures are copied before the tables, so a copy cut short leaves a table missing
             // and runs again on the next start; both complete before the loading panel is hidden,
             // because each yield waits for its whole coroutine.
-            yield return LoadTextFiles2(imagePath, Images, "StreamingAssets/Datas/Images");
+            yield return LoadImageFiles(imagePath, Images, "StreamingAssets/Datas/Images");
             yield return LoadTextFiles(csvPath, CsvName, "StreamingAssets/Datas/Csv/QuickQuiz/" + tableFolder);
         }
         Load.SetActive(false);
@@ -117,7 +117,7 @@ public class TopCanvas : MonoBehaviour
     /// The counter shows files finished before the current one, so for 300 names it reads "0/300"
     /// through "299/300" and never reaches "300/300".
     /// </summary>
-    public IEnumerator LoadTextFiles2(string fullpathName, string[] targetExt, string type)
+    public IEnumerator LoadImageFiles(string fullpathName, string[] targetExt, string type)
     {
         int count = 0;
         foreach (var ext in targetExt)
