@@ -163,27 +163,27 @@ public class ButtonQustion : MonoBehaviour
     /// </summary>
     public void Seikai(string text)
     {
-        foreach (Transform ob in Parent.transform)
+        foreach (Transform card in Parent.transform)
         {
-            if (ob.GetComponent<ButtonQustion>().text.text == text)
+            if (card.GetComponent<ButtonQustion>().text.text == text)
             {
-                ob.GetComponent<Image>().color = new Color32(255, 255, 255, 100);
-                ob.GetComponent<Button>().interactable = false;
+                card.GetComponent<Image>().color = new Color32(255, 255, 255, 100);
+                card.GetComponent<Button>().interactable = false;
             }
         }
     }
 
     public void ResetObj()
     {
-        foreach (Transform ob in Parent.transform)
+        foreach (Transform card in Parent.transform)
         {
             // The dim alpha-100 white is the only marker of a matched card; any other colour is
             // restored, so changing that colour in one place and not the others would revive
             // matched cards.
-            if (ob.GetComponent<Image>().color != new Color32(255, 255, 255, 100))
+            if (card.GetComponent<Image>().color != new Color32(255, 255, 255, 100))
             {
-                ob.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-                ob.GetComponent<Button>().interactable = true;
+                card.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
+                card.GetComponent<Button>().interactable = true;
             }
 
         }

@@ -159,23 +159,23 @@ public class ButtonQustion2 : MonoBehaviour
     public void Seikai(string text)
     {
         //すべての回答選択肢のButtonQustion2のテキストが同じ物を探して
-        foreach (Transform n in Parent.transform)
+        foreach (Transform card in Parent.transform)
         {
             // Every child of Parent and Parent2 must carry a ButtonQustion2 with a question set,
             // or this throws.
-            if(n.GetComponent<ButtonQustion2>().question.JpText == text)
+            if(card.GetComponent<ButtonQustion2>().question.JpText == text)
             {
-                n.GetComponent<Image>().color = new Color32(255, 255, 255, 100);
-                n.GetComponent<Button>().interactable = false;
+                card.GetComponent<Image>().color = new Color32(255, 255, 255, 100);
+                card.GetComponent<Button>().interactable = false;
             }
         }
         //２つめの回答選択肢も同じ文字を探して。
-        foreach (Transform m in Parent2.transform)
+        foreach (Transform card in Parent2.transform)
         {
-            if (m.GetComponent<ButtonQustion2>().question.JpText == text)
+            if (card.GetComponent<ButtonQustion2>().question.JpText == text)
             {
-                m.GetComponent<Image>().color = new Color32(255, 255, 255, 100);
-                m.GetComponent<Button>().interactable = false;
+                card.GetComponent<Image>().color = new Color32(255, 255, 255, 100);
+                card.GetComponent<Button>().interactable = false;
             }
         }
 
@@ -188,22 +188,22 @@ public class ButtonQustion2 : MonoBehaviour
     /// </summary>
     public void ResetObj()
     {
-        foreach (Transform n in Parent.transform)
+        foreach (Transform card in Parent.transform)
         {
             //もし色が変わっているなら
-            if(n.GetComponent<Image>().color != new Color32(255, 255, 255, 100))
+            if(card.GetComponent<Image>().color != new Color32(255, 255, 255, 100))
             {
-                n.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-                n.GetComponent<Button>().interactable = true;
+                card.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
+                card.GetComponent<Button>().interactable = true;
             }
         }
-        foreach (Transform m in Parent2.transform)
+        foreach (Transform card in Parent2.transform)
         {
             //もし色が変わっているなら
-            if (m.GetComponent<Image>().color != new Color32(255, 255, 255, 100))
+            if (card.GetComponent<Image>().color != new Color32(255, 255, 255, 100))
             {
-                m.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
-                m.GetComponent<Button>().interactable = true;
+                card.GetComponent<Image>().color = new Color32(255, 255, 255, 255);
+                card.GetComponent<Button>().interactable = true;
             }
         }
 
