@@ -89,9 +89,7 @@ public class MainCanvas : MonoBehaviour
 		var    updateCount = DataShareUtils.Counter;
 		if (isSpeakEnglish)
 		{
-			var englishText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.EnText;
-
-			speechText = englishText;
+			speechText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.EnText;
 
 			// Only phones speak locally; every other platform writes a ShareData record for a
 			// phone to read and speak.
@@ -117,9 +115,7 @@ public class MainCanvas : MonoBehaviour
 		}
 		else
 		{
-			var japaneseText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.JpText;
-
-			speechText = japaneseText;
+			speechText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.JpText;
 
             if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 			{

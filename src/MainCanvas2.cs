@@ -83,9 +83,7 @@ public class MainCanvas2 : MonoBehaviour
 		var    updateCount = DataShareUtils.Counter;
 		if (isSpeakEnglish)
 		{
-			var englishText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.EnText;
-
-			speechText = englishText;
+			speechText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.EnText;
 
 			// Phones speak locally; other platforms pass a ShareData record for a phone to speak.
 			if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
@@ -111,9 +109,7 @@ public class MainCanvas2 : MonoBehaviour
 		}
 		else
 		{
-			var japaneseText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.JpText;
-
-			speechText = japaneseText;
+			speechText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.JpText;
 
 			if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 			{
