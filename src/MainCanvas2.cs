@@ -100,7 +100,7 @@ public class MainCanvas2 : MonoBehaviour
 				var shareData = new ShareData()
 				{
 					updateCount   = updateCount,
-					languageIdNum = 2,                                                   // 英語
+					languageIdNum = (int)LanguageIds.English, // 英語
 					rate          = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.speakSpeed,
 					speechText    = speechText,
 				};
@@ -124,7 +124,7 @@ public class MainCanvas2 : MonoBehaviour
 				// ShareData を使ってスマホにデータを渡してスマホでしゃべってもらう.
 				var shareData = new ShareData(){
 					updateCount   = updateCount,
-					languageIdNum = 1, // 日本語
+					languageIdNum = (int)LanguageIds.Japanese, // 日本語
 					rate          = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.speakSpeed,
 					speechText    = speechText,
 				};
