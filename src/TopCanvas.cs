@@ -143,10 +143,10 @@ public class TopCanvas : MonoBehaviour
         isNetworkPath = findFile.Contains("://");
 
         // UnityWebRequest
-        string[] paths = findFile.Split('/');
+        string[] pathParts = findFile.Split('/');
         // For "a/b/fukushi.csv" and type "X" the target is the storage directory +
         // "/X/fukushi.csv".
-        var toPath = SuperQuickFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + paths[paths.Length - 1];
+        var toPath = SuperQuickFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + pathParts[pathParts.Length - 1];
         if (isNetworkPath)
         {
             using UnityWebRequest request = UnityWebRequest.Get(findFile);
