@@ -26,14 +26,14 @@ public class MainCanvas : MonoBehaviour
 
 	[SerializeField] private Slider settingSpeakSpeedSlider;
 	[SerializeField] private GameObject Setting;
-	private          bool isCountDown;
+	private bool isCountDown;
 
 	[SerializeField, Header("話す言語")] public Text SpeakLunText;
 	/// <summary>
 	/// The label text is the state: whatever the label currently shows decides which language comes
 	/// next, so the label and isSpeakEnglish must be changed together.
 	/// </summary>
-	public                                   void ChangeLanguage()
+	public void ChangeLanguage()
 	{
 		if (SpeakLunText.text == "日本語")
 		{
@@ -89,9 +89,7 @@ public class MainCanvas : MonoBehaviour
 		var    updateCount = DataShareUtils.Counter;
 		if (isSpeakEnglish)
 		{
-			var englishText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.EnText;
-
-			speechText = englishText;
+			speechText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.EnText;
 
 			// Only phones speak locally; every other platform writes a ShareData record for a
 			// phone to read and speak.
@@ -108,7 +106,7 @@ public class MainCanvas : MonoBehaviour
 				// ShareData を使ってスマホにデータを渡してスマホでしゃべってもらう.
 				var shareData = new ShareData(){
 					updateCount   = updateCount,
-					languageIdNum = 2, // 英語
+					languageIdNum = (int)LanguageIds.English, // 英語
 					rate          = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.speakSpeed,
 					speechText    = speechText,
 				};
@@ -117,9 +115,7 @@ public class MainCanvas : MonoBehaviour
 		}
 		else
 		{
-			var japaneseText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.JpText;
-
-			speechText = japaneseText;
+			speechText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.JpText;
 
             if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 			{
@@ -136,7 +132,7 @@ public class MainCanvas : MonoBehaviour
 				// ShareData を使ってスマホにデータを渡してスマホでしゃべってもらう.
 				var shareData = new ShareData(){
 					updateCount   = updateCount,
-					languageIdNum = 1, // 日本語
+					languageIdNum = (int)LanguageIds.Japanese, // 日本語
 					rate          = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.speakSpeed,
 					speechText    = speechText,
 				};
@@ -305,7 +301,7 @@ public class MainCanvas : MonoBehaviour
 	/// </summary>
 	private void SetQuestion()
 	{
-		var questionList = new List<string>();
+		var textList = new List<string>();
 
 		// 和訳のリストから10個抽出する
 		SingletonMonoBehaviour<QuickQuizAppManager>.Instance.QuestionList = new List<Question>();
@@ -317,9 +313,9 @@ public class MainCanvas : MonoBehaviour
 		foreach (var index in GenerateUniqueRandomNumbers(0,
 			         SingletonMonoBehaviour<QuickQuizAppManager>.Instance.JpTextList.Count - 1, 10))
 		{
-			questionList.Add(SingletonMonoBehaviour<QuickQuizAppManager>.Instance.JpTextList[index]);
+			textList.Add(SingletonMonoBehaviour<QuickQuizAppManager>.Instance.JpTextList[index]);
 
-			questionList.Add(SingletonMonoBehaviour<QuickQuizAppManager>.Instance.EnTextList[index]);
+			textList.Add(SingletonMonoBehaviour<QuickQuizAppManager>.Instance.EnTextList[index]);
 
 			var question = new Question(); // Questionクラスのインスタンスを初期化
 			question.JpText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.JpTextList[index]; // リストから値をセット
@@ -328,32 +324,32 @@ public class MainCanvas : MonoBehaviour
 		}
 
 		// 既に抽出した配列から20個ランダムに抽出する
-		var  i                                                            = 0;
+		var i = 0;
 		// Shuffles the twenty strings so Japanese and English cards are mixed across positions.
-		var  randomNumbers                                                = GenerateUniqueRandomNumbers(0, questionList.Count - 1, 20);
+		var randomNumbers = GenerateUniqueRandomNumbers(0, textList.Count - 1, 20);
 		foreach (var index in randomNumbers)
 		{
-			var       question = new Question();                         // Questionクラスのインスタンスを初期化
-			var       flag     = true;                                   // 日本文or英文
+			var question = new Question();                         // Questionクラスのインスタンスを初期化
+			var isJp     = true;                                   // 日本文or英文
 			// 問題番号idに対応するquestionlistのQuestionのデータをquestionクラスに詰める
 			foreach (var q in SingletonMonoBehaviour<QuickQuizAppManager>.Instance.QuestionList)
 			{
 				// Matching is by text, so two items sharing a Japanese or English text would map
 				// to the first matching question.
-				if (q.JpText == questionList[index])
+				if (q.JpText == textList[index])
 				{
 					question = q;
-					flag     = true;
+					isJp     = true;
 					break;
 				}
-				else if (q.EnText == questionList[index])
+				else if (q.EnText == textList[index])
 				{
 					question = q;
-					flag     = false;
+					isJp     = false;
 					break;
 				}
 			}
-			ContentPearent.transform.GetChild(i).GetComponent<ButtonQustion>().init(questionList[index], flag, question);
+			ContentPearent.transform.GetChild(i).GetComponent<ButtonQustion>().init(textList[index], isJp, question);
 			i++;
 		}
 	}

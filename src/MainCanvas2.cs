@@ -83,9 +83,7 @@ public class MainCanvas2 : MonoBehaviour
 		var    updateCount = DataShareUtils.Counter;
 		if (isSpeakEnglish)
 		{
-			var englishText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.EnText;
-
-			speechText = englishText;
+			speechText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.EnText;
 
 			// Phones speak locally; other platforms pass a ShareData record for a phone to speak.
 			if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
@@ -102,7 +100,7 @@ public class MainCanvas2 : MonoBehaviour
 				var shareData = new ShareData()
 				{
 					updateCount   = updateCount,
-					languageIdNum = 2,                                                   // 英語
+					languageIdNum = (int)LanguageIds.English, // 英語
 					rate          = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.speakSpeed,
 					speechText    = speechText,
 				};
@@ -111,9 +109,7 @@ public class MainCanvas2 : MonoBehaviour
 		}
 		else
 		{
-			var japaneseText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.JpText;
-
-			speechText = japaneseText;
+			speechText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.JpText;
 
 			if (Application.platform == RuntimePlatform.Android || Application.platform == RuntimePlatform.IPhonePlayer)
 			{
@@ -128,7 +124,7 @@ public class MainCanvas2 : MonoBehaviour
 				// ShareData を使ってスマホにデータを渡してスマホでしゃべってもらう.
 				var shareData = new ShareData(){
 					updateCount   = updateCount,
-					languageIdNum = 1, // 日本語
+					languageIdNum = (int)LanguageIds.Japanese, // 日本語
 					rate          = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.speakSpeed,
 					speechText    = speechText,
 				};
@@ -319,13 +315,13 @@ public class MainCanvas2 : MonoBehaviour
 		}
 
 		// 画像をセット
-		var  n                                                                            = 0;
+		var n = 0;
 		// Image cards are shuffled separately from text cards so matching pairs do not line up by
 		// position.
-		var  imgNumbers                                                                   = GenerateUniqueRandomNumbers(0, imageList.Count - 1, 10);
+		var imgNumbers = GenerateUniqueRandomNumbers(0, imageList.Count - 1, 10);
 		foreach (var index in imgNumbers)
 		{
-			var       question = new Question();                    // Questionクラスのインスタンスを初期化
+			var question = new Question();                    // Questionクラスのインスタンスを初期化
 			
 			//リストから問題番号idに対応するquestionlistのQuestionのデータをquestionクラスに詰める
 			foreach (var q in SingletonMonoBehaviour<QuickQuizAppManager>.Instance.QuestionList)
@@ -347,7 +343,7 @@ public class MainCanvas2 : MonoBehaviour
 		var randomNumbers = GenerateUniqueRandomNumbers(0, textList.Count - 1, 10);
 		foreach (var index in randomNumbers)
 		{
-			var       question = new Question();                    // Questionクラスのインスタンスを初期化
+			var question = new Question();                    // Questionクラスのインスタンスを初期化
 			//リストから問題番号idに対応するquestionlistのQuestionのデータをquestionクラスに詰める
 			foreach (var q in SingletonMonoBehaviour<QuickQuizAppManager>.Instance.QuestionList)
 			{

@@ -56,17 +56,17 @@ public class TopCanvas : MonoBehaviour
         Load.SetActive(true);
 
         var loginDataJson = PlayerPrefs.GetString("LOGINDATA", "{}");
-        var ld = JsonUtility.FromJson<LoginData>(loginDataJson);
+        var loginData = JsonUtility.FromJson<LoginData>(loginDataJson);
 
-        string NextPath;
+        string tableFolder;
         // An empty login record or APP_4 equal to 0 selects the "Stg" tables; any other value
         // selects "Prod".
-        if (loginDataJson == "{}" || ld.APP_4 == 0) { NextPath = "Stg"; }
-        else { NextPath = "Prod"; }
+        if (loginDataJson == "{}" || loginData.APP_4 == 0) { tableFolder = "Stg"; }
+        else { tableFolder = "Prod"; }
 
         // Only L1 stays visible for "Stg"; L2 to L6 are shown solely for "Prod", so the visible
         // levels always match the table folder chosen above.
-        if (NextPath == "Stg")
+        if (tableFolder == "Stg")
         {
             L2.SetActive(false);
             L3.SetActive(false);
@@ -83,20 +83,20 @@ public class TopCanvas : MonoBehaviour
             L6.SetActive(true);
         }
 
-        var dataFiles_Datas = Application.streamingAssetsPath;
-        string dataPath_Datas = Path.Combine(dataFiles_Datas, "Datas", "Csv/QuickQuiz/" + NextPath);
-        string imagePath = Path.Combine(dataFiles_Datas, "Datas", "Images");
+        var streamingAssetsPath = Application.streamingAssetsPath;
+        string csvPath = Path.Combine(streamingAssetsPath, "Datas", "Csv/QuickQuiz/" + tableFolder);
+        string imagePath = Path.Combine(streamingAssetsPath, "Datas", "Images");
         // Every table being in app storage is the first-run marker; if they all exist, no table or
         // picture is copied again, even when a newer build ships changed files.
-        if (!Array.TrueForAll(CsvName, name => File.Exists(SuperQuickFileUtils.GetInternalStrageDirectory() + "/StreamingAssets/Datas/Csv/QuickQuiz/" + NextPath + "/" + name + ".csv")))
+        if (!Array.TrueForAll(CsvName, name => File.Exists(SuperQuickFileUtils.GetInternalStrageDirectory() + "/StreamingAssets/Datas/Csv/QuickQuiz/" + tableFolder + "/" + name + ".csv")))
         {
             SuperQuickFileUtils.CheckFile2();
 
             // The pictures are copied before the tables, so a copy cut short leaves a table missing
             // and runs again on the next start; both complete before the loading panel is hidden,
             // because each yield waits for its whole coroutine.
-            yield return LoadTextFiles2(imagePath, Images, "StreamingAssets/Datas/Images");
-            yield return LoadTextFiles(dataPath_Datas, CsvName, "StreamingAssets/Datas/Csv/QuickQuiz/" + NextPath);
+            yield return LoadImageFiles(imagePath, Images, "StreamingAssets/Datas/Images");
+            yield return LoadTextFiles(csvPath, CsvName, "StreamingAssets/Datas/Csv/QuickQuiz/" + tableFolder);
         }
         Load.SetActive(false);
     }
@@ -117,7 +117,7 @@ public class TopCanvas : MonoBehaviour
     /// The counter shows files finished before the current one, so for 300 names it reads "0/300"
     /// through "299/300" and never reaches "300/300".
     /// </summary>
-    public IEnumerator LoadTextFiles2(string fullpathName, string[] targetExt, string type)
+    public IEnumerator LoadImageFiles(string fullpathName, string[] targetExt, string type)
     {
         int count = 0;
         foreach (var ext in targetExt)
@@ -143,10 +143,10 @@ public class TopCanvas : MonoBehaviour
         isNetworkPath = findFile.Contains("://");
 
         // UnityWebRequest
-        string[] paths = findFile.Split('/');
+        string[] pathParts = findFile.Split('/');
         // For "a/b/fukushi.csv" and type "X" the target is the storage directory +
         // "/X/fukushi.csv".
-        var toPath = SuperQuickFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + paths[paths.Length - 1];
+        var toPath = SuperQuickFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + pathParts[pathParts.Length - 1];
         if (isNetworkPath)
         {
             using UnityWebRequest request = UnityWebRequest.Get(findFile);
