@@ -78,9 +78,9 @@ public class GameMainController : MonoBehaviour
     bool isChangeV;
     ModelCommons.SubjectPersonTypes personType_befor;
 
-    private string[] Sobj = new string[] { "Subjects" };
-    private string[] Oobj = new string[] { "Objects" };
-    private string[] Vobj = new string[] { "VerbBeNounPerson01", "VerbBeNounPerson02", "VerbBePerson00", "VerbBePerson01",
+    private string[] subjectFileNames = new string[] { "Subjects" };
+    private string[] objectFileNames = new string[] { "Objects" };
+    private string[] verbFileNames = new string[] { "VerbBeNounPerson01", "VerbBeNounPerson02", "VerbBePerson00", "VerbBePerson01",
                                             "VerbBePerson02", "VerbBeThings00", "VerbBeThings01", "VerbBeThings02", "VerbDo01",
                                             "VerbDrink", "VerbEat", "VerbGet01", "VerbGet02", "VerbGo", "VerbHave01", "VerbLike01",
                                             "VerbLive01","VerbLook01", "VerbTake01", "VerbThink01",
@@ -114,22 +114,22 @@ public class GameMainController : MonoBehaviour
         {
             //文章パターン取得
             FileUtils.CheckFile();
-            string s = PlayerPrefs.GetString("LOGINDATA", "{}");
-            LoginData data = JsonUtility.FromJson<LoginData>(s);
+            string loginText = PlayerPrefs.GetString("LOGINDATA", "{}");
+            LoginData loginData = JsonUtility.FromJson<LoginData>(loginText);
             string stg_prod;
             // With no saved login data, or with APP_1 equal to 0, the "Stg" data folder is used;
             // any other APP_1 value selects "Prod". The same folder name goes into the source path
             // and into the copy target below.
-            if (s == "{}" || data.APP_1 == 0) stg_prod = "Stg"; else stg_prod = "Prod";
+            if (loginText == "{}" || loginData.APP_1 == 0) stg_prod = "Stg"; else stg_prod = "Prod";
 
             string svoStreamingAssets = Path.Combine(Application.streamingAssetsPath, "Datas", "Csv/QuickBasics/" + stg_prod);
             string SStreamingAssets = Path.Combine(svoStreamingAssets, "Subjects");
             string VStreamingAssets = Path.Combine(svoStreamingAssets, "Verbs");
             string OStreamingAssets = Path.Combine(svoStreamingAssets, "Objects");
 
-            LoadTextFiles(SStreamingAssets, Sobj, "StreamingAssets/Datas/Csv/QuickBasics/" + stg_prod + "/Subjects/");
-            LoadTextFiles(VStreamingAssets, Vobj, "StreamingAssets/Datas/Csv/QuickBasics/" + stg_prod + "/Verbs/");
-            LoadTextFiles(OStreamingAssets, Oobj, "StreamingAssets/Datas/Csv/QuickBasics/" + stg_prod + "/Objects/");
+            LoadTextFiles(SStreamingAssets, subjectFileNames, "StreamingAssets/Datas/Csv/QuickBasics/" + stg_prod + "/Subjects/");
+            LoadTextFiles(VStreamingAssets, verbFileNames, "StreamingAssets/Datas/Csv/QuickBasics/" + stg_prod + "/Verbs/");
+            LoadTextFiles(OStreamingAssets, objectFileNames, "StreamingAssets/Datas/Csv/QuickBasics/" + stg_prod + "/Objects/");
         }
 
         StartCoroutine(GameMainCoroutine());
@@ -154,29 +154,29 @@ public class GameMainController : MonoBehaviour
         }
     }
 
-    public void LoadTextFiles(string fullpathName, string[] targetExt, string type)
+    public void LoadTextFiles(string fullpathName, string[] fileNames, string copyFolder)
     {
-        foreach (var st in targetExt)
+        foreach (var fileName in fileNames)
         {
-            string filePath = fullpathName + "/" + st + ".csv";
+            string filePath = fullpathName + "/" + fileName + ".csv";
 
-            copyCoroutines.Add(StartCoroutine(AssetLoader(filePath, type)));
+            copyCoroutines.Add(StartCoroutine(AssetLoader(filePath, copyFolder)));
         }
     }
 
-    static IEnumerator AssetLoader(string findFile, string type)
+    static IEnumerator AssetLoader(string findFile, string copyFolder)
     {
         // On Android the streaming assets path is a URL inside the package, so it has to be read
         // with UnityWebRequest. On iOS it is a plain file path, which File.ReadAllBytes can read
         // directly.
         bool isUrl = Uri.IsWellFormedUriString(findFile, UriKind.Absolute);
-        byte[] GetBytes = new byte[] { };
-        string[] getFileName = findFile.Split("/");
+        byte[] bytes = new byte[] { };
+        string[] pathParts = findFile.Split("/");
         // The copy keeps only the last path segment as its file name. For example,
-        // ".../Verbs/VerbEat.csv" with type "StreamingAssets/Datas/Csv/QuickBasics/Prod/Verbs/"
+        // ".../Verbs/VerbEat.csv" with copyFolder "StreamingAssets/Datas/Csv/QuickBasics/Prod/Verbs/"
         // ends up as "<internal
         // dir>/StreamingAssets/Datas/Csv/QuickBasics/Prod/Verbs/VerbEat.csv".
-        var toPath = FileUtils.GetInternalStrageDirectory() + "/" + type + "/" + getFileName[getFileName.Length - 1];
+        var toPath = FileUtils.GetInternalStrageDirectory() + "/" + copyFolder + "/" + pathParts[pathParts.Length - 1];
 
         if (isUrl)
         {
@@ -186,9 +186,9 @@ public class GameMainController : MonoBehaviour
 
             if (request.result == UnityWebRequest.Result.Success)
             {
-                GetBytes = request.downloadHandler.data;
+                bytes = request.downloadHandler.data;
 
-                File.WriteAllBytes(toPath, GetBytes);
+                File.WriteAllBytes(toPath, bytes);
             }
             else
             {
@@ -202,8 +202,8 @@ public class GameMainController : MonoBehaviour
             try
             {
                 Debug.LogError(toPath);
-                GetBytes = File.ReadAllBytes(findFile);
-                File.WriteAllBytes(toPath, GetBytes);
+                bytes = File.ReadAllBytes(findFile);
+                File.WriteAllBytes(toPath, bytes);
             }
             catch (Exception e)
             {
