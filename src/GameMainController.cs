@@ -380,8 +380,7 @@ public class GameMainController : MonoBehaviour
                 verbTexts1.Add(buttonData);
 
             }
-            V[] ss = verbTexts1.ToArray();
-            svoPacController.VerbPartsController.SetTexts(0, null, ss, true);
+            svoPacController.VerbPartsController.SetTexts(0, null, verbTexts1.ToArray(), true);
             svoPacController.VerbPartsController.SetObjects(0, verbModels);
             svoPacController.VerbPartsController.SetActive(0, true);
 
@@ -516,8 +515,7 @@ public class GameMainController : MonoBehaviour
             
                 verbTexts1.Add(buttonData);            
             }
-            V[] s = verbTexts1.ToArray();
-            svoPacController.VerbPartsController.SetTexts(VERB_VARIATION_INDEX, null, s, true);
+            svoPacController.VerbPartsController.SetTexts(VERB_VARIATION_INDEX, null, verbTexts1.ToArray(), true);
             svoPacController.VerbPartsController.SetObjects(VERB_VARIATION_INDEX, tmps);
 
             if (isResetVariationIndex) svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_VARIATION_INDEX, 0);
@@ -718,8 +716,7 @@ public class GameMainController : MonoBehaviour
             }
 
             // *** *** UI目的語文字列刷新
-            string[] oTexts1 = oTexts.ToArray();
-            svoPacController.ObjectPartsController.SetTexts(0, oTexts1);
+            svoPacController.ObjectPartsController.SetTexts(0, oTexts.ToArray());
             svoPacController.ObjectPartsController.SetObjects(0, objectModels);
 
             ModelCommons.SubjectPersonTypes personType = (svoPacController.SubjectPartsController.GetCurrentObject(0) as SubjectModel).personType;
@@ -751,10 +748,9 @@ public class GameMainController : MonoBehaviour
             }
 
             // *** *** UI動詞文字列刷新
-            string[] vTexts1 = vTexts.ToArray();
             // Only the label texts are replaced. The objects attached to verb area 0 stay as they
             // were set in ReflectModelToView.
-            svoPacController.VerbPartsController.SetTexts(0, vTexts1);
+            svoPacController.VerbPartsController.SetTexts(0, vTexts.ToArray());
 
 
             // Commons.subjectPersonTypes holds the person type for code that reads it outside this
@@ -873,8 +869,7 @@ public class GameMainController : MonoBehaviour
                 // カテゴリ文字列テキスト更新
                 if (Commons.currentCategory != oldCategory)
                 {
-                    string s = Commons.currentCategory.ToShowString();
-                    categoriesButtonText.text = s;
+                    categoriesButtonText.text = Commons.currentCategory.ToShowString();
                 }
             }
 
@@ -977,8 +972,7 @@ public class GameMainController : MonoBehaviour
 
     private void UpdateCategoryButtonText()
     {
-        string s = Commons.currentCategory.ToShowString();
-        categoriesButtonText.text = s;
+        categoriesButtonText.text = Commons.currentCategory.ToShowString();
     }
 
     public void OnClickSelectKanjiMode()

@@ -82,8 +82,7 @@ public static class CategoriesExtend
     /// </summary>
     public static int ToIndex(this ModelCommons.Categories category)
     {
-        var emerator = Enum.GetValues(typeof(ModelCommons.Categories));
-        var array = (ModelCommons.Categories[])emerator;
+        var array = (ModelCommons.Categories[])Enum.GetValues(typeof(ModelCommons.Categories));
 
         for (int i = 0; i < array.Length; i++)
         {
@@ -97,8 +96,7 @@ public static class CategoriesExtend
 
     public static ModelCommons.Categories Next(this ModelCommons.Categories category)
     {
-        var emerator = Enum.GetValues(typeof(ModelCommons.Categories));
-        var array = (ModelCommons.Categories[])emerator;
+        var array = (ModelCommons.Categories[])Enum.GetValues(typeof(ModelCommons.Categories));
 
         // Wraps around: Next of C7 is C1. An undefined value has index -1, so it gives the first
         // member.
@@ -112,8 +110,7 @@ public static class SentencePatternsExtend
 {
     public static int ToIndex(this ModelCommons.SentencePatterns sentencePattern)
     {
-        var emerator = Enum.GetValues(typeof(ModelCommons.SentencePatterns));
-        var array = (ModelCommons.SentencePatterns[])emerator;
+        var array = (ModelCommons.SentencePatterns[])Enum.GetValues(typeof(ModelCommons.SentencePatterns));
 
         for (int i = 0; i < array.Length; i++)
         {
@@ -126,8 +123,7 @@ public static class SentencePatternsExtend
     }
     public static ModelCommons.SentencePatterns Next(this ModelCommons.SentencePatterns sentencePattern)
     {
-        var emerator = Enum.GetValues(typeof(ModelCommons.SentencePatterns));
-        var array = (ModelCommons.SentencePatterns[])emerator;
+        var array = (ModelCommons.SentencePatterns[])Enum.GetValues(typeof(ModelCommons.SentencePatterns));
 
         // None is part of the cycle, so SVP steps to None, then SVO.
         var nextIndex = (sentencePattern.ToIndex() + 1) % array.Length;

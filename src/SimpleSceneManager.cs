@@ -111,14 +111,11 @@ public class SimpleSceneManager : MonoBehaviour
     {
         get
         {
-            SimpleSceneManager instance = null;
-
-            instance = SceneManager
+            return SceneManager
                 .GetSceneByName("Resident")  // Instanceを作成してアタッチしてるシーンを指定
                 .GetRootGameObjects()
                 .FirstOrDefault((o) => o.GetComponent<SimpleSceneManager>() != null)
                 ?.GetComponent<SimpleSceneManager>();
-            return instance;
         }
     }
 }

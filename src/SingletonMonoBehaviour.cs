@@ -26,8 +26,7 @@ public abstract class SingletonMonoBehaviour<T> : MonoBehaviour
                 instance = (T)FindObjectOfType(type);
                 if (instance == null)
                 {
-                    Type t = type;
-                    Debug.LogError(t + " をアタッチしているGameObjectはありません. （これが出る可能性：Residentシーン以外からの起動）");
+                    Debug.LogError(type + " をアタッチしているGameObjectはありません. （これが出る可能性：Residentシーン以外からの起動）");
                 }
             }
 

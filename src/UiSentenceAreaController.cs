@@ -149,9 +149,7 @@ public class UiSentenceAreaController : MonoBehaviour
         Debug.Log($"start={anchorPos}, end={focusPos}, t='{t}', t0='{t0}', t1='{t1}'");
 
         // Japanese is joined with no spaces; sp1 and sp2 are used only for English.
-        string a = PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE"? t0 + sp1 + s + sp2 + t1 : t0 + s + t1;
-
-        sentenceInpufField.text = a;
+        sentenceInpufField.text = PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE"? t0 + sp1 + s + sp2 + t1 : t0 + s + t1;
 
         sentenceInpufField.selectionAnchorPosition = sentenceInpufField.text.Length;
         sentenceInpufField.selectionFocusPosition = sentenceInpufField.text.Length;

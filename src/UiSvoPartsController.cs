@@ -83,8 +83,7 @@ public class UiSvoPartsController : MonoBehaviour {
 
         for (int i= 0; i< numOfArea; i++)
         {
-            UiWordPartsAreaController wordPartsAreaController = Instantiate(wordPartsAreaPrefab, wordPartsAreaParent.transform);
-            areaControllers[i] = wordPartsAreaController;
+            areaControllers[i] = Instantiate(wordPartsAreaPrefab, wordPartsAreaParent.transform);
             areaControllers[i].SetParent(this);
             areaControllers[i].SetAreaIndex(i);
             areaControllers[i].OnChangeIndex.AddListener(OnChangeIndexFunc);

@@ -129,7 +129,7 @@ namespace SentenceCreatorModels
                 buffVerbJp += texts[13];
             }
 
-            VerbModelVariation ret = new VerbModelVariation()
+            return new VerbModelVariation()
             {
                 category = defaultCategory,
                 word1stPerson = texts[1],//should be not null.
@@ -141,8 +141,6 @@ namespace SentenceCreatorModels
                 complementTextJp = texts[9],
                 verbTextJp = buffVerbJp
             };
-
-            return ret;
         }
     }
 }

@@ -103,9 +103,7 @@ namespace SentenceCreatorUtils
                 return false;
             }
 
-            int cs_ofs = ofs - 1;
-            char cs = text[cs_ofs];
-            if (cs != ' ') {
+            if (text[ofs - 1] != ' ') {
                 return false;
             }
 
