@@ -467,10 +467,10 @@ public class GameMainController : MonoBehaviour
 
         if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE")
         {
-            VerbModelVariation[] tmps = verbModels[verbIndex].variations.Where(v => v.category == Commons.currentCategory).ToArray();
-            string[] vTexts = tmps.Select(v => v.verbTextJpAddComplement).ToArray();
+            VerbModelVariation[] variations = verbModels[verbIndex].variations.Where(v => v.category == Commons.currentCategory).ToArray();
+            string[] vTexts = variations.Select(v => v.verbTextJpAddComplement).ToArray();
             svoPacController.VerbPartsController.SetTexts(VERB_VARIATION_INDEX, vTexts);
-            svoPacController.VerbPartsController.SetObjects(VERB_VARIATION_INDEX, tmps);
+            svoPacController.VerbPartsController.SetObjects(VERB_VARIATION_INDEX, variations);
             Debug.Log("SetVerbVariationUiTexts(" + verbIndex + ") : テキスト数=" + vTexts.Length);
 
             if (isResetVariationIndex) svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_VARIATION_INDEX, 0);
@@ -480,13 +480,13 @@ public class GameMainController : MonoBehaviour
         }
         else
         {
-            VerbModelVariation[] tmps = verbModels[verbIndex].variations.Where(v => v.category == Commons.currentCategory).ToArray();
+            VerbModelVariation[] variations = verbModels[verbIndex].variations.Where(v => v.category == Commons.currentCategory).ToArray();
 
             SubjectModel currentSubject = svoPacController.SubjectPartsController.GetCurrentObject(0) as SubjectModel;
             ModelCommons.SubjectPersonTypes personType = currentSubject.personType;
             List<V> verbTexts1 = new List<V>();
 
-            foreach (VerbModelVariation v in tmps)
+            foreach (VerbModelVariation v in variations)
             {
                 V buttonData = new V();
                 string variationText = "?";
@@ -516,7 +516,7 @@ public class GameMainController : MonoBehaviour
                 verbTexts1.Add(buttonData);            
             }
             svoPacController.VerbPartsController.SetTexts(VERB_VARIATION_INDEX, null, verbTexts1.ToArray(), true);
-            svoPacController.VerbPartsController.SetObjects(VERB_VARIATION_INDEX, tmps);
+            svoPacController.VerbPartsController.SetObjects(VERB_VARIATION_INDEX, variations);
 
             if (isResetVariationIndex) svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_VARIATION_INDEX, 0);
 
@@ -563,14 +563,14 @@ public class GameMainController : MonoBehaviour
         int SIndex = svoPacController.SubjectPartsController.GetCurrentWordIndex(0);
         string sText = CsvUtils.ExtractText(subjectModels[SIndex].textJp, Commons.jpTextType);
 
-        VerbModelVariation verbVariations = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
-        string vText = CsvUtils.ExtractText(verbVariations.verbTextJpAddComplement, Commons.jpTextType);
+        VerbModelVariation verbVariation = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
+        string vText = CsvUtils.ExtractText(verbVariation.verbTextJpAddComplement, Commons.jpTextType);
 
         int OIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
         string oText = objectModels[OIndex].textJp;
-        if (!string.IsNullOrEmpty(verbVariations.complementTextJp))
+        if (!string.IsNullOrEmpty(verbVariation.complementTextJp))
         {
-            oText = verbVariations.complementTextJp + oText;
+            oText = verbVariation.complementTextJp + oText;
         }
         string oText1 = CsvUtils.ExtractText(oText, Commons.jpTextType);
 
@@ -587,14 +587,14 @@ public class GameMainController : MonoBehaviour
         int SIndex = svoPacController.SubjectPartsController.GetCurrentWordIndex(0);
         string sText = CsvUtils.ExtractText(subjectModels[SIndex].textJp, CsvUtils.TextTypes.Kanji);
 
-        VerbModelVariation verbVariations = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
-        string vText = CsvUtils.ExtractText(verbVariations.verbTextJpAddComplement, CsvUtils.TextTypes.Kanji);
+        VerbModelVariation verbVariation = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
+        string vText = CsvUtils.ExtractText(verbVariation.verbTextJpAddComplement, CsvUtils.TextTypes.Kanji);
 
         int OIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
         string oText = objectModels[OIndex].textJp;
-        if (!string.IsNullOrEmpty(verbVariations.complementTextJp))
+        if (!string.IsNullOrEmpty(verbVariation.complementTextJp))
         {
-            oText = verbVariations.complementTextJp + oText;
+            oText = verbVariation.complementTextJp + oText;
         }
         string oText1 = CsvUtils.ExtractText(oText, CsvUtils.TextTypes.Kanji);
 
@@ -619,32 +619,32 @@ public class GameMainController : MonoBehaviour
 
 
         string vText = "?";
-        VerbModelVariation verbVariations = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
+        VerbModelVariation verbVariation = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
         // If the person type matches none of the three forms, "?(be)" remains in the sentence.
         string verbWord = "?(be)";
         if (personType == ModelCommons.SubjectPersonTypes._1stPerson)
-            verbWord = verbVariations.word1stPerson;
+            verbWord = verbVariation.word1stPerson;
         if (personType == ModelCommons.SubjectPersonTypes._3rdPersonSingler)
-            verbWord = verbVariations.word3rdPersonSingler;
+            verbWord = verbVariation.word3rdPersonSingler;
         if (personType == ModelCommons.SubjectPersonTypes.wordMultiple)
-            verbWord = verbVariations.wordMultiple;
+            verbWord = verbVariation.wordMultiple;
 
-        string verbComplement = verbVariations.complementTextEn;
+        string verbComplement = verbVariation.complementTextEn;
 
         string verbComplementText1 = "";
         string verbComplementText2 = verbComplement;
-        if ((verbVariations.complementFlag & ComplementFlags.AfterBe) != 0)
+        if ((verbVariation.complementFlag & ComplementFlags.AfterBe) != 0)
         {
             verbComplementText1 = verbComplement;
             verbComplementText2 = "";
         }
-        vText = verbWord + (verbComplementText1.Length > 0 ? " " + verbComplementText1 : "") + (verbVariations.nextTextEn.Length > 0 ? " " + verbVariations.nextTextEn : "");
+        vText = verbWord + (verbComplementText1.Length > 0 ? " " + verbComplementText1 : "") + (verbVariation.nextTextEn.Length > 0 ? " " + verbVariation.nextTextEn : "");
 
         VerbModel verbModel = svoPacController.VerbPartsController.GetCurrentObject(0) as VerbModel;
-        SIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
+        int OIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
         // The object's wording depends on the verb's relation id and on whether the subject is
         // singular.
-        string oText = objectModels[SIndex].GetTextEnByRelationId(verbModel.relationIdName, isSingle);
+        string oText = objectModels[OIndex].GetTextEnByRelationId(verbModel.relationIdName, isSingle);
         string speakText = sText + c + vText + (!string.IsNullOrEmpty(oText) ? c + oText : "") + (verbComplementText2.Length > 0 ? " " + verbComplementText2 : "") + ".";
         EnglishText = speakText;
         return speakText;
@@ -843,14 +843,14 @@ public class GameMainController : MonoBehaviour
             if (!(currentObject.HaveRelationIdName(verbModels[newIndex].relationIdName)))
             {
                 Debug.LogWarning("OnChangeIndexFunc() : *** *** 目的語(" + currentObject.textJp + ")は動詞(" + verbModels[newIndex].relationIdName + ")の関係IDを持っていない！");
-                int svIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
+                int oIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
                 for (int i = 0; i < objectModels.Length; i++)
                 {
-                    svIndex = (svIndex + 1) % objectModels.Length;
-                    if (objectModels[svIndex].HaveRelationIdName(verbModels[newIndex].relationIdName))
+                    oIndex = (oIndex + 1) % objectModels.Length;
+                    if (objectModels[oIndex].HaveRelationIdName(verbModels[newIndex].relationIdName))
                     {
-                        Debug.Log("OnChangeIndexFunc() : 目的語を変更 " + objectModels[svIndex].textJp + "(index=" + svIndex + ")");
-                        svoPacController.ObjectPartsController.SetCurrentWordIndex(0, svIndex);
+                        Debug.Log("OnChangeIndexFunc() : 目的語を変更 " + objectModels[oIndex].textJp + "(index=" + oIndex + ")");
+                        svoPacController.ObjectPartsController.SetCurrentWordIndex(0, oIndex);
                         break;
                     }
                 }
@@ -882,14 +882,14 @@ public class GameMainController : MonoBehaviour
         {
             // Area 1 has to hold a VerbModelVariation by this point. When area 0 changed,
             // SetVerbVariationUiTexts above has just refilled it.
-            VerbModelVariation cv = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
+            VerbModelVariation currentVerbVariation = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
             if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE")
             {
-                svoPacController.ObjectPartsController.SetAdditionalText(cv.complementTextJp);
+                svoPacController.ObjectPartsController.SetAdditionalText(currentVerbVariation.complementTextJp);
             }
-            else if(cv.complementTextEn != "already")
+            else if(currentVerbVariation.complementTextEn != "already")
             {
-                svoPacController.ObjectPartsController.SetAdditionalText(cv.complementTextEn);
+                svoPacController.ObjectPartsController.SetAdditionalText(currentVerbVariation.complementTextEn);
             }
             else
             {
@@ -1165,7 +1165,7 @@ public class GameMainController : MonoBehaviour
                 // On desktop, speech is handed off through the ShareData file. English sends
                 // languageIdNum 2, Japanese sends 1, and updateCount is taken from
                 // DataShareUtils.Counter.
-                ShareData _ShareData = new ShareData()
+                ShareData shareData = new ShareData()
                 {
                     updateCount = DataShareUtils.Counter,
                     languageIdNum = 2,
@@ -1173,7 +1173,7 @@ public class GameMainController : MonoBehaviour
                     speechText = speakText
                 };
                 //PC用
-                SingletonMonoBehaviour<DataShareUtils>.Instance.SaveShareData(_ShareData);
+                SingletonMonoBehaviour<DataShareUtils>.Instance.SaveShareData(shareData);
             }
         }
         else
@@ -1190,7 +1190,7 @@ public class GameMainController : MonoBehaviour
             }
             else
             {
-                ShareData _ShareData = new ShareData()
+                ShareData shareData = new ShareData()
                 {
                     updateCount = DataShareUtils.Counter,
                     languageIdNum = 1,
@@ -1198,7 +1198,7 @@ public class GameMainController : MonoBehaviour
                     speechText = speakText
                 };
                 //PC用
-                SingletonMonoBehaviour<DataShareUtils>.Instance.SaveShareData(_ShareData);
+                SingletonMonoBehaviour<DataShareUtils>.Instance.SaveShareData(shareData);
             }
         }
         StartCoroutine(SpeakButtonDisableCoroutine());
