@@ -18,12 +18,12 @@ namespace SentenceCreatorModels
         public WordTypes wordType;
 
         //*******************************************************************
-        private ObjectModel(string enText1, string enText2, string jpText, string relationIdText, WordTypes t) {
+        private ObjectModel(string enText1, string enText2, string jpText, string relationIdText, WordTypes type) {
             textEn1 = enText1;
             textEn2 = enText2;
             textJp = jpText;
             relationIdName = relationIdText;
-            wordType = t;
+            wordType = type;
         }
 
         /// <summary>
@@ -127,20 +127,20 @@ namespace SentenceCreatorModels
                     pickStrings[i] = pickStrings[i].Trim();
                 }
 
-                var themTexts = new string[] { pickStrings[0], pickStrings[1] };
-                var theirTexts = new string[] { pickStrings[2], pickStrings[3] };
+                var singularTexts = new string[] { pickStrings[0], pickStrings[1] };
+                var pluralTexts = new string[] { pickStrings[2], pickStrings[3] };
 
                 // Two columns are joined with a space for each form, and trimming removes the
                 // space when one of them is empty; for example "a" and "" give "a".
-                var themText = string.Join(' ', themTexts);
-                themText = themText.Trim();
-                var theirText = string.Join(' ', theirTexts);
-                theirText = theirText.Trim();
+                var singularText = string.Join(' ', singularTexts);
+                singularText = singularText.Trim();
+                var pluralText = string.Join(' ', pluralTexts);
+                pluralText = pluralText.Trim();
 
                 var jpText = pickStrings[4]; // 青
                 var relationIdText = pickStrings[6]; // (null)
                 var typeText = pickStrings[7]; // a
-                var objectModel = ObjectModel.CreateModel(objectModelGroup, themText, theirText, jpText, relationIdText, typeText);
+                var objectModel = ObjectModel.CreateModel(objectModelGroup, singularText, pluralText, jpText, relationIdText, typeText);
                 if (objectModel != null) {
                     objectModelGroup.AddModel(objectModel);
                 }

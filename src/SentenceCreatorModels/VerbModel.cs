@@ -29,8 +29,8 @@ namespace SentenceCreatorModels
         }
 
         //*******************************************************************
-        public void SetWord(string w) {
-            wordID = w;
+        public void SetWord(string wordIdText) {
+            wordID = wordIdText;
         }
 
         public void SetRelationIdName(string relationIdText) {

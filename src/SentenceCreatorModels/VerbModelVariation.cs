@@ -52,9 +52,9 @@ namespace SentenceCreatorModels
             }
             // Trimming runs after the emptiness checks, which count a cell holding only spaces as
             // empty. A null cell would throw here.
-            for (int iBuf = 0; iBuf < texts.Length; iBuf++)
+            for (int i = 0; i < texts.Length; i++)
             {
-                texts[iBuf] = texts[iBuf].Trim();
+                texts[i] = texts[i].Trim();
             }
 
             // 品詞は事前に設定してあった値に上書きされる仕様。
@@ -120,13 +120,13 @@ namespace SentenceCreatorModels
             }
             // The Japanese cells are joined with no separator; a fourteenth cell is appended only
             // when the row has one.
-            string buffVerbJp = "";
-            buffVerbJp += texts[10];
-            buffVerbJp += texts[11];
-            buffVerbJp += texts[12];
+            string verbTextJp = "";
+            verbTextJp += texts[10];
+            verbTextJp += texts[11];
+            verbTextJp += texts[12];
             if (texts.Length > 13)
             {
-                buffVerbJp += texts[13];
+                verbTextJp += texts[13];
             }
 
             return new VerbModelVariation()
@@ -139,7 +139,7 @@ namespace SentenceCreatorModels
                 complementTextEn = texts[7],//can be empty.
                 complementFlag = complementFlag,
                 complementTextJp = texts[9],
-                verbTextJp = buffVerbJp
+                verbTextJp = verbTextJp
             };
         }
     }
