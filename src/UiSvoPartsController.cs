@@ -143,16 +143,16 @@ public class UiSvoPartsController : MonoBehaviour {
     /// </summary>
     /// <param name="index"></param>
     /// <param name="texts"></param>
-    public void SetTexts(int index, string[] texts = null,V[] v = null,bool isv = false)
+    public void SetTexts(int index, string[] texts = null,V[] verbForms = null,bool isVerbForms = false)
     {
         // テキスト設定
-        if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE" || !isv)
+        if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE" || !isVerbForms)
         {
             areaControllers[index].SetTexts(texts);
         }
         else
         {
-            areaControllers[index].SetTexts(null,v,true);
+            areaControllers[index].SetTexts(null,verbForms,true);
         }
        
     }

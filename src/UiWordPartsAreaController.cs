@@ -187,10 +187,10 @@ public class UiWordPartsAreaController : MonoBehaviour, IDragHandler, IBeginDrag
         int index = 0;                            // リストのインデックス
         Vector3 pos = Vector3.zero;
         int wi = centerWordIndex;
-        Color cwc = new Color(1f, 1f, 0f, 1f);
-        Color cww = new Color(0f, 0f, 0f, 0f);
+        Color centerWordColor = new Color(1f, 1f, 0f, 1f);
+        Color centerPanelColor = new Color(0f, 0f, 0f, 0f);
         // 透明ぽい色（背景色に合わせて）
-        Color antw = new Color(0f, 0f, 0f, 0f);
+        Color otherPanelColor = new Color(0f, 0f, 0f, 0f);
         float alpha = 0.7f;
 
 
@@ -242,8 +242,8 @@ public class UiWordPartsAreaController : MonoBehaviour, IDragHandler, IBeginDrag
             wordPartsControllers[index].SetText(newText);
             // Pool slot 0 is always the centre word and gets the highlight; the rows below fade by
             // 0.2 per row down to at least 0.1.
-            wordPartsControllers[index].SetWordColor((index == 0) ? cwc : new Color(1f, 1f, 1f, alpha));
-            wordPartsControllers[index].SetPanelColor((index == 0) ? cww : antw);
+            wordPartsControllers[index].SetWordColor((index == 0) ? centerWordColor : new Color(1f, 1f, 1f, alpha));
+            wordPartsControllers[index].SetPanelColor((index == 0) ? centerPanelColor : otherPanelColor);
             wordPartsControllers[index].SetFontStyle((index == 0) ? FontStyle.Bold : FontStyle.Normal);
             wordPartsControllers[index].SetActive(true);
 
@@ -322,7 +322,7 @@ public class UiWordPartsAreaController : MonoBehaviour, IDragHandler, IBeginDrag
             wordPartsControllers[index].transform.SetLocalPositionAndRotation(pos, Quaternion.Euler(0f, 0f, 0f));
             wordPartsControllers[index].SetText(newText);
             wordPartsControllers[index].SetWordColor(new Color(1f, 1f, 1f, alpha));
-            wordPartsControllers[index].SetPanelColor(antw);
+            wordPartsControllers[index].SetPanelColor(otherPanelColor);
             wordPartsControllers[index].SetFontStyle(FontStyle.Normal);
             wordPartsControllers[index].SetActive(true);
 
@@ -360,10 +360,10 @@ public class UiWordPartsAreaController : MonoBehaviour, IDragHandler, IBeginDrag
         areaIndex = index;
     }
 
-    public void SetTexts(string[] texts = null,V[] v = null,bool isv = false)
+    public void SetTexts(string[] texts = null,V[] verbForms = null,bool isVerbForms = false)
     {
         // テキスト設定
-        if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE" || !isv)
+        if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE" || !isVerbForms)
         {
             // Text mode requires texts to be non-null; three parallel arrays are kept so display
             // can switch between kanji and kana without re-parsing.
@@ -388,16 +388,16 @@ public class UiWordPartsAreaController : MonoBehaviour, IDragHandler, IBeginDrag
         {
             // In V mode the words array holds only the length for wrapping and drawing, with
             // spaces removed from the first-person form.
-            this.words = v.Select(m=>m._1stPerson.Replace(" ","")).ToArray();
-            this.eigoWords = v;
+            this.words = verbForms.Select(m=>m._1stPerson.Replace(" ","")).ToArray();
+            this.eigoWords = verbForms;
             // NOTE:
             //  テキストが設定されたら座標はゼロに戻る
             Debug.Log("SetTexts() : ※テキストが設定されたら座標はゼロに戻る.");
 
             // 単語範囲外にならないよう調整する
-            if (centerWordIndex >= v.Length)
+            if (centerWordIndex >= verbForms.Length)
             {
-                Debug.Log("UiWordPartsAreaController.SetTexts(texts=" + v.Length + ") : カレント位置がテキスト数より大きい時はゼロに戻す！");
+                Debug.Log("UiWordPartsAreaController.SetTexts(texts=" + verbForms.Length + ") : カレント位置がテキスト数より大きい時はゼロに戻す！");
                 centerWordIndex = 0;
                 centerPointY = 0;
                 centerZureY = 0;
