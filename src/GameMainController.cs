@@ -268,10 +268,10 @@ public class GameMainController : MonoBehaviour
         svoPacController.ObjectPartsController.OnChangeIndex.AddListener(OnChangeIndexFunc);
 
         svoPacController.VerbPartsController.Setup(SvoTypes.Verb, 2);
-        svoPacController.VerbPartsController.SetActivePrevArrow(0, false);
-        svoPacController.VerbPartsController.SetActiveNextArrow(0, true);
-        svoPacController.VerbPartsController.SetActivePrevArrow(1, true);
-        svoPacController.VerbPartsController.SetActiveNextArrow(1, false);
+        svoPacController.VerbPartsController.SetActivePrevArrow(VERB_WORD_INDEX, false);
+        svoPacController.VerbPartsController.SetActiveNextArrow(VERB_WORD_INDEX, true);
+        svoPacController.VerbPartsController.SetActivePrevArrow(VERB_VARIATION_INDEX, true);
+        svoPacController.VerbPartsController.SetActiveNextArrow(VERB_VARIATION_INDEX, false);
         svoPacController.VerbPartsController.OnChangeIndex.AddListener(OnChangeIndexFunc);
         svoPacController.VerbPartsController.OnNextArrowClick.AddListener(OnVerbNextArrowClickFunc);
         svoPacController.VerbPartsController.OnPrevArrowClick.AddListener(OnVerbPrevArrowClickFunc);
@@ -310,13 +310,13 @@ public class GameMainController : MonoBehaviour
 
             // 動詞原形文字列
             string[] verbTexts = verbModels.Select(m => m.variations[0].verbTextJp).ToArray();
-            svoPacController.VerbPartsController.SetTexts(0, verbTexts);
-            svoPacController.VerbPartsController.SetObjects(0, verbModels);
-            svoPacController.VerbPartsController.SetActive(0, true);
+            svoPacController.VerbPartsController.SetTexts(VERB_WORD_INDEX, verbTexts);
+            svoPacController.VerbPartsController.SetObjects(VERB_WORD_INDEX, verbModels);
+            svoPacController.VerbPartsController.SetActive(VERB_WORD_INDEX, true);
 
             currentVerbIndex = GetVerbIndexByRelationId(verbModels);
-            svoPacController.VerbPartsController.SetCurrentWordIndex(0, currentVerbIndex);
-            svoPacController.VerbPartsController.SetActive(1, false);
+            svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_WORD_INDEX, currentVerbIndex);
+            svoPacController.VerbPartsController.SetActive(VERB_VARIATION_INDEX, false);
 
             // 主語<->動詞 チェック・補正
             int verbIndex = currentVerbIndex;
@@ -380,13 +380,13 @@ public class GameMainController : MonoBehaviour
                 verbTexts1.Add(buttonData);
 
             }
-            svoPacController.VerbPartsController.SetTexts(0, null, verbTexts1.ToArray(), true);
-            svoPacController.VerbPartsController.SetObjects(0, verbModels);
-            svoPacController.VerbPartsController.SetActive(0, true);
+            svoPacController.VerbPartsController.SetTexts(VERB_WORD_INDEX, null, verbTexts1.ToArray(), true);
+            svoPacController.VerbPartsController.SetObjects(VERB_WORD_INDEX, verbModels);
+            svoPacController.VerbPartsController.SetActive(VERB_WORD_INDEX, true);
 
             currentVerbIndex = GetVerbIndexByRelationId(verbModels);
-            svoPacController.VerbPartsController.SetCurrentWordIndex(0, currentVerbIndex);
-            svoPacController.VerbPartsController.SetActive(1, false);
+            svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_WORD_INDEX, currentVerbIndex);
+            svoPacController.VerbPartsController.SetActive(VERB_VARIATION_INDEX, false);
 
             // 主語<->動詞 チェック・補正
             int verbIndex = currentVerbIndex;
@@ -436,7 +436,7 @@ public class GameMainController : MonoBehaviour
     /// </summary>
     private int GetObjectIndexByRelationId()
     {
-        string relationIdName = (svoPacController.VerbPartsController.GetCurrentObject(0) as VerbModel).relationIdName;
+        string relationIdName = (svoPacController.VerbPartsController.GetCurrentObject(VERB_WORD_INDEX) as VerbModel).relationIdName;
 
         int ret = 0;
         for (int i = 0; i < objectModels.Length; i++)
@@ -563,7 +563,7 @@ public class GameMainController : MonoBehaviour
         int SIndex = svoPacController.SubjectPartsController.GetCurrentWordIndex(0);
         string sText = CsvUtils.ExtractText(subjectModels[SIndex].textJp, Commons.jpTextType);
 
-        VerbModelVariation verbVariation = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
+        VerbModelVariation verbVariation = svoPacController.VerbPartsController.GetCurrentObject(VERB_VARIATION_INDEX) as VerbModelVariation;
         string vText = CsvUtils.ExtractText(verbVariation.verbTextJpAddComplement, Commons.jpTextType);
 
         int OIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
@@ -587,7 +587,7 @@ public class GameMainController : MonoBehaviour
         int SIndex = svoPacController.SubjectPartsController.GetCurrentWordIndex(0);
         string sText = CsvUtils.ExtractText(subjectModels[SIndex].textJp, CsvUtils.TextTypes.Kanji);
 
-        VerbModelVariation verbVariation = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
+        VerbModelVariation verbVariation = svoPacController.VerbPartsController.GetCurrentObject(VERB_VARIATION_INDEX) as VerbModelVariation;
         string vText = CsvUtils.ExtractText(verbVariation.verbTextJpAddComplement, CsvUtils.TextTypes.Kanji);
 
         int OIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
@@ -619,7 +619,7 @@ public class GameMainController : MonoBehaviour
 
 
         string vText = "?";
-        VerbModelVariation verbVariation = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
+        VerbModelVariation verbVariation = svoPacController.VerbPartsController.GetCurrentObject(VERB_VARIATION_INDEX) as VerbModelVariation;
         // If the person type matches none of the three forms, "?(be)" remains in the sentence.
         string verbWord = "?(be)";
         if (personType == ModelCommons.SubjectPersonTypes._1stPerson)
@@ -640,7 +640,7 @@ public class GameMainController : MonoBehaviour
         }
         vText = verbWord + (verbComplementText1.Length > 0 ? " " + verbComplementText1 : "") + (verbVariation.nextTextEn.Length > 0 ? " " + verbVariation.nextTextEn : "");
 
-        VerbModel verbModel = svoPacController.VerbPartsController.GetCurrentObject(0) as VerbModel;
+        VerbModel verbModel = svoPacController.VerbPartsController.GetCurrentObject(VERB_WORD_INDEX) as VerbModel;
         int OIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
         // The object's wording depends on the verb's relation id and on whether the subject is
         // singular.
@@ -659,10 +659,10 @@ public class GameMainController : MonoBehaviour
     { 
         if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE")
         {
-            if (!(svoPacController.VerbPartsController.GetCurrentObject(0) as VerbModel).IsValidSubject(subjectModels[newIndex]))
+            if (!(svoPacController.VerbPartsController.GetCurrentObject(VERB_WORD_INDEX) as VerbModel).IsValidSubject(subjectModels[newIndex]))
             {
                 // 動詞を変更
-                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(0);
+                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(VERB_WORD_INDEX);
                 for (int i = 0; i < verbModels.Length; i++)
                 {
                     vIndex = (vIndex + 1) % verbModels.Length;
@@ -670,7 +670,7 @@ public class GameMainController : MonoBehaviour
                     {
                         Debug.Log("ChangeSubjectIndex() : 動詞を変更 " + verbModels[vIndex].variations[0].verbTextJp + "(index=" + vIndex + ")");
                         currentVerbIndex = vIndex;
-                        svoPacController.VerbPartsController.SetCurrentWordIndex(0, currentVerbIndex);
+                        svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_WORD_INDEX, currentVerbIndex);
                         SetVerbVariationUiTexts(currentVerbIndex);
                         break;
                     }
@@ -680,10 +680,10 @@ public class GameMainController : MonoBehaviour
         else
         {
             // *** 動詞語頭切り替え
-            if (!(svoPacController.VerbPartsController.GetCurrentObject(0) as VerbModel).IsValidSubject(subjectModels[newIndex]))
+            if (!(svoPacController.VerbPartsController.GetCurrentObject(VERB_WORD_INDEX) as VerbModel).IsValidSubject(subjectModels[newIndex]))
             {
                 // 動詞を変更
-                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(0);
+                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(VERB_WORD_INDEX);
                 for (int i = 0; i < verbModels.Length; i++)
                 {
                     vIndex = (vIndex + 1) % verbModels.Length;
@@ -691,7 +691,7 @@ public class GameMainController : MonoBehaviour
                     {
                         Debug.Log("ChangeSubjectIndex() : 動詞を変更 " + verbModels[vIndex].variations[0].verbTextJp + "(index=" + vIndex + ")");
                         currentVerbIndex = vIndex;
-                        svoPacController.VerbPartsController.SetCurrentWordIndex(0, currentVerbIndex);
+                        svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_WORD_INDEX, currentVerbIndex);
                         SetVerbVariationUiTexts(currentVerbIndex);
                         break;
                     }
@@ -750,7 +750,7 @@ public class GameMainController : MonoBehaviour
             // *** *** UI動詞文字列刷新
             // Only the label texts are replaced. The objects attached to verb area 0 stay as they
             // were set in ReflectModelToView.
-            svoPacController.VerbPartsController.SetTexts(0, vTexts.ToArray());
+            svoPacController.VerbPartsController.SetTexts(VERB_WORD_INDEX, vTexts.ToArray());
 
 
             // Commons.subjectPersonTypes holds the person type for code that reads it outside this
@@ -769,11 +769,11 @@ public class GameMainController : MonoBehaviour
         isChangeV = true;
         if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE")
         {
-            VerbModel currentVerb = svoPacController.VerbPartsController.GetCurrentObject(0) as VerbModel;
+            VerbModel currentVerb = svoPacController.VerbPartsController.GetCurrentObject(VERB_WORD_INDEX) as VerbModel;
             if (!(objectModels[newIndex].HaveRelationIdName(currentVerb.relationIdName)))
             {
                 Debug.LogWarning("OnChangeIndexFunc() : *** 目的語(" + objectModels[newIndex].textJp + ")は動詞(" + currentVerb.relationIdName + ")の関係IDを持っていない！");
-                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(0);
+                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(VERB_WORD_INDEX);
                 for (int i = 0; i < verbModels.Length; i++)
                 {
                     vIndex = (vIndex + 1) % verbModels.Length;
@@ -781,7 +781,7 @@ public class GameMainController : MonoBehaviour
                     {
                         Debug.Log("OnChangeIndexFunc() : 動詞を変更 " + verbModels[vIndex].variations[0].verbTextJp + "(index=" + vIndex + ")");
                         currentVerbIndex = vIndex;
-                        svoPacController.VerbPartsController.SetCurrentWordIndex(0, currentVerbIndex);
+                        svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_WORD_INDEX, currentVerbIndex);
                         SetVerbVariationUiTexts(currentVerbIndex);
                         break;
                     }
@@ -790,11 +790,11 @@ public class GameMainController : MonoBehaviour
         }
         else
         {
-            VerbModel currentVerb = svoPacController.VerbPartsController.GetCurrentObject(0) as VerbModel;
+            VerbModel currentVerb = svoPacController.VerbPartsController.GetCurrentObject(VERB_WORD_INDEX) as VerbModel;
             if (!(objectModels[newIndex].HaveRelationIdName(currentVerb.relationIdName)))
             {
                 Debug.LogWarning("OnChangeIndexFunc() : *** 目的語(" + objectModels[newIndex].textJp + ")は動詞(" + currentVerb.relationIdName + ")の関係IDを持っていない！");
-                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(0);
+                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(VERB_WORD_INDEX);
                 for (int i = 0; i < verbModels.Length; i++)
                 {
                     vIndex = (vIndex + 1) % verbModels.Length;
@@ -802,7 +802,7 @@ public class GameMainController : MonoBehaviour
                     {
                         Debug.Log("OnChangeIndexFunc() : 動詞を変更 " + verbModels[vIndex].variations[0].verbTextJp + "(index=" + vIndex + ")");
                         currentVerbIndex = vIndex;
-                        svoPacController.VerbPartsController.SetCurrentWordIndex(0, currentVerbIndex);
+                        svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_WORD_INDEX, currentVerbIndex);
                         SetVerbVariationUiTexts(currentVerbIndex);
                         break;
                     }
@@ -882,7 +882,7 @@ public class GameMainController : MonoBehaviour
         {
             // Area 1 has to hold a VerbModelVariation by this point. When area 0 changed,
             // SetVerbVariationUiTexts above has just refilled it.
-            VerbModelVariation currentVerbVariation = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
+            VerbModelVariation currentVerbVariation = svoPacController.VerbPartsController.GetCurrentObject(VERB_VARIATION_INDEX) as VerbModelVariation;
             if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE")
             {
                 svoPacController.ObjectPartsController.SetAdditionalText(currentVerbVariation.complementTextJp);
@@ -929,8 +929,8 @@ public class GameMainController : MonoBehaviour
     {
         SimpleSoundManager.Instance.SePlay(SimpleSoundManager.SeIds.VerbSlide);
         Debug.Log("******** OnVerbNextArrowClickFunc()!!");
-        svoPacController.VerbPartsController.SetActive(0, false);
-        svoPacController.VerbPartsController.SetActive(1, true);
+        svoPacController.VerbPartsController.SetActive(VERB_WORD_INDEX, false);
+        svoPacController.VerbPartsController.SetActive(VERB_VARIATION_INDEX, true);
         SetVerbVariationUiTexts(currentVerbIndex);
     }
 
@@ -938,8 +938,8 @@ public class GameMainController : MonoBehaviour
     {
         SimpleSoundManager.Instance.SePlay(SimpleSoundManager.SeIds.VerbSlide);
         Debug.Log("******** OnVerbPrevArrowClickFunc()!!");
-        svoPacController.VerbPartsController.SetActive(0, true);
-        svoPacController.VerbPartsController.SetActive(1, false);
+        svoPacController.VerbPartsController.SetActive(VERB_WORD_INDEX, true);
+        svoPacController.VerbPartsController.SetActive(VERB_VARIATION_INDEX, false);
 
         // 動詞カテゴリーを1に設定
         Commons.currentCategory = Categories.C1;
@@ -954,8 +954,8 @@ public class GameMainController : MonoBehaviour
     public void OnCategoryButtonClickFunc()
     {
         SimpleSoundManager.Instance.ButtonClickSePlay();
-        svoPacController.VerbPartsController.SetActive(0, false);
-        svoPacController.VerbPartsController.SetActive(1, true);
+        svoPacController.VerbPartsController.SetActive(VERB_WORD_INDEX, false);
+        svoPacController.VerbPartsController.SetActive(VERB_VARIATION_INDEX, true);
         // This always moves at least one category forward, skipping any the current verb lacks.
         // With only one category it returns to the same one.
         do
