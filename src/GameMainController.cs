@@ -575,7 +575,7 @@ public class GameMainController : MonoBehaviour
         string oText1 = CsvUtils.ExtractText(oText, Commons.jpTextType);
 
         JapaneseText = sText + oText1 + vText;
-        return (sText + oText1 + vText + "。").Replace("　", "").Replace(" ", ""); ;
+        return (sText + oText1 + vText + "。").Replace("　", "").Replace(" ", "");
     }
 
     /// <summary>
