@@ -598,10 +598,10 @@ public class GameMainController : MonoBehaviour
         }
         string oText1 = CsvUtils.ExtractText(oText, CsvUtils.TextTypes.Kanji);
 
-        string ss = sText + " " + oText1 + " " + vText;
-        Debug.Log("DecideSpeakTextJp() : '" + ss + "'");
+        string sentence = sText + " " + oText1 + " " + vText;
+        Debug.Log("DecideSpeakTextJp() : '" + sentence + "'");
 
-        return ss;
+        return sentence;
     }
 
     /// <summary>
@@ -1062,11 +1062,11 @@ public class GameMainController : MonoBehaviour
     {
         SimpleSoundManager.Instance.ButtonClickSePlay();
         // クリップボードからペースト
-        string s = GUIUtility.systemCopyBuffer;
-        if (!string.IsNullOrEmpty(s))
+        string clipText = GUIUtility.systemCopyBuffer;
+        if (!string.IsNullOrEmpty(clipText))
         {
             // The clipboard text is used for both the English and the Japanese line.
-            uiSentenceAreaController.SetSentenceText(s, s);
+            uiSentenceAreaController.SetSentenceText(clipText, clipText);
         }
     }
 

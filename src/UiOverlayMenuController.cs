@@ -241,10 +241,10 @@ public class UiOverlayMenuController : MonoBehaviour
     /// </summary>
     public void OnClipClickFunc()
     {
-        string s = GUIUtility.systemCopyBuffer;
-        if (!string.IsNullOrEmpty(s))
+        string clipText = GUIUtility.systemCopyBuffer;
+        if (!string.IsNullOrEmpty(clipText))
         {
-            StartCoroutine(PasteTextCoroutine(s));
+            StartCoroutine(PasteTextCoroutine(clipText));
         }
     }
     private IEnumerator PasteTextCoroutine(string s)
