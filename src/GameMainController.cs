@@ -78,9 +78,9 @@ public class GameMainController : MonoBehaviour
     bool isChangeV;
     ModelCommons.SubjectPersonTypes personType_befor;
 
-    private string[] Sobj = new string[] { "Subjects" };
-    private string[] Oobj = new string[] { "Objects" };
-    private string[] Vobj = new string[] { "VerbBeNounPerson01", "VerbBeNounPerson02", "VerbBePerson00", "VerbBePerson01",
+    private string[] subjectFileNames = new string[] { "Subjects" };
+    private string[] objectFileNames = new string[] { "Objects" };
+    private string[] verbFileNames = new string[] { "VerbBeNounPerson01", "VerbBeNounPerson02", "VerbBePerson00", "VerbBePerson01",
                                             "VerbBePerson02", "VerbBeThings00", "VerbBeThings01", "VerbBeThings02", "VerbDo01",
                                             "VerbDrink", "VerbEat", "VerbGet01", "VerbGet02", "VerbGo", "VerbHave01", "VerbLike01",
                                             "VerbLive01","VerbLook01", "VerbTake01", "VerbThink01",
@@ -114,22 +114,22 @@ public class GameMainController : MonoBehaviour
         {
             //文章パターン取得
             FileUtils.CheckFile();
-            string s = PlayerPrefs.GetString("LOGINDATA", "{}");
-            LoginData data = JsonUtility.FromJson<LoginData>(s);
+            string loginText = PlayerPrefs.GetString("LOGINDATA", "{}");
+            LoginData loginData = JsonUtility.FromJson<LoginData>(loginText);
             string stg_prod;
             // With no saved login data, or with APP_1 equal to 0, the "Stg" data folder is used;
             // any other APP_1 value selects "Prod". The same folder name goes into the source path
             // and into the copy target below.
-            if (s == "{}" || data.APP_1 == 0) stg_prod = "Stg"; else stg_prod = "Prod";
+            if (loginText == "{}" || loginData.APP_1 == 0) stg_prod = "Stg"; else stg_prod = "Prod";
 
             string svoStreamingAssets = Path.Combine(Application.streamingAssetsPath, "Datas", "Csv/QuickBasics/" + stg_prod);
             string SStreamingAssets = Path.Combine(svoStreamingAssets, "Subjects");
             string VStreamingAssets = Path.Combine(svoStreamingAssets, "Verbs");
             string OStreamingAssets = Path.Combine(svoStreamingAssets, "Objects");
 
-            LoadTextFiles(SStreamingAssets, Sobj, "StreamingAssets/Datas/Csv/QuickBasics/" + stg_prod + "/Subjects/");
-            LoadTextFiles(VStreamingAssets, Vobj, "StreamingAssets/Datas/Csv/QuickBasics/" + stg_prod + "/Verbs/");
-            LoadTextFiles(OStreamingAssets, Oobj, "StreamingAssets/Datas/Csv/QuickBasics/" + stg_prod + "/Objects/");
+            LoadTextFiles(SStreamingAssets, subjectFileNames, "StreamingAssets/Datas/Csv/QuickBasics/" + stg_prod + "/Subjects/");
+            LoadTextFiles(VStreamingAssets, verbFileNames, "StreamingAssets/Datas/Csv/QuickBasics/" + stg_prod + "/Verbs/");
+            LoadTextFiles(OStreamingAssets, objectFileNames, "StreamingAssets/Datas/Csv/QuickBasics/" + stg_prod + "/Objects/");
         }
 
         StartCoroutine(GameMainCoroutine());
@@ -154,29 +154,29 @@ public class GameMainController : MonoBehaviour
         }
     }
 
-    public void LoadTextFiles(string fullpathName, string[] targetExt, string type)
+    public void LoadTextFiles(string fullpathName, string[] fileNames, string copyFolder)
     {
-        foreach (var st in targetExt)
+        foreach (var fileName in fileNames)
         {
-            string filePath = fullpathName + "/" + st + ".csv";
+            string filePath = fullpathName + "/" + fileName + ".csv";
 
-            copyCoroutines.Add(StartCoroutine(AssetLoader(filePath, type)));
+            copyCoroutines.Add(StartCoroutine(AssetLoader(filePath, copyFolder)));
         }
     }
 
-    static IEnumerator AssetLoader(string findFile, string type)
+    static IEnumerator AssetLoader(string findFile, string copyFolder)
     {
         // On Android the streaming assets path is a URL inside the package, so it has to be read
         // with UnityWebRequest. On iOS it is a plain file path, which File.ReadAllBytes can read
         // directly.
         bool isUrl = Uri.IsWellFormedUriString(findFile, UriKind.Absolute);
-        byte[] GetBytes = new byte[] { };
-        string[] getFileName = findFile.Split("/");
+        byte[] bytes = new byte[] { };
+        string[] pathParts = findFile.Split("/");
         // The copy keeps only the last path segment as its file name. For example,
-        // ".../Verbs/VerbEat.csv" with type "StreamingAssets/Datas/Csv/QuickBasics/Prod/Verbs/"
+        // ".../Verbs/VerbEat.csv" with copyFolder "StreamingAssets/Datas/Csv/QuickBasics/Prod/Verbs/"
         // ends up as "<internal
         // dir>/StreamingAssets/Datas/Csv/QuickBasics/Prod/Verbs/VerbEat.csv".
-        var toPath = FileUtils.GetInternalStrageDirectory() + "/" + type + "/" + getFileName[getFileName.Length - 1];
+        var toPath = FileUtils.GetInternalStrageDirectory() + "/" + copyFolder + "/" + pathParts[pathParts.Length - 1];
 
         if (isUrl)
         {
@@ -186,9 +186,9 @@ public class GameMainController : MonoBehaviour
 
             if (request.result == UnityWebRequest.Result.Success)
             {
-                GetBytes = request.downloadHandler.data;
+                bytes = request.downloadHandler.data;
 
-                File.WriteAllBytes(toPath, GetBytes);
+                File.WriteAllBytes(toPath, bytes);
             }
             else
             {
@@ -202,8 +202,8 @@ public class GameMainController : MonoBehaviour
             try
             {
                 Debug.LogError(toPath);
-                GetBytes = File.ReadAllBytes(findFile);
-                File.WriteAllBytes(toPath, GetBytes);
+                bytes = File.ReadAllBytes(findFile);
+                File.WriteAllBytes(toPath, bytes);
             }
             catch (Exception e)
             {
@@ -268,10 +268,10 @@ public class GameMainController : MonoBehaviour
         svoPacController.ObjectPartsController.OnChangeIndex.AddListener(OnChangeIndexFunc);
 
         svoPacController.VerbPartsController.Setup(SvoTypes.Verb, 2);
-        svoPacController.VerbPartsController.SetActivePrevArrow(0, false);
-        svoPacController.VerbPartsController.SetActiveNextArrow(0, true);
-        svoPacController.VerbPartsController.SetActivePrevArrow(1, true);
-        svoPacController.VerbPartsController.SetActiveNextArrow(1, false);
+        svoPacController.VerbPartsController.SetActivePrevArrow(VERB_WORD_INDEX, false);
+        svoPacController.VerbPartsController.SetActiveNextArrow(VERB_WORD_INDEX, true);
+        svoPacController.VerbPartsController.SetActivePrevArrow(VERB_VARIATION_INDEX, true);
+        svoPacController.VerbPartsController.SetActiveNextArrow(VERB_VARIATION_INDEX, false);
         svoPacController.VerbPartsController.OnChangeIndex.AddListener(OnChangeIndexFunc);
         svoPacController.VerbPartsController.OnNextArrowClick.AddListener(OnVerbNextArrowClickFunc);
         svoPacController.VerbPartsController.OnPrevArrowClick.AddListener(OnVerbPrevArrowClickFunc);
@@ -310,13 +310,13 @@ public class GameMainController : MonoBehaviour
 
             // 動詞原形文字列
             string[] verbTexts = verbModels.Select(m => m.variations[0].verbTextJp).ToArray();
-            svoPacController.VerbPartsController.SetTexts(0, verbTexts);
-            svoPacController.VerbPartsController.SetObjects(0, verbModels);
-            svoPacController.VerbPartsController.SetActive(0, true);
+            svoPacController.VerbPartsController.SetTexts(VERB_WORD_INDEX, verbTexts);
+            svoPacController.VerbPartsController.SetObjects(VERB_WORD_INDEX, verbModels);
+            svoPacController.VerbPartsController.SetActive(VERB_WORD_INDEX, true);
 
             currentVerbIndex = GetVerbIndexByRelationId(verbModels);
-            svoPacController.VerbPartsController.SetCurrentWordIndex(0, currentVerbIndex);
-            svoPacController.VerbPartsController.SetActive(1, false);
+            svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_WORD_INDEX, currentVerbIndex);
+            svoPacController.VerbPartsController.SetActive(VERB_VARIATION_INDEX, false);
 
             // 主語<->動詞 チェック・補正
             int verbIndex = currentVerbIndex;
@@ -380,14 +380,13 @@ public class GameMainController : MonoBehaviour
                 verbTexts1.Add(buttonData);
 
             }
-            V[] ss = verbTexts1.ToArray();
-            svoPacController.VerbPartsController.SetTexts(0, null, ss, true);
-            svoPacController.VerbPartsController.SetObjects(0, verbModels);
-            svoPacController.VerbPartsController.SetActive(0, true);
+            svoPacController.VerbPartsController.SetTexts(VERB_WORD_INDEX, null, verbTexts1.ToArray(), true);
+            svoPacController.VerbPartsController.SetObjects(VERB_WORD_INDEX, verbModels);
+            svoPacController.VerbPartsController.SetActive(VERB_WORD_INDEX, true);
 
             currentVerbIndex = GetVerbIndexByRelationId(verbModels);
-            svoPacController.VerbPartsController.SetCurrentWordIndex(0, currentVerbIndex);
-            svoPacController.VerbPartsController.SetActive(1, false);
+            svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_WORD_INDEX, currentVerbIndex);
+            svoPacController.VerbPartsController.SetActive(VERB_VARIATION_INDEX, false);
 
             // 主語<->動詞 チェック・補正
             int verbIndex = currentVerbIndex;
@@ -437,7 +436,7 @@ public class GameMainController : MonoBehaviour
     /// </summary>
     private int GetObjectIndexByRelationId()
     {
-        string relationIdName = (svoPacController.VerbPartsController.GetCurrentObject(0) as VerbModel).relationIdName;
+        string relationIdName = (svoPacController.VerbPartsController.GetCurrentObject(VERB_WORD_INDEX) as VerbModel).relationIdName;
 
         int ret = 0;
         for (int i = 0; i < objectModels.Length; i++)
@@ -468,10 +467,10 @@ public class GameMainController : MonoBehaviour
 
         if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE")
         {
-            VerbModelVariation[] tmps = verbModels[verbIndex].variations.Where(v => v.category == Commons.currentCategory).ToArray();
-            string[] vTexts = tmps.Select(v => v.verbTextJpAddComplement).ToArray();
+            VerbModelVariation[] variations = verbModels[verbIndex].variations.Where(v => v.category == Commons.currentCategory).ToArray();
+            string[] vTexts = variations.Select(v => v.verbTextJpAddComplement).ToArray();
             svoPacController.VerbPartsController.SetTexts(VERB_VARIATION_INDEX, vTexts);
-            svoPacController.VerbPartsController.SetObjects(VERB_VARIATION_INDEX, tmps);
+            svoPacController.VerbPartsController.SetObjects(VERB_VARIATION_INDEX, variations);
             Debug.Log("SetVerbVariationUiTexts(" + verbIndex + ") : テキスト数=" + vTexts.Length);
 
             if (isResetVariationIndex) svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_VARIATION_INDEX, 0);
@@ -481,13 +480,13 @@ public class GameMainController : MonoBehaviour
         }
         else
         {
-            VerbModelVariation[] tmps = verbModels[verbIndex].variations.Where(v => v.category == Commons.currentCategory).ToArray();
+            VerbModelVariation[] variations = verbModels[verbIndex].variations.Where(v => v.category == Commons.currentCategory).ToArray();
 
             SubjectModel currentSubject = svoPacController.SubjectPartsController.GetCurrentObject(0) as SubjectModel;
             ModelCommons.SubjectPersonTypes personType = currentSubject.personType;
             List<V> verbTexts1 = new List<V>();
 
-            foreach (VerbModelVariation v in tmps)
+            foreach (VerbModelVariation v in variations)
             {
                 V buttonData = new V();
                 string variationText = "?";
@@ -516,9 +515,8 @@ public class GameMainController : MonoBehaviour
             
                 verbTexts1.Add(buttonData);            
             }
-            V[] s = verbTexts1.ToArray();
-            svoPacController.VerbPartsController.SetTexts(VERB_VARIATION_INDEX, null, s, true);
-            svoPacController.VerbPartsController.SetObjects(VERB_VARIATION_INDEX, tmps);
+            svoPacController.VerbPartsController.SetTexts(VERB_VARIATION_INDEX, null, verbTexts1.ToArray(), true);
+            svoPacController.VerbPartsController.SetObjects(VERB_VARIATION_INDEX, variations);
 
             if (isResetVariationIndex) svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_VARIATION_INDEX, 0);
 
@@ -565,19 +563,19 @@ public class GameMainController : MonoBehaviour
         int SIndex = svoPacController.SubjectPartsController.GetCurrentWordIndex(0);
         string sText = CsvUtils.ExtractText(subjectModels[SIndex].textJp, Commons.jpTextType);
 
-        VerbModelVariation verbVariations = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
-        string vText = CsvUtils.ExtractText(verbVariations.verbTextJpAddComplement, Commons.jpTextType);
+        VerbModelVariation verbVariation = svoPacController.VerbPartsController.GetCurrentObject(VERB_VARIATION_INDEX) as VerbModelVariation;
+        string vText = CsvUtils.ExtractText(verbVariation.verbTextJpAddComplement, Commons.jpTextType);
 
         int OIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
         string oText = objectModels[OIndex].textJp;
-        if (!string.IsNullOrEmpty(verbVariations.complementTextJp))
+        if (!string.IsNullOrEmpty(verbVariation.complementTextJp))
         {
-            oText = verbVariations.complementTextJp + oText;
+            oText = verbVariation.complementTextJp + oText;
         }
         string oText1 = CsvUtils.ExtractText(oText, Commons.jpTextType);
 
         JapaneseText = sText + oText1 + vText;
-        return (sText + oText1 + vText + "。").Replace("　", "").Replace(" ", ""); ;
+        return (sText + oText1 + vText + "。").Replace("　", "").Replace(" ", "");
     }
 
     /// <summary>
@@ -589,21 +587,21 @@ public class GameMainController : MonoBehaviour
         int SIndex = svoPacController.SubjectPartsController.GetCurrentWordIndex(0);
         string sText = CsvUtils.ExtractText(subjectModels[SIndex].textJp, CsvUtils.TextTypes.Kanji);
 
-        VerbModelVariation verbVariations = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
-        string vText = CsvUtils.ExtractText(verbVariations.verbTextJpAddComplement, CsvUtils.TextTypes.Kanji);
+        VerbModelVariation verbVariation = svoPacController.VerbPartsController.GetCurrentObject(VERB_VARIATION_INDEX) as VerbModelVariation;
+        string vText = CsvUtils.ExtractText(verbVariation.verbTextJpAddComplement, CsvUtils.TextTypes.Kanji);
 
         int OIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
         string oText = objectModels[OIndex].textJp;
-        if (!string.IsNullOrEmpty(verbVariations.complementTextJp))
+        if (!string.IsNullOrEmpty(verbVariation.complementTextJp))
         {
-            oText = verbVariations.complementTextJp + oText;
+            oText = verbVariation.complementTextJp + oText;
         }
         string oText1 = CsvUtils.ExtractText(oText, CsvUtils.TextTypes.Kanji);
 
-        string ss = sText + " " + oText1 + " " + vText;
-        Debug.Log("DecideSpeakTextJp() : '" + ss + "'");
+        string sentence = sText + " " + oText1 + " " + vText;
+        Debug.Log("DecideSpeakTextJp() : '" + sentence + "'");
 
-        return ss;
+        return sentence;
     }
 
     /// <summary>
@@ -621,32 +619,32 @@ public class GameMainController : MonoBehaviour
 
 
         string vText = "?";
-        VerbModelVariation verbVariations = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
+        VerbModelVariation verbVariation = svoPacController.VerbPartsController.GetCurrentObject(VERB_VARIATION_INDEX) as VerbModelVariation;
         // If the person type matches none of the three forms, "?(be)" remains in the sentence.
         string verbWord = "?(be)";
         if (personType == ModelCommons.SubjectPersonTypes._1stPerson)
-            verbWord = verbVariations.word1stPerson;
+            verbWord = verbVariation.word1stPerson;
         if (personType == ModelCommons.SubjectPersonTypes._3rdPersonSingler)
-            verbWord = verbVariations.word3rdPersonSingler;
+            verbWord = verbVariation.word3rdPersonSingler;
         if (personType == ModelCommons.SubjectPersonTypes.wordMultiple)
-            verbWord = verbVariations.wordMultiple;
+            verbWord = verbVariation.wordMultiple;
 
-        string verbComplement = verbVariations.complementTextEn;
+        string verbComplement = verbVariation.complementTextEn;
 
         string verbComplementText1 = "";
         string verbComplementText2 = verbComplement;
-        if ((verbVariations.complementFlag & ComplementFlags.AfterBe) != 0)
+        if ((verbVariation.complementFlag & ComplementFlags.AfterBe) != 0)
         {
             verbComplementText1 = verbComplement;
             verbComplementText2 = "";
         }
-        vText = verbWord + (verbComplementText1.Length > 0 ? " " + verbComplementText1 : "") + (verbVariations.nextTextEn.Length > 0 ? " " + verbVariations.nextTextEn : "");
+        vText = verbWord + (verbComplementText1.Length > 0 ? " " + verbComplementText1 : "") + (verbVariation.nextTextEn.Length > 0 ? " " + verbVariation.nextTextEn : "");
 
-        VerbModel verbModel = svoPacController.VerbPartsController.GetCurrentObject(0) as VerbModel;
-        SIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
+        VerbModel verbModel = svoPacController.VerbPartsController.GetCurrentObject(VERB_WORD_INDEX) as VerbModel;
+        int OIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
         // The object's wording depends on the verb's relation id and on whether the subject is
         // singular.
-        string oText = objectModels[SIndex].GetTextEnByRelationId(verbModel.relationIdName, isSingle);
+        string oText = objectModels[OIndex].GetTextEnByRelationId(verbModel.relationIdName, isSingle);
         string speakText = sText + c + vText + (!string.IsNullOrEmpty(oText) ? c + oText : "") + (verbComplementText2.Length > 0 ? " " + verbComplementText2 : "") + ".";
         EnglishText = speakText;
         return speakText;
@@ -661,10 +659,10 @@ public class GameMainController : MonoBehaviour
     { 
         if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE")
         {
-            if (!(svoPacController.VerbPartsController.GetCurrentObject(0) as VerbModel).IsValidSubject(subjectModels[newIndex]))
+            if (!(svoPacController.VerbPartsController.GetCurrentObject(VERB_WORD_INDEX) as VerbModel).IsValidSubject(subjectModels[newIndex]))
             {
                 // 動詞を変更
-                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(0);
+                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(VERB_WORD_INDEX);
                 for (int i = 0; i < verbModels.Length; i++)
                 {
                     vIndex = (vIndex + 1) % verbModels.Length;
@@ -672,7 +670,7 @@ public class GameMainController : MonoBehaviour
                     {
                         Debug.Log("ChangeSubjectIndex() : 動詞を変更 " + verbModels[vIndex].variations[0].verbTextJp + "(index=" + vIndex + ")");
                         currentVerbIndex = vIndex;
-                        svoPacController.VerbPartsController.SetCurrentWordIndex(0, currentVerbIndex);
+                        svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_WORD_INDEX, currentVerbIndex);
                         SetVerbVariationUiTexts(currentVerbIndex);
                         break;
                     }
@@ -682,10 +680,10 @@ public class GameMainController : MonoBehaviour
         else
         {
             // *** 動詞語頭切り替え
-            if (!(svoPacController.VerbPartsController.GetCurrentObject(0) as VerbModel).IsValidSubject(subjectModels[newIndex]))
+            if (!(svoPacController.VerbPartsController.GetCurrentObject(VERB_WORD_INDEX) as VerbModel).IsValidSubject(subjectModels[newIndex]))
             {
                 // 動詞を変更
-                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(0);
+                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(VERB_WORD_INDEX);
                 for (int i = 0; i < verbModels.Length; i++)
                 {
                     vIndex = (vIndex + 1) % verbModels.Length;
@@ -693,7 +691,7 @@ public class GameMainController : MonoBehaviour
                     {
                         Debug.Log("ChangeSubjectIndex() : 動詞を変更 " + verbModels[vIndex].variations[0].verbTextJp + "(index=" + vIndex + ")");
                         currentVerbIndex = vIndex;
-                        svoPacController.VerbPartsController.SetCurrentWordIndex(0, currentVerbIndex);
+                        svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_WORD_INDEX, currentVerbIndex);
                         SetVerbVariationUiTexts(currentVerbIndex);
                         break;
                     }
@@ -718,8 +716,7 @@ public class GameMainController : MonoBehaviour
             }
 
             // *** *** UI目的語文字列刷新
-            string[] oTexts1 = oTexts.ToArray();
-            svoPacController.ObjectPartsController.SetTexts(0, oTexts1);
+            svoPacController.ObjectPartsController.SetTexts(0, oTexts.ToArray());
             svoPacController.ObjectPartsController.SetObjects(0, objectModels);
 
             ModelCommons.SubjectPersonTypes personType = (svoPacController.SubjectPartsController.GetCurrentObject(0) as SubjectModel).personType;
@@ -751,10 +748,9 @@ public class GameMainController : MonoBehaviour
             }
 
             // *** *** UI動詞文字列刷新
-            string[] vTexts1 = vTexts.ToArray();
             // Only the label texts are replaced. The objects attached to verb area 0 stay as they
             // were set in ReflectModelToView.
-            svoPacController.VerbPartsController.SetTexts(0, vTexts1);
+            svoPacController.VerbPartsController.SetTexts(VERB_WORD_INDEX, vTexts.ToArray());
 
 
             // Commons.subjectPersonTypes holds the person type for code that reads it outside this
@@ -773,11 +769,11 @@ public class GameMainController : MonoBehaviour
         isChangeV = true;
         if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE")
         {
-            VerbModel currentVerb = svoPacController.VerbPartsController.GetCurrentObject(0) as VerbModel;
+            VerbModel currentVerb = svoPacController.VerbPartsController.GetCurrentObject(VERB_WORD_INDEX) as VerbModel;
             if (!(objectModels[newIndex].HaveRelationIdName(currentVerb.relationIdName)))
             {
                 Debug.LogWarning("OnChangeIndexFunc() : *** 目的語(" + objectModels[newIndex].textJp + ")は動詞(" + currentVerb.relationIdName + ")の関係IDを持っていない！");
-                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(0);
+                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(VERB_WORD_INDEX);
                 for (int i = 0; i < verbModels.Length; i++)
                 {
                     vIndex = (vIndex + 1) % verbModels.Length;
@@ -785,7 +781,7 @@ public class GameMainController : MonoBehaviour
                     {
                         Debug.Log("OnChangeIndexFunc() : 動詞を変更 " + verbModels[vIndex].variations[0].verbTextJp + "(index=" + vIndex + ")");
                         currentVerbIndex = vIndex;
-                        svoPacController.VerbPartsController.SetCurrentWordIndex(0, currentVerbIndex);
+                        svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_WORD_INDEX, currentVerbIndex);
                         SetVerbVariationUiTexts(currentVerbIndex);
                         break;
                     }
@@ -794,11 +790,11 @@ public class GameMainController : MonoBehaviour
         }
         else
         {
-            VerbModel currentVerb = svoPacController.VerbPartsController.GetCurrentObject(0) as VerbModel;
+            VerbModel currentVerb = svoPacController.VerbPartsController.GetCurrentObject(VERB_WORD_INDEX) as VerbModel;
             if (!(objectModels[newIndex].HaveRelationIdName(currentVerb.relationIdName)))
             {
                 Debug.LogWarning("OnChangeIndexFunc() : *** 目的語(" + objectModels[newIndex].textJp + ")は動詞(" + currentVerb.relationIdName + ")の関係IDを持っていない！");
-                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(0);
+                int vIndex = svoPacController.VerbPartsController.GetCurrentWordIndex(VERB_WORD_INDEX);
                 for (int i = 0; i < verbModels.Length; i++)
                 {
                     vIndex = (vIndex + 1) % verbModels.Length;
@@ -806,7 +802,7 @@ public class GameMainController : MonoBehaviour
                     {
                         Debug.Log("OnChangeIndexFunc() : 動詞を変更 " + verbModels[vIndex].variations[0].verbTextJp + "(index=" + vIndex + ")");
                         currentVerbIndex = vIndex;
-                        svoPacController.VerbPartsController.SetCurrentWordIndex(0, currentVerbIndex);
+                        svoPacController.VerbPartsController.SetCurrentWordIndex(VERB_WORD_INDEX, currentVerbIndex);
                         SetVerbVariationUiTexts(currentVerbIndex);
                         break;
                     }
@@ -847,14 +843,14 @@ public class GameMainController : MonoBehaviour
             if (!(currentObject.HaveRelationIdName(verbModels[newIndex].relationIdName)))
             {
                 Debug.LogWarning("OnChangeIndexFunc() : *** *** 目的語(" + currentObject.textJp + ")は動詞(" + verbModels[newIndex].relationIdName + ")の関係IDを持っていない！");
-                int svIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
+                int oIndex = svoPacController.ObjectPartsController.GetCurrentWordIndex(0);
                 for (int i = 0; i < objectModels.Length; i++)
                 {
-                    svIndex = (svIndex + 1) % objectModels.Length;
-                    if (objectModels[svIndex].HaveRelationIdName(verbModels[newIndex].relationIdName))
+                    oIndex = (oIndex + 1) % objectModels.Length;
+                    if (objectModels[oIndex].HaveRelationIdName(verbModels[newIndex].relationIdName))
                     {
-                        Debug.Log("OnChangeIndexFunc() : 目的語を変更 " + objectModels[svIndex].textJp + "(index=" + svIndex + ")");
-                        svoPacController.ObjectPartsController.SetCurrentWordIndex(0, svIndex);
+                        Debug.Log("OnChangeIndexFunc() : 目的語を変更 " + objectModels[oIndex].textJp + "(index=" + oIndex + ")");
+                        svoPacController.ObjectPartsController.SetCurrentWordIndex(0, oIndex);
                         break;
                     }
                 }
@@ -873,8 +869,7 @@ public class GameMainController : MonoBehaviour
                 // カテゴリ文字列テキスト更新
                 if (Commons.currentCategory != oldCategory)
                 {
-                    string s = Commons.currentCategory.ToShowString();
-                    categoriesButtonText.text = s;
+                    categoriesButtonText.text = Commons.currentCategory.ToShowString();
                 }
             }
 
@@ -887,14 +882,14 @@ public class GameMainController : MonoBehaviour
         {
             // Area 1 has to hold a VerbModelVariation by this point. When area 0 changed,
             // SetVerbVariationUiTexts above has just refilled it.
-            VerbModelVariation cv = svoPacController.VerbPartsController.GetCurrentObject(1) as VerbModelVariation;
+            VerbModelVariation currentVerbVariation = svoPacController.VerbPartsController.GetCurrentObject(VERB_VARIATION_INDEX) as VerbModelVariation;
             if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE")
             {
-                svoPacController.ObjectPartsController.SetAdditionalText(cv.complementTextJp);
+                svoPacController.ObjectPartsController.SetAdditionalText(currentVerbVariation.complementTextJp);
             }
-            else if(cv.complementTextEn != "already")
+            else if(currentVerbVariation.complementTextEn != "already")
             {
-                svoPacController.ObjectPartsController.SetAdditionalText(cv.complementTextEn);
+                svoPacController.ObjectPartsController.SetAdditionalText(currentVerbVariation.complementTextEn);
             }
             else
             {
@@ -934,8 +929,8 @@ public class GameMainController : MonoBehaviour
     {
         SimpleSoundManager.Instance.SePlay(SimpleSoundManager.SeIds.VerbSlide);
         Debug.Log("******** OnVerbNextArrowClickFunc()!!");
-        svoPacController.VerbPartsController.SetActive(0, false);
-        svoPacController.VerbPartsController.SetActive(1, true);
+        svoPacController.VerbPartsController.SetActive(VERB_WORD_INDEX, false);
+        svoPacController.VerbPartsController.SetActive(VERB_VARIATION_INDEX, true);
         SetVerbVariationUiTexts(currentVerbIndex);
     }
 
@@ -943,8 +938,8 @@ public class GameMainController : MonoBehaviour
     {
         SimpleSoundManager.Instance.SePlay(SimpleSoundManager.SeIds.VerbSlide);
         Debug.Log("******** OnVerbPrevArrowClickFunc()!!");
-        svoPacController.VerbPartsController.SetActive(0, true);
-        svoPacController.VerbPartsController.SetActive(1, false);
+        svoPacController.VerbPartsController.SetActive(VERB_WORD_INDEX, true);
+        svoPacController.VerbPartsController.SetActive(VERB_VARIATION_INDEX, false);
 
         // 動詞カテゴリーを1に設定
         Commons.currentCategory = Categories.C1;
@@ -959,8 +954,8 @@ public class GameMainController : MonoBehaviour
     public void OnCategoryButtonClickFunc()
     {
         SimpleSoundManager.Instance.ButtonClickSePlay();
-        svoPacController.VerbPartsController.SetActive(0, false);
-        svoPacController.VerbPartsController.SetActive(1, true);
+        svoPacController.VerbPartsController.SetActive(VERB_WORD_INDEX, false);
+        svoPacController.VerbPartsController.SetActive(VERB_VARIATION_INDEX, true);
         // This always moves at least one category forward, skipping any the current verb lacks.
         // With only one category it returns to the same one.
         do
@@ -977,8 +972,7 @@ public class GameMainController : MonoBehaviour
 
     private void UpdateCategoryButtonText()
     {
-        string s = Commons.currentCategory.ToShowString();
-        categoriesButtonText.text = s;
+        categoriesButtonText.text = Commons.currentCategory.ToShowString();
     }
 
     public void OnClickSelectKanjiMode()
@@ -1068,11 +1062,11 @@ public class GameMainController : MonoBehaviour
     {
         SimpleSoundManager.Instance.ButtonClickSePlay();
         // クリップボードからペースト
-        string s = GUIUtility.systemCopyBuffer;
-        if (!string.IsNullOrEmpty(s))
+        string clipText = GUIUtility.systemCopyBuffer;
+        if (!string.IsNullOrEmpty(clipText))
         {
             // The clipboard text is used for both the English and the Japanese line.
-            uiSentenceAreaController.SetSentenceText(s, s);
+            uiSentenceAreaController.SetSentenceText(clipText, clipText);
         }
     }
 
@@ -1171,7 +1165,7 @@ public class GameMainController : MonoBehaviour
                 // On desktop, speech is handed off through the ShareData file. English sends
                 // languageIdNum 2, Japanese sends 1, and updateCount is taken from
                 // DataShareUtils.Counter.
-                ShareData _ShareData = new ShareData()
+                ShareData shareData = new ShareData()
                 {
                     updateCount = DataShareUtils.Counter,
                     languageIdNum = 2,
@@ -1179,7 +1173,7 @@ public class GameMainController : MonoBehaviour
                     speechText = speakText
                 };
                 //PC用
-                SingletonMonoBehaviour<DataShareUtils>.Instance.SaveShareData(_ShareData);
+                SingletonMonoBehaviour<DataShareUtils>.Instance.SaveShareData(shareData);
             }
         }
         else
@@ -1196,7 +1190,7 @@ public class GameMainController : MonoBehaviour
             }
             else
             {
-                ShareData _ShareData = new ShareData()
+                ShareData shareData = new ShareData()
                 {
                     updateCount = DataShareUtils.Counter,
                     languageIdNum = 1,
@@ -1204,7 +1198,7 @@ public class GameMainController : MonoBehaviour
                     speechText = speakText
                 };
                 //PC用
-                SingletonMonoBehaviour<DataShareUtils>.Instance.SaveShareData(_ShareData);
+                SingletonMonoBehaviour<DataShareUtils>.Instance.SaveShareData(shareData);
             }
         }
         StartCoroutine(SpeakButtonDisableCoroutine());

@@ -83,8 +83,7 @@ public class UiSvoPartsController : MonoBehaviour {
 
         for (int i= 0; i< numOfArea; i++)
         {
-            UiWordPartsAreaController wordPartsAreaController = Instantiate(wordPartsAreaPrefab, wordPartsAreaParent.transform);
-            areaControllers[i] = wordPartsAreaController;
+            areaControllers[i] = Instantiate(wordPartsAreaPrefab, wordPartsAreaParent.transform);
             areaControllers[i].SetParent(this);
             areaControllers[i].SetAreaIndex(i);
             areaControllers[i].OnChangeIndex.AddListener(OnChangeIndexFunc);
@@ -144,16 +143,16 @@ public class UiSvoPartsController : MonoBehaviour {
     /// </summary>
     /// <param name="index"></param>
     /// <param name="texts"></param>
-    public void SetTexts(int index, string[] texts = null,V[] v = null,bool isv = false)
+    public void SetTexts(int index, string[] texts = null,V[] verbForms = null,bool isVerbForms = false)
     {
         // テキスト設定
-        if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE" || !isv)
+        if (PlayerPrefs.GetString("LANGAGE", "NULL") == "JAPANESE" || !isVerbForms)
         {
             areaControllers[index].SetTexts(texts);
         }
         else
         {
-            areaControllers[index].SetTexts(null,v,true);
+            areaControllers[index].SetTexts(null,verbForms,true);
         }
        
     }
