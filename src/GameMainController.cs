@@ -1168,7 +1168,7 @@ public class GameMainController : MonoBehaviour
                 ShareData shareData = new ShareData()
                 {
                     updateCount = DataShareUtils.Counter,
-                    languageIdNum = 2,
+                    languageIdNum = (int)LanguageIds.English,
                     rate = speakSpeed,
                     speechText = speakText
                 };
@@ -1193,7 +1193,7 @@ public class GameMainController : MonoBehaviour
                 ShareData shareData = new ShareData()
                 {
                     updateCount = DataShareUtils.Counter,
-                    languageIdNum = 1,
+                    languageIdNum = (int)LanguageIds.Japanese,
                     rate = speakSpeed,
                     speechText = speakText
                 };
