@@ -1502,7 +1502,7 @@ public class QuickQuestionsMain : MonoBehaviour
 				// current counter.
 				ShareData data = new ShareData() {
 					updateCount = DataShareUtils.Counter,
-					languageIdNum = 2,
+					languageIdNum = (int)LanguageIds.English,
 					rate = speakSpeed,
 					speechText = text
 				};
@@ -1523,7 +1523,7 @@ public class QuickQuestionsMain : MonoBehaviour
             } else {
 				ShareData data = new ShareData() {
 					updateCount = DataShareUtils.Counter,
-					languageIdNum = 1,
+					languageIdNum = (int)LanguageIds.Japanese,
 					rate = speakSpeed,
 					speechText = text
 				};
