@@ -1559,7 +1559,7 @@ public class SuperQuickMain : MonoBehaviour
                 ShareData sa = new ShareData()
                 {
                     updateCount = DataShareUtils.Counter,
-                    languageIdNum =2,
+                    languageIdNum = (int)SuperQuickLanguageIds.English,
                     rate = speakSpeed,
                     speechText = uttr
                 };
@@ -1584,7 +1584,7 @@ public class SuperQuickMain : MonoBehaviour
                 ShareData sa = new ShareData()
                 {
                     updateCount = DataShareUtils.Counter,
-                    languageIdNum = 1,
+                    languageIdNum = (int)SuperQuickLanguageIds.Japanese,
                     rate = speakSpeed,
                     speechText = uttr
                 };
