@@ -80,13 +80,13 @@ public class QuickQuestionsCommon : MonoBehaviour
         Hiragana,       // ひらがな文
         Kanji,          // 漢字文
     }
-    public static IEnumerator AssetLoader(string findFile, string type)
+    public static IEnumerator AssetLoader(string findFile, string copyFolder)
     {
         bool isUrl = Uri.IsWellFormedUriString(findFile, UriKind.Absolute);
         Byte[] data = new byte[0] { };
         // ファイル名取得。
         string[] pathParts = findFile.Split("/");
-        string toPath = QuickQuestionsFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + pathParts[pathParts.Length - 1];
+        string toPath = QuickQuestionsFileUtils.GetInternalStrageDirectory() + "/" + copyFolder + "/" + pathParts[pathParts.Length - 1];
         if (isUrl)
         {
             using UnityWebRequest request = UnityWebRequest.Get(findFile);

@@ -1027,13 +1027,13 @@ public class QuickQuestionsMain : MonoBehaviour
     /// <summary>
      /// csvファイルの読み込み
      /// </summary>
-    public IEnumerator LoadTextFiles(string fullpathName, string[] fileNames, string type)
+    public IEnumerator LoadTextFiles(string fullpathName, string[] fileNames, string copyFolder)
     {
         //拡張子csvファイルの用意 
         foreach (var fileName in fileNames)
         {
             string strPath = fullpathName + "/" + fileName + ".csv";
-            yield return StartCoroutine(QuickQuestionsCommon.AssetLoader(strPath, type));
+            yield return StartCoroutine(QuickQuestionsCommon.AssetLoader(strPath, copyFolder));
 
         }
 
