@@ -70,15 +70,15 @@ public class QuickQuizCommon : MonoBehaviour
     /// keeping the last path segment as the file name. On failure it stops without writing anything
     /// and without telling the caller.
     /// </summary>
-    public static IEnumerator AssetLoader(string findFile, string type)
+    public static IEnumerator AssetLoader(string findFile, string copyFolder)
     {
         // A path that is not an absolute URI is read as a local file.
         bool isWebFile = Uri.IsWellFormedUriString(findFile, UriKind.Absolute);
         byte[] bytes = new byte[0];
 
         var pathParts = findFile.Split("/");
-        // The type folder is not created here, so it has to exist before the write.
-        string toPath = QuickQuizFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + pathParts[pathParts.Length - 1];
+        // copyFolder is not created here, so it has to exist before the write.
+        string toPath = QuickQuizFileUtils.GetInternalStrageDirectory() + "/" + copyFolder + "/" + pathParts[pathParts.Length - 1];
 
         if (isWebFile)
         {

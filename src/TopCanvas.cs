@@ -102,29 +102,29 @@ public class TopCanvas : MonoBehaviour
     }
 
     /// <summary>
-    /// Each name in targetExt gets ".csv" appended, and files are fetched one at a time in list
+    /// Each name in fileNames gets ".csv" appended, and files are fetched one at a time in list
     /// order.
     /// </summary>
-    public IEnumerator LoadTextFiles(string fullpathName,string[] targetExt, string type)
+    public IEnumerator LoadTextFiles(string fullpathName,string[] fileNames, string copyFolder)
     {
-        foreach (var ext in targetExt)
+        foreach (var fileName in fileNames)
         {
-            var findFile = fullpathName + "/" + ext + ".csv";
-            yield return StartCoroutine(AssetLoader(findFile, type));
+            var findFile = fullpathName + "/" + fileName + ".csv";
+            yield return StartCoroutine(AssetLoader(findFile, copyFolder));
         }
     }
     /// <summary>
     /// The counter shows files finished before the current one, so for 300 names it reads "0/300"
     /// through "299/300" and never reaches "300/300".
     /// </summary>
-    public IEnumerator LoadImageFiles(string fullpathName, string[] targetExt, string type)
+    public IEnumerator LoadImageFiles(string fullpathName, string[] fileNames, string copyFolder)
     {
         int count = 0;
-        foreach (var ext in targetExt)
+        foreach (var fileName in fileNames)
         {
-            var findFile = fullpathName + "/" + ext;
-            Loadtext.text = count.ToString() + "/" + targetExt.Length.ToString();
-            yield return StartCoroutine(AssetLoader(findFile, type));
+            var findFile = fullpathName + "/" + fileName;
+            Loadtext.text = count.ToString() + "/" + fileNames.Length.ToString();
+            yield return StartCoroutine(AssetLoader(findFile, copyFolder));
             count += 1;
         }
     }
@@ -133,7 +133,7 @@ public class TopCanvas : MonoBehaviour
     /// Copies one file into app storage under the folder named by type, keeping only the last path
     /// segment as the file name.
     /// </summary>
-    static IEnumerator AssetLoader(string findFile, string type)
+    static IEnumerator AssetLoader(string findFile, string copyFolder)
     {
         var data = new byte[] { };
 
@@ -144,9 +144,9 @@ public class TopCanvas : MonoBehaviour
 
         // UnityWebRequest
         string[] pathParts = findFile.Split('/');
-        // For "a/b/fukushi.csv" and type "X" the target is the storage directory +
+        // For "a/b/fukushi.csv" and copyFolder "X" the target is the storage directory +
         // "/X/fukushi.csv".
-        var toPath = SuperQuickFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + pathParts[pathParts.Length - 1];
+        var toPath = SuperQuickFileUtils.GetInternalStrageDirectory() + "/" + copyFolder + "/" + pathParts[pathParts.Length - 1];
         if (isNetworkPath)
         {
             using UnityWebRequest request = UnityWebRequest.Get(findFile);
