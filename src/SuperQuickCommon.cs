@@ -17,14 +17,14 @@ public class SuperQuickCommon : MonoBehaviour
     /// Copies an asset from a URL or local path into the internal storage folder named by type,
     /// keeping the last path segment as the file name.
     /// </summary>
-    public static IEnumerator AssetLoader(string findFile,string type)
+    public static IEnumerator AssetLoader(string findFile,string copyFolder)
     {
         bool isUrl = Uri.IsWellFormedUriString(findFile, UriKind.Absolute);
         byte[] findByte = new byte[] { };
         // Splitting on '/' only, so a Windows path with backslashes keeps its whole text as the
         // file name.
         string[] path = findFile.Split("/");
-        string toPath = (SuperQuickFileUtils.GetInternalStrageDirectory() +"/" + type + "/" + path[path.Length - 1]);
+        string toPath = (SuperQuickFileUtils.GetInternalStrageDirectory() +"/" + copyFolder + "/" + path[path.Length - 1]);
         // On a failed request nothing is written and the coroutine just ends; callers get no error
         // value.
         if (isUrl)

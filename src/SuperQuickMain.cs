@@ -1136,15 +1136,15 @@ public class SuperQuickMain : MonoBehaviour
     /// <summary>
     /// テキストファイル読み込みメソッド
     /// </summary>
-    public IEnumerator LoadTextFiles(string fullpathName, string[] targetExt, string type)
+    public IEnumerator LoadTextFiles(string fullpathName, string[] fileNames, string copyFolder)
     {
-        // Copies each named CSV from fullpathName into internal storage under the type folder.
+        // Copies each named CSV from fullpathName into internal storage under copyFolder.
         string[] files = new string[] { };
-        foreach (string extension in targetExt)
+        foreach (string fileName in fileNames)
         {
-            string fileName = fullpathName + "/" + extension + ".csv";
+            string filePath = fullpathName + "/" + fileName + ".csv";
             // Files are copied one at a time, each waiting for the previous one to finish.
-            yield return StartCoroutine(AssetLoader(fileName, type));
+            yield return StartCoroutine(AssetLoader(filePath, copyFolder));
         }
     }
 
@@ -1152,9 +1152,9 @@ public class SuperQuickMain : MonoBehaviour
     /// ロードメソッド
     /// </summary>
     /// <param name="findFile"></param>
-    /// <param name="type"></param>
+    /// <param name="copyFolder"></param>
     /// <returns></returns>
-    private static IEnumerator AssetLoader(string findFile, string type)
+    private static IEnumerator AssetLoader(string findFile, string copyFolder)
     {
         // On Android, streamingAssetsPath is an absolute URL rather than a file path, so those
         // files are fetched with UnityWebRequest; on other platforms the path is read directly.
@@ -1162,9 +1162,9 @@ public class SuperQuickMain : MonoBehaviour
         byte[] loadData = new byte[] { };
         string[] split = findFile.Split("/");
         // Only the last path segment is kept, so the copy goes to internal storage under the given
-        // type folder with the same file name, for example ".../Verb.csv" becomes
+        // copyFolder with the same file name, for example ".../Verb.csv" becomes
         // "<internal>/StreamingAssets/Datas/Csv/SuperQuick/Stg/Verb.csv".
-        string toPath = SuperQuickFileUtils.GetInternalStrageDirectory() + "/" + type + "/" + split[split.Length - 1];
+        string toPath = SuperQuickFileUtils.GetInternalStrageDirectory() + "/" + copyFolder + "/" + split[split.Length - 1];
         if (isFileURL)
         {
             using UnityWebRequest request = UnityWebRequest.Get(findFile);
