@@ -86,7 +86,7 @@ public class MainCanvas : MonoBehaviour
         string speechText = "";
 		// The counter is taken before any branch so the shared record carries the value current at
 		// tap time.
-		var    updateCount = DataShareUtils.Counter;
+		var updateCount = DataShareUtils.Counter;
 		if (isSpeakEnglish)
 		{
 			speechText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.EnText;

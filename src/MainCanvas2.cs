@@ -80,7 +80,7 @@ public class MainCanvas2 : MonoBehaviour
         }
 
         string speechText  = "";
-		var    updateCount = DataShareUtils.Counter;
+		var updateCount = DataShareUtils.Counter;
 		if (isSpeakEnglish)
 		{
 			speechText = SingletonMonoBehaviour<QuickQuizAppManager>.Instance.nowquestion.EnText;
